@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Reflection;
+using Newtonsoft.Json;
 
 
 /// <summary>
@@ -109,6 +111,7 @@ public class DataManager : MonoBehaviour
         // The last DataManager to wake becomes _Instance, and it survives scene loads.
         _Instance = this;
         DontDestroyOnLoad(gameObject);
+        Init();
         // Only 45 and 60 are honoured. Any other Fps, including 0, gives 30 frames per second.
         if (Fps == 45)
         {
@@ -133,8 +136,25 @@ public class DataManager : MonoBehaviour
     {
         gameObject.GetComponent<TDGADemoScript>().SetName(name);
     }
+    /// <summary>
+    /// Fills each list from its table Resources/Data/&lt;list name&gt;.json, and the accounts from
+    /// Accout.txt when the file exists.
+    /// </summary>
     public void Init()
     {
+        foreach (FieldInfo list in GetType().GetFields())
+        {
+            TextAsset table = Resources.Load<TextAsset>("Data/" + list.Name);
+            if (table != null)
+            {
+                list.SetValue(this, JsonConvert.DeserializeObject(table.text, list.FieldType));
+            }
+        }
+        string accounts = Tools.LoadFile("Accout.txt");
+        if (accounts != null)
+        {
+            acc = JsonConvert.DeserializeObject<List<AcctonModel>>(accounts);
+        }
     }
     public void LetterGo()
     {

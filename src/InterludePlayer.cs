@@ -305,6 +305,7 @@ public class InterludePlayer : MonoBehaviour
                 }
                 break;
             case 2:
+            {
                 // Name must be spawned earlier by an ObjType 4 step of the same scene.
                 GameObject UseNpc = Body[am.Name];//获取对象
 
@@ -372,6 +373,7 @@ public class InterludePlayer : MonoBehaviour
                     GoThing(am.Thing);
                 }
                 break;
+            }
             case 3:
                 //需要父物体Camera（有Jiao子物体）
                 if (am.Move != null)

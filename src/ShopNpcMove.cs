@@ -405,7 +405,7 @@ public class ShopNpcMove : MonoBehaviour
 	/// Short money text with integer division, so values are truncated, not rounded. 999 gives
 	/// "999", 1500 gives "1K", and 2,500,000 gives "2M".
 	/// </summary>
-	private string Xians(long bo)
+	public static string Xians(long bo)
 	{
 		return (bo < 1000000000000L) ? ((bo < 1000000000) ? ((bo < 1000000) ? ((bo < 1000) ? bo.ToString() : (bo / 1000).ToString() + "K") : (bo / 1000000).ToString() + "M") : (bo / 1000000000).ToString() + "G") : (bo / 1000000000000L).ToString() + "T";
 	}

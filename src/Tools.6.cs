@@ -10,7 +10,7 @@ public partial class Tools : MonoBehaviour
     /// Model are all indexed by position here, not searched by Id, so every table's list order must
     /// match its Ids. MapId is never read.
     /// </summary>
-    public static GameObject GenerateTWO(int MapId, int NpcId, Vector3 initial, float RotX, float RotY, float RotZ, string WeaponRig, string WeaponLeft, string BackObj, int ReBuildId)
+    public static GameObject GenerateTWO(int MapId, int NpcId, Vector3 initial, float RotX, float RotY, float RotZ, string WeaponRig, string WeaponLeft, string BackObj, int ReBuildId = 0)
     {
         //以地图/NpcId，动画编号来确定加载什么资源包
         int a = NpcId;
