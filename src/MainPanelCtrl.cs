@@ -825,11 +825,23 @@ public class MainPanelCtrl : MonoBehaviour
     {
         UiManager._Instance.InitWMapPanel();
     }
+    /// <summary>
+    /// Shows the save's coins and energy.
+    /// </summary>
     public void NumRefresh()
     {
+        MainPanelmanager.MainPanelview.Bo.text = UiManager._Instance.playerdata.AcctonArchive[0].Bo.ToString();
+        ShowEp();
+        BtnTip();
     }
+    /// <summary>
+    /// Shows the whole panel again from the save: numbers, the restore button and the next build.
+    /// </summary>
     public void Refresh()
     {
+        NumRefresh();
+        OpBo();
+        BuBo();
     }
     public void Ach()
     {

@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using UnityStandardAssets.ImageEffects;
+using System.Collections;
 
 /// <summary>
 /// Starts the game and holds what the panels and the world share: the Canvas with its tip, the
@@ -236,6 +238,50 @@ public class UiManager : MonoBehaviour
             }
         }
         LoadPanel.SetActive(false);
+        OptForObject = null;
+        AtPresentObj = null;
+        // Scenes are not built by the engine here: the scene's own objects come from its layout.
+        foreach (Transform part in Resources.Load<GameObject>("Scene/" + scene.name).transform)
+        {
+            Instantiate(part.gameObject).name = part.name;
+        }
+        DataManager._Instance.sun = GameObject.Find("Sun");
+        Broot = GameObject.Find("Broot");
+        Troot = GameObject.Find("Troot");
+        StartCoroutine(SetUp());
+    }
+
+    /// <summary>
+    /// Once the scene's objects have registered in their Start: the saved world is rebuilt, the
+    /// saved settings applied and the main panel opened.
+    /// </summary>
+    IEnumerator SetUp()
+    {
+        yield return null;
+        Tools.RestoreT();
+        Tools.Record();
+        Tools.GenerateMap(playerdata.MapId);
+        Tools.MapFamily();
+        Tools.HomeShop();
+        Tools.Allocation();
+        Canvas.GetComponent<AudioSource>().volume = Music;
+        // The effects and the camera angle as the Set panel leaves them (SetEff, Mgc).
+        Camera.main.GetComponent<ColorCorrectionCurves>().enabled = playerdata.AcctonArchive[0].Eff == 1;
+        Camera.main.GetComponent<Bloom>().enabled = playerdata.AcctonArchive[0].Eff == 1;
+        Camera.main.GetComponent<ScreenSpaceAmbientObscurance>().enabled = playerdata.AcctonArchive[0].Eff == 1;
+        Camera.main.GetComponent<GlobalFog>().enabled = playerdata.AcctonArchive[0].Eff == 1;
+        if (playerdata.AcctonArchive[0].Tra == 0)
+        {
+            Camera.main.transform.localPosition = new Vector3(21f, 30f, 0f);
+            Camera.main.transform.localRotation = Quaternion.Euler(55f, 270f, 0f);
+        }
+        else
+        {
+            Camera.main.transform.localPosition = new Vector3(14.93f, 30f, 14.93f);
+            Camera.main.transform.localRotation = Quaternion.Euler(55f, 225f, 0f);
+        }
+        Yun.GetComponent<YunCeng>().Init();
+        InitMainPanel();
     }
 
     public void InitAccoutDesPanel()

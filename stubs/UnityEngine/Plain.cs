@@ -189,15 +189,18 @@ namespace UnityEngine
     }
     public class TrailRenderer : Renderer { public float time = 5; }
 
+    /// <summary>Plays on awake for its duration of game time, then stops; emits nothing.</summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
+        public float duration = 1;
+        float stopsAt = Time.time + 1;
+        public bool isPlaying { get { return Time.time < stopsAt; } }
         public bool isStopped { get { return !isPlaying; } }
-        public void Play() { isPlaying = true; }
-        public void Play(bool children) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Stop(bool children) { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        public void Play() { stopsAt = Time.time + duration; }
+        public void Play(bool children) { Play(); }
+        public void Stop() { stopsAt = Time.time; }
+        public void Stop(bool children) { Stop(); }
+        public void Pause() { Stop(); }
         public void Clear() { }
     }
 
