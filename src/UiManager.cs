@@ -187,6 +187,7 @@ public class UiManager : MonoBehaviour
         Ts = Canvas.transform.Find("Ts").gameObject;
         TsTe = Ts.transform.Find("Text").GetComponent<Text>();
         NetworkSocketManager = gameObject.AddComponent<NetworkSocketManager>();
+        Canvas.GetComponent<Example>().onRewardVerify.AddListener(AdReward);
         a = TalkingDataGA.GetDeviceId();
         b = a;
         SceneManager.sceneLoaded += SceneLoaded;
@@ -209,6 +210,53 @@ public class UiManager : MonoBehaviour
         Tools.ChangeLayer(panel);
         Ts.transform.SetAsLastSibling();
         return made;
+    }
+
+    /// <summary>
+    /// The ad SDK's reward: a watched ad grants what dreamType names, through the code each panel
+    /// names for it.
+    /// </summary>
+    void AdReward()
+    {
+        switch (dreamType)
+        {
+            case 1:
+                if (playerdata.AcctonArchive[0].MaxPlayerPower < 9999)
+                {
+                    playerdata.AcctonArchive[0].MaxPlayerPower = Mathf.Min(playerdata.AcctonArchive[0].MaxPlayerPower + 10, 9999);
+                }
+                MainPanelManager.MainPanelview.EpMax.text = playerdata.AcctonArchive[0].MaxPlayerPower.ToString();
+                MainPanelManager.MainPanelctrl.MaxEp();
+                Tools.HinPanel(DataManager._Instance.language[342].StrShow);
+                break;
+            case 2:
+                Tools.AdReb(2, keji);
+                break;
+            case 3:
+                DiePanelManager.DiePanelctrl.AGo();
+                break;
+            case 4:
+                Tools.AdLx(Tim);
+                break;
+            case 5:
+                MainPanelManager.MainPanelctrl.FreeBu();
+                break;
+            case 6:
+                EquipPanelManager.EquipPanelctrl.AdInt();
+                break;
+            case 7:
+                StudyPanelManager.StudyPanelctrl.ADStu();
+                break;
+            case 8:
+                PedlarPanelManager.PedlarPanelctrl.AdPr();
+                break;
+            case 9:
+                PackPanelManager.PackPanelctrl.Kf();
+                break;
+            case 10:
+                NiuPanelManager.NiuPanelctrl.Adcj();
+                break;
+        }
     }
 
     /// <summary>
