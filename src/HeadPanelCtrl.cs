@@ -1,6 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// The avatar picker: one HeadPanelItem per face row under HeadIcon; the save's Face holds the
+/// chosen face's icon id (read back through Tools.PlayerAccoutIcon).
+/// </summary>
 public class HeadPanelCtrl : MonoBehaviour
 {
     public HeadPanelManager HeadPanelmanager;
@@ -14,6 +18,16 @@ public class HeadPanelCtrl : MonoBehaviour
     }
     public void Refresh()
     {
-        throw new System.NotImplementedException();
+        // Destroy is deferred to the end of the frame, so childCount stays fixed during the loop.
+        for (int i = 0; i < HeadPanelmanager.HeadPanelview.HeadIcon.transform.childCount; i++)
+        {
+            Destroy(HeadPanelmanager.HeadPanelview.HeadIcon.transform.GetChild(i).gameObject);
+        }
+        for (int i = 0; i < DataManager._Instance.face.Count; i++)
+        {
+            GameObject go = Instantiate(HeadPanelmanager.HeadPanelview.HeadPanelItem, HeadPanelmanager.HeadPanelview.HeadIcon.transform);
+            go.transform.Find("Icon").GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(DataManager._Instance.face[i].IconId);
+            go.GetComponent<HeadPanelItem>().str = DataManager._Instance.face[i].IconId;
+        }
     }
 }

@@ -511,6 +511,7 @@ public class UiManager : MonoBehaviour
             MailBoxPanelManager = MailBoxPanel.AddComponent<MailBoxPanelManager>();
             MailBoxPanelManager.Init();
         }
+        MailBoxPanelManager.MailBoxPanelctrl.Refresh();
     }
     public void InitMailPanel()
     {

@@ -1,0 +1,151 @@
+using System.Linq;
+using UnityEngine;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+
+public class PeopleTests
+{
+    static Play Enter()
+    {
+        var p = new Play();
+        p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+        return p;
+    }
+    static Archive A { get { return Play.Save0.AcctonArchive[0]; } }
+    static string Tip { get { return Play.Text("Canvas/Ts/Text"); } }
+    static string[] Names(string path)
+    {
+        return Play.Find(path).transform.Cast<Transform>().Select(t => t.name).ToArray();
+    }
+    static void Ad() { Example.Finish(UiManager._Instance.Canvas.GetComponent<Example>()); }
+
+    [Fact]
+    public void ProfileShowsAMedalPerItemAndTheRankTitle()
+    {
+        using var p = Enter();
+        Play.Save0.AcctonProp[1].Quantity = 250;
+        Play.Save0.AcctonProp[2].Quantity = 60000;
+        p.Run("click Canvas/MainPanel/Bg/PlayerBtn", "click Canvas/AccoutDesPanel/Bg/BackBtn", "click Canvas/MainPanel/Bg/PlayerBtn");
+        string[] medals = Names("Canvas/AccoutDesPanel/Bg/Image/Star/Viewport/Content");
+        Assert.Equal(Play.Save0.AcctonProp.Count, medals.Length);
+        Assert.Equal(new[] { "Xkxa(Clone)", "Xkxc(Clone)", "Xkxg(Clone)" }, medals.Distinct().OrderBy(n => n));
+        Assert.Equal("Novice Collector", Play.Text("Canvas/AccoutDesPanel/Bg/Image/Hao"));
+        Assert.Equal("[ 2 / 5 ]", Play.Text("Canvas/AccoutDesPanel/Bg/Image/Tj"));
+    }
+
+    [Fact]
+    public void MedalTiersAndTitleRowsFollowTheirBounds()
+    {
+        using var p = Enter();
+        int[] qty = { 49, 50, 199, 200, 499, 500, 999, 1000, 9999, 10000, 49998, 49999 };
+        for (int i = 0; i < qty.Length; i++) Play.Save0.AcctonProp[i].Quantity = qty[i];
+        p.Run("click Canvas/MainPanel/Bg/PlayerBtn");
+        Assert.Equal("aabbccddeeffg", "a" + string.Concat(Names("Canvas/AccoutDesPanel/Bg/Image/Star/Viewport/Content").Take(12).Select(n => n[3])));
+        Assert.Equal("Keen Collector", Play.Text("Canvas/AccoutDesPanel/Bg/Image/Hao"));
+        Assert.Equal("[ 9 / 20 ]", Play.Text("Canvas/AccoutDesPanel/Bg/Image/Tj"));
+    }
+
+    [Fact]
+    public void ChoosingAFaceSavesIt()
+    {
+        using var p = Enter();
+        p.Run("send GameManager InitHeadPanel");
+        Assert.Equal(3, Play.Find("Canvas/HeadPanel/Bg/HeadIcon").transform.childCount);
+        p.Run("click \"Canvas/HeadPanel/Bg/HeadIcon/HeadPanelItem(Clone)\"");
+        Assert.Equal(200, Play.Save0.Face);
+        Assert.Contains("\"Face\":200", p.Accounts);
+        Assert.Null(Play.Find("Canvas/HeadPanel"));
+    }
+
+    [Fact]
+    public void RenamingCostsGoldAndNeedsAName()
+    {
+        using var p = Enter();
+        p.Run("click Canvas/MainPanel/Bg/PlayerBtn", "send GameManager InitRenamePanel",
+            "type Canvas/RenamePanel/Bg/NameInputField Bob", "click Canvas/RenamePanel/Bg/Enter");
+        Assert.Equal("Bob", A.PlayerName);
+        Assert.Equal("Bob", Play.Save0.DaName);
+        Assert.Equal(0, A.Gold);
+        p.Run("send GameManager InitRenamePanel", "type Canvas/RenamePanel/Bg/NameInputField Tom", "click Canvas/RenamePanel/Bg/Enter");
+        Assert.Equal("Not enough gold", Tip);
+        A.Gold = 100;
+        p.Run("type Canvas/RenamePanel/Bg/NameInputField \"\"", "click Canvas/RenamePanel/Bg/Enter");
+        Assert.Equal("Name can't be empty", Tip);
+        Assert.Equal("Bob", A.PlayerName);
+        Assert.Equal(100, A.Gold);
+    }
+
+    [Fact]
+    public void AWatchedEnergyAdRaisesMaximumEnergy()
+    {
+        using var p = Enter();
+        p.Run("click Canvas/MainPanel/Bg/DA", "click Canvas/DiaryPanel/Bg/AdBtn");
+        Assert.Null(Play.Find("Canvas/DiaryPanel"));
+        Assert.Equal(200, A.MaxPlayerPower);
+        Ad();
+        Assert.Equal(210, A.MaxPlayerPower);
+        Assert.Equal("210", Play.Text("Canvas/MainPanel/Bg/PlayerBtn/EpMax"));
+        Assert.Equal("Max energy +10!", Tip);
+    }
+
+    [Fact]
+    public void SettingsSaveTheVolumesSwitchTheEffectsAndQuit()
+    {
+        using var p = Enter();
+        p.Run("click Canvas/MainPanel/Bg/SetBtn", "slide Canvas/SetPanel/Bg/MusicSlider 0.2");
+        Assert.Contains("\"Music\":0.2", p.Accounts);
+        Assert.Equal(0.2f, UiManager._Instance.Canvas.GetComponent<AudioSource>().volume);
+        p.Run("click Canvas/SetPanel/Bg/EffBtn");
+        Assert.True(Camera.main.GetComponent<Bloom>().enabled);
+        Assert.Equal("Effects: High", Play.Text("Canvas/SetPanel/Bg/EffBtn/Text"));
+        p.Run("click Canvas/SetPanel/Bg/EffBtn");
+        Assert.False(Camera.main.GetComponent<Bloom>().enabled);
+        p.Run("slide Canvas/SetPanel/Bg/SoundSlider 0.3", "click Canvas/SetPanel/Bg/EffBtn", "click Canvas/SetPanel/Bg/Quit");
+        Assert.True(Application.quitRequested);
+        Assert.Contains("\"Sound\":0.3", p.Accounts);
+        Assert.Contains("\"Eff\":1", p.Accounts);
+    }
+
+    [Fact]
+    public void TheMailboxShowsEachLettersStateAndOpeningMarksItRead()
+    {
+        using var p = Enter();
+        Play.Save0.maildata.Add(new MailData { Id = 400, state = 0, orderNum = 1 });
+        Play.Save0.maildata.Add(new MailData { Id = 400, state = 2, orderNum = 2 });
+        p.Run("send GameManager InitMailBoxPanel");
+        Assert.Equal("Unread", Play.Text("Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)/State"));
+        Assert.Equal("Done", Play.Find("Canvas/MailBoxPanel/Bg/Mail").transform.GetChild(1).Find("State").GetComponent<UnityEngine.UI.Text>().text);
+        p.Run("click Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)");
+        Assert.Equal(1, Play.Save0.maildata[0].state);
+        Assert.Equal("Read", Play.Text("Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)/State"));
+        Assert.Equal("Pet Treat × 2", Play.Text("Canvas/MailPanel/Bg/Name"));
+        Assert.Equal("Reward: 5 gold", Play.Text("Canvas/MailPanel/Bg/Gold"));
+        p.Run("click Canvas/MailPanel/Bg/ON");
+        Assert.Equal("Not enough items", Tip);
+        Assert.Equal(2, Play.Save0.maildata.Count);
+    }
+
+    [Fact]
+    public void SmallPanelsOpenShowWhatTheyFillAndClose()
+    {
+        using var p = Enter();
+        p.Run("send GameManager InitMessagePanel", "click Canvas/MessagePanel/Bg/PlayerBtn");
+        Assert.Null(Play.Find("Canvas/MessagePanel"));
+        Assert.Equal("Novice Collector", Play.Text("Canvas/AccoutDesPanel/Bg/Image/Hao"));
+        p.Run("send GameManager InitMessagePanel", "click Canvas/MessagePanel/Bg/HomelandBtn");
+        Assert.NotNull(Play.Find("Canvas/LoadPanel"));
+        p.Run("wait 3");
+        Assert.Equal("Main", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("60", Play.Text("Canvas/MainPanel/Bg/Gbg/Bg/Bo"));
+        p.Run("send GameManager InitMessagePanel", "click Canvas/MessagePanel/Bg/BackBtn",
+            "send GameManager InitHintPanel");
+        Assert.Null(Play.Find("Canvas/MessagePanel"));
+        Assert.Equal("", Play.Text("Canvas/HintPanel/Bg/HintText"));
+        p.Run("send Canvas/HintPanel Back", "send GameManager InitNoticePanel", "send GameManager InitParticularsPanel");
+        Assert.Null(Play.Find("Canvas/HintPanel"));
+        Assert.NotNull(Play.Find("Canvas/NoticePanel"));
+        Assert.Equal("", Play.Text("Canvas/ParticularsPanel/Bg/ClassText"));
+        p.Run("click Canvas/ParticularsPanel/Bg/BackBtn");
+        Assert.Null(Play.Find("Canvas/ParticularsPanel"));
+    }
+}
