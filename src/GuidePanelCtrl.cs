@@ -12,8 +12,11 @@ public class GuidePanelCtrl : MonoBehaviour
     {
         this.gameObject.SetActive(false);
     }
+    /// <summary>
+    /// The cut-scene's swipe hint is done (InterludePlayer Thing 2): the panel closes.
+    /// </summary>
     public void Over()
     {
-        throw new System.NotImplementedException();
+        this.gameObject.SetActive(false);
     }
 }

@@ -423,6 +423,8 @@ public class UiManager : MonoBehaviour
             FavorabilityPanelManager = FavorabilityPanel.AddComponent<FavorabilityPanelManager>();
             FavorabilityPanelManager.Init();
         }
+        // The friend is the NPC the player stands at.
+        FavorabilityPanelManager.FavorabilityPanelctrl.Refresh(player.GetComponent<PlayerMoveAi>().GoId);
     }
     public void InitFindPanel()
     {
@@ -756,6 +758,7 @@ public class UiManager : MonoBehaviour
             SleepPanelManager = SleepPanel.AddComponent<SleepPanelManager>();
             SleepPanelManager.Init();
         }
+        SleepPanelManager.SleepPanelctrl.Refresh();
     }
     public void InitStudyPanel()
     {
