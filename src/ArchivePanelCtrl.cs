@@ -247,6 +247,14 @@ public class ArchivePanelCtrl : MonoBehaviour
                         DataManager._Instance.Curret.AcctonData[i].mytrack.Add(_trackP);
                     }
 
+                    //物品数据: one per prop row, as UpdatePanelCtrl.StarGame makes them
+                    for (int j = 0; j < DataManager._Instance.prop.Count; j++)
+                    {
+                        AcctonProp Astrive = new AcctonProp();
+                        Astrive.Id = DataManager._Instance.prop[j].Id;
+                        DataManager._Instance.Curret.AcctonData[i].AcctonProp.Add(Astrive);
+                    }
+
                     //更新数据
                     string json = JsonConvert.SerializeObject(DataManager._Instance.acc);
                     Tools.Save("Accout.txt", json);

@@ -44,6 +44,7 @@ public class RegisterPanelCtrl : MonoBehaviour
         // ones.
         string json = JsonConvert.SerializeObject(DataManager._Instance.acc);
         Tools.Save("Accout.txt", json);
+        DataManager._Instance.Curret = acc;
         UiManager._Instance.InitArchivePanel();
         UiManager._Instance.ArchivePanelManager.ArchivePanelctrl.Refresh();
         gameObject.SetActive(false);

@@ -10,7 +10,8 @@
 //   show [<path>]           prints the active hierarchy under the path
 //   send <path> <method>    SendMessage, for what the editor or missing outside code would call
 //   quit
-// Paths are GameObject.Find paths; a path or text with spaces is written in double quotes.
+// Paths are GameObject.Find paths; a segment Name[n] is the nth active child of that name (from 1),
+// for clones that share a name. A path or text with spaces is written in double quotes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -67,7 +68,7 @@ public static class UnityPlayer
                 Touch(words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray());
                 return;
         }
-        GameObject go = path == null ? null : GameObject.Find(path);
+        GameObject go = path == null ? null : Find(path);
         if (go == null) { Engine.Print("No active object " + path); return; }
         string arg = words.Count > 2 ? words[2] : "";
         switch (verb)
@@ -93,6 +94,27 @@ public static class UnityPlayer
                 return;
         }
         Engine.Frame();
+    }
+
+    /// <summary>GameObject.Find, where from the first segment Name[n] on, each segment is the nth
+    /// active child of that name (n from 1, default 1).</summary>
+    public static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/');
+        int k = Array.FindIndex(parts, p => p.EndsWith("]"));
+        if (k < 0) return GameObject.Find(path);
+        GameObject at = k == 0 ? null : GameObject.Find(string.Join("/", parts.Take(k)));
+        if (k > 0 && at == null) return null;
+        foreach (string part in parts.Skip(k))
+        {
+            int open = part.IndexOf('[');
+            string name = open < 0 ? part : part.Substring(0, open);
+            int n = open < 0 ? 1 : int.Parse(part.Substring(open + 1, part.Length - open - 2));
+            IEnumerable<GameObject> under = at == null ? Engine.Roots() : at.transform.children.Select(c => c.gameObject);
+            at = under.Where(g => g.name == name && g.activeInHierarchy).Skip(n - 1).FirstOrDefault();
+            if (at == null) return null;
+        }
+        return at;
     }
 
     static void Click(GameObject go)
@@ -137,7 +159,7 @@ public static class UnityPlayer
         if (path == null) tops = Engine.Roots().Where(g => g.activeInHierarchy);
         else
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = Find(path);
             if (go == null) { Engine.Print("No active object " + path); return; }
             tops = new[] { go };
         }

@@ -331,7 +331,8 @@ namespace UnityEngine.SceneManagement
             if (!known.Contains(name)) known.Add(name);
             active = new Scene { name = name, buildIndex = known.IndexOf(name) };
             Engine.levelLoadTime = Time.time;
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+            try { sceneLoaded?.Invoke(active, LoadSceneMode.Single); }
+            catch (System.Exception e) { Engine.Report(e, null, "sceneLoaded"); }
         }
     }
 }
