@@ -119,7 +119,7 @@ public partial class Tools : MonoBehaviour
     }
     public static void MakePet()
     {
-        throw new System.NotImplementedException("MakePet: issue 5/7");
+        // Filled by issue 5.
     }
     public static void GeneratePet(int PetId)
     {

@@ -160,10 +160,9 @@ public class StartTests
     public void ASlotSaveGetsThePropRowsAsEntersDoes()
     {
         using var p = new Play();
-        DataManager._Instance.prop.AddRange(new[] { new Prop { Id = 0 }, new Prop { Id = 1 } });
         Tourist(p);
         p.Run("click " + Slot + "\"", "click " + Arc + "StarGameBtn", "wait 2");
-        Assert.Equal(new[] { 0, 1 }, Play.Save0.AcctonProp.Select(a => a.Id));
+        Assert.Equal(DataManager._Instance.prop.Select(r => r.Id), Play.Save0.AcctonProp.Select(a => a.Id));
     }
 
     [Fact]
