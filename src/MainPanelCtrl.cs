@@ -860,8 +860,31 @@ public class MainPanelCtrl : MonoBehaviour
 
 
     }
+    /// <summary>
+    /// Listens to the player's stick: while it is held the player walks its way, turned by the
+    /// camera's heading, at PlayerMoveAi.speed as its scripted walk steps; let go, it stops and
+    /// looks for a target under it.
+    /// </summary>
     public void Joystick()
     {
+        PlayerMoveAi move = UiManager._Instance.player.GetComponent<PlayerMoveAi>();
+        move.end.OnValueChanged.AddListener(delegate (Vector2 v)
+        {
+            if (v == Vector2.zero)
+            {
+                move.Dj();
+                move.FindEBt();
+                return;
+            }
+            if (move.isBusy)
+            {
+                return;
+            }
+            move.Yd();
+            Vector3 dir = Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 0) * new Vector3(v.x, 0, v.y);
+            move.transform.LookAt(move.transform.position + dir);
+            move.rig.MovePosition(move.rig.position + dir.normalized * move.speed * Time.fixedDeltaTime);
+        });
     }
     /// <summary>
     /// No arrows for a single room. With two rooms only the arrow toward the other room shows. With

@@ -109,9 +109,21 @@ public partial class Tools : MonoBehaviour
     {
         throw new System.NotImplementedException("AdReb: issue 4");
     }
+    /// <summary>
+    /// 玩家伤害: the attack the player's level and weapon give, as a level-up sets it.
+    /// </summary>
     public static void PlayerHurt()
     {
-        throw new System.NotImplementedException("PlayerHurt: issue 4/10");
+        Level le = PlayerLvMaxExp(UiManager._Instance.playerdata.AcctonArchive[0].LV);
+        UiManager._Instance.playerdata.AcctonArchive[0].Attack = le.Att;
+        for (int i = 0; i < DataManager._Instance.weapon.Count; i++)
+        {
+            if (DataManager._Instance.weapon[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].Weapon)
+            {
+                UiManager._Instance.playerdata.AcctonArchive[0].Attack = le.Att + DataManager._Instance.weapon[i].Hurt;
+                break;
+            }
+        }
     }
     public static bool PutPackPropNum(int PropId, int Number)
     {

@@ -306,6 +306,9 @@ public class UiManager : MonoBehaviour
     IEnumerator SetUp()
     {
         yield return null;
+        // The player stands at the saved place, shown on foot or on its car.
+        player = Tools.PlayerGenerate(new Vector3(playerdata.AcctonArchive[0].PlaceX, playerdata.AcctonArchive[0].PlaceY, playerdata.AcctonArchive[0].PlaceZ));
+        player.transform.Find(isplayerMount == 1 ? "Car" : "Body").gameObject.SetActive(true);
         Tools.RestoreT();
         Tools.Record();
         Tools.GenerateMap(playerdata.MapId);
@@ -330,6 +333,14 @@ public class UiManager : MonoBehaviour
         }
         Yun.GetComponent<YunCeng>().Init();
         InitMainPanel();
+        // The main panel's stick walks the player, and the camera follows it (its Start first, then
+        // the map's bounds).
+        player.GetComponent<PlayerMoveAi>().end = MainPanel.transform.Find("Bg/Joystick").GetComponent<Joystick>();
+        player.GetComponent<PlayerMoveAi>().Init();
+        MainPanelManager.MainPanelctrl.Joystick();
+        CameraFollow follow = Camera.main.gameObject.AddComponent<CameraFollow>();
+        yield return null;
+        follow.Init();
     }
 
     public void InitAccoutDesPanel()

@@ -6,6 +6,7 @@
 //   toggle <path>           flips a Toggle
 //   slide <path> <value>    a Slider's value
 //   touch <x> <y> [<x2> <y2> [<seconds>]]   a tap, or a finger swiped across the screen
+//   touch joystick <dx> <dy> <seconds>      the on-screen stick held that way, then let go
 //   wait <seconds>          runs frames
 //   show [<path>]           prints the active hierarchy under the path
 //   send <path> <method>    SendMessage, for what the editor or missing outside code would call
@@ -64,6 +65,11 @@ public static class UnityPlayer
                 Quit = true;
                 return;
             case "touch":
+                if (path == "joystick")
+                {
+                    Stick(new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture)), float.Parse(words[4], CultureInfo.InvariantCulture));
+                    return;
+                }
                 Touch(words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray());
                 return;
         }
@@ -128,6 +134,20 @@ public static class UnityPlayer
             Engine.Frame();
         }
         Input.Reset();
+    }
+
+    /// <summary>A finger on the joystick: it reports the direction each frame it is held, then zero.</summary>
+    static void Stick(Vector2 direction, float seconds)
+    {
+        Joystick stick = UnityEngine.Object.FindObjectOfType<Joystick>();
+        if (stick == null) { Engine.Print("No active joystick"); return; }
+        for (int i = Mathf.Max(1, Mathf.RoundToInt(seconds / Engine.Step)); i > 0; i--)
+        {
+            stick.Move(direction);
+            Engine.Frame();
+        }
+        stick.Move(Vector2.zero);
+        Engine.Frame();
     }
 
     /// <summary>Prints the active objects under the path: names, texts, and world positions.</summary>

@@ -30,6 +30,8 @@ namespace UnityEngine
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (newParent == parentTransform) return;
+            // Unity refuses a parent that would close a loop (the transform itself or its child).
+            if (newParent != null && newParent.IsChildOf(this)) return;
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
             bool was = gameObject.activeInHierarchy;
