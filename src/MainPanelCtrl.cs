@@ -1017,12 +1017,27 @@ public class MainPanelCtrl : MonoBehaviour
             MainPanelmanager.MainPanelview.Mxd.gameObject.SetActive(true);
         }
     }
+    /// <summary>
+    /// The shortcut items' icons: the view has no control for them, so there is nothing to show.
+    /// </summary>
     public void MainPropIcon()
     {
 
     }
+    /// <summary>
+    /// Shows the hint of the guide step the save has reached (GuideId); the view has no guide
+    /// text, so it goes to the tip.
+    /// </summary>
     public void DiaryR()
     {
+        for (int i = 0; i < DataManager._Instance.guide.Count; i++)
+        {
+            if (DataManager._Instance.guide[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].GuideId)
+            {
+                Tools.HinPanel(Tools.StrHin(DataManager._Instance.guide[i].TipsTX));
+                break;
+            }
+        }
     }
     public void Diary()
     {
@@ -1077,8 +1092,11 @@ public class MainPanelCtrl : MonoBehaviour
         }
     }
     private bool Dd = true;
+    /// <summary>
+    /// The pack has reached GridNumber: the "full" hint, as gathering past the cap shows it.
+    /// </summary>
     public void PackFull()
     {
-
+        Tools.HinPanel(DataManager._Instance.language[47].StrShow);
     }
 }

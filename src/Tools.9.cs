@@ -101,13 +101,73 @@ public partial class Tools : MonoBehaviour
         UiManager._Instance.playerdata.AcctonArchive[0].Bo -= bo;
         UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
     }
+    /// <summary>
+    /// 离线收益(广告): the offline earnings Tbo for a watched ad, ten times the plain claim as the
+    /// other ad rewards give (DiePanelCtrl.AGo), shown and saved.
+    /// </summary>
     public static void AdLx(long Tbo)
     {
-        throw new System.NotImplementedException("AdLx: issue 4");
+        BoNShow(Tbo * 10);
+        HinPanel(DataManager._Instance.language[43].StrShow);
+        UpdateAccount(DataManager._Instance.Curret);
     }
+    /// <summary>
+    /// 广告重建: restores landmark step Openid (matrix row Openid - 1) for a watched ad as
+    /// ReBuildPanelCtrl.BoReb does for coins: the next step, the camera on the row's room, the
+    /// row's reward, the save, the restored model under Troot and the main panel's restore
+    /// button. type is the ad's dreamType (2).
+    /// </summary>
     public static void AdReb(int type, int Openid)
     {
-        throw new System.NotImplementedException("AdReb: issue 4");
+        Matrix row = DataManager._Instance.matrix[Openid - 1];
+        UiManager._Instance.playerdata.AcctonArchive[0].NOpId++;
+        UiManager._Instance.playerdata.completed[row.ReBID].Npcid = row.NpcId;
+        if (UiManager._Instance.playerdata.AcctonArchive[0].ShortcutAGrid != row.MapId)
+        {
+            UiManager._Instance.playerdata.AcctonArchive[0].ShortcutAGrid = row.MapId;
+            UiManager._Instance.MGC.transform.position = new Vector3(DataManager._Instance.mapreb[row.MapId].PositionX, DataManager._Instance.mapreb[row.MapId].PositionY, DataManager._Instance.mapreb[row.MapId].PositionZ);
+            UiManager._Instance.MainPanelManager.MainPanelctrl.ShowMn();
+        }
+        if (row.Type == 1)
+        {
+            UiManager._Instance.playerdata.AcctonArchive[0].LV += row.Ep;
+        }
+        else if (row.Type == 2)
+        {
+            UiManager._Instance.playerdata.AcctonArchive[0].MaxLV -= row.Ep;
+            UiManager._Instance.MainPanelManager.MainPanelctrl.InitC();
+        }
+        else if (row.Type == 3)
+        {
+            UiManager._Instance.playerdata.AcctonArchive[0].GridNumber += row.Ep;
+        }
+        else if (row.Type == 4)
+        {
+            UiManager._Instance.playerdata.AcctonArchive[0].MCar += row.Ep;
+            UiManager._Instance.MainPanelManager.MainPanelctrl.InitB();
+        }
+        else if (row.Type == 5)
+        {
+            UiManager._Instance.playerdata.AcctonArchive[0].MaxPlayerPower += row.Ep;
+            UiManager._Instance.MainPanelManager.MainPanelview.EpMax.text = UiManager._Instance.playerdata.AcctonArchive[0].MaxPlayerPower.ToString();
+        }
+        else if (row.Type == 6)
+        {
+            UiManager._Instance.playerdata.AcctonArchive[0].Mw += row.Ep;
+        }
+        UpdateAccount(DataManager._Instance.Curret);
+        for (int i = 0; i < UiManager._Instance.Troot.transform.childCount; i++)
+        {
+            if (UiManager._Instance.Troot.transform.GetChild(i).gameObject.transform.name == row.ReBID.ToString())
+            {
+                GameObject go = UiManager._Instance.Troot.transform.GetChild(i).gameObject;
+                RestoreToModel(go, row.NpcId, 4, 0);
+                Destroy(go.gameObject);
+                break;
+            }
+        }
+        UiManager._Instance.MainPanelManager.MainPanelctrl.OpBo();
+        UiManager._Instance.MainPanelManager.MainPanelctrl.ShowBtn();
     }
     public static void PlayerHurt()
     {
