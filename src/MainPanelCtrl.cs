@@ -860,8 +860,31 @@ public class MainPanelCtrl : MonoBehaviour
 
 
     }
+    /// <summary>
+    /// Listens to the player's stick: while it is held the player walks its way, turned by the
+    /// camera's heading, at PlayerMoveAi.speed as its scripted walk steps; let go, it stops and
+    /// looks for a target under it.
+    /// </summary>
     public void Joystick()
     {
+        PlayerMoveAi move = UiManager._Instance.player.GetComponent<PlayerMoveAi>();
+        move.end.OnValueChanged.AddListener(delegate (Vector2 v)
+        {
+            if (v == Vector2.zero)
+            {
+                move.Dj();
+                move.FindEBt();
+                return;
+            }
+            if (move.isBusy)
+            {
+                return;
+            }
+            move.Yd();
+            Vector3 dir = Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 0) * new Vector3(v.x, 0, v.y);
+            move.transform.LookAt(move.transform.position + dir);
+            move.rig.MovePosition(move.rig.position + dir.normalized * move.speed * Time.fixedDeltaTime);
+        });
     }
     /// <summary>
     /// No arrows for a single room. With two rooms only the arrow toward the other room shows. With
@@ -1017,12 +1040,27 @@ public class MainPanelCtrl : MonoBehaviour
             MainPanelmanager.MainPanelview.Mxd.gameObject.SetActive(true);
         }
     }
+    /// <summary>
+    /// The shortcut items' icons: the view has no control for them, so there is nothing to show.
+    /// </summary>
     public void MainPropIcon()
     {
 
     }
+    /// <summary>
+    /// Shows the hint of the guide step the save has reached (GuideId); the view has no guide
+    /// text, so it goes to the tip.
+    /// </summary>
     public void DiaryR()
     {
+        for (int i = 0; i < DataManager._Instance.guide.Count; i++)
+        {
+            if (DataManager._Instance.guide[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].GuideId)
+            {
+                Tools.HinPanel(Tools.StrHin(DataManager._Instance.guide[i].TipsTX));
+                break;
+            }
+        }
     }
     public void Diary()
     {
@@ -1077,8 +1115,11 @@ public class MainPanelCtrl : MonoBehaviour
         }
     }
     private bool Dd = true;
+    /// <summary>
+    /// The pack has reached GridNumber: the "full" hint, as gathering past the cap shows it.
+    /// </summary>
     public void PackFull()
     {
-
+        Tools.HinPanel(DataManager._Instance.language[47].StrShow);
     }
 }

@@ -6,11 +6,13 @@
 //   toggle <path>           flips a Toggle
 //   slide <path> <value>    a Slider's value
 //   touch <x> <y> [<x2> <y2> [<seconds>]]   a tap, or a finger swiped across the screen
+//   touch joystick <dx> <dy> <seconds>      the on-screen stick held that way, then let go
 //   wait <seconds>          runs frames
 //   show [<path>]           prints the active hierarchy under the path
 //   send <path> <method>    SendMessage, for what the editor or missing outside code would call
 //   quit
-// Paths are GameObject.Find paths; a path or text with spaces is written in double quotes.
+// Paths are GameObject.Find paths; a segment Name[n] is the nth active child of that name (from 1),
+// for clones that share a name. A path or text with spaces is written in double quotes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -64,10 +66,15 @@ public static class UnityPlayer
                 Quit = true;
                 return;
             case "touch":
+                if (path == "joystick")
+                {
+                    Stick(new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture)), float.Parse(words[4], CultureInfo.InvariantCulture));
+                    return;
+                }
                 Touch(words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray());
                 return;
         }
-        GameObject go = path == null ? null : GameObject.Find(path);
+        GameObject go = path == null ? null : Find(path);
         if (go == null) { Engine.Print("No active object " + path); return; }
         string arg = words.Count > 2 ? words[2] : "";
         switch (verb)
@@ -93,6 +100,27 @@ public static class UnityPlayer
                 return;
         }
         Engine.Frame();
+    }
+
+    /// <summary>GameObject.Find, where from the first segment Name[n] on, each segment is the nth
+    /// active child of that name (n from 1, default 1).</summary>
+    public static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/');
+        int k = Array.FindIndex(parts, p => p.EndsWith("]"));
+        if (k < 0) return GameObject.Find(path);
+        GameObject at = k == 0 ? null : GameObject.Find(string.Join("/", parts.Take(k)));
+        if (k > 0 && at == null) return null;
+        foreach (string part in parts.Skip(k))
+        {
+            int open = part.IndexOf('[');
+            string name = open < 0 ? part : part.Substring(0, open);
+            int n = open < 0 ? 1 : int.Parse(part.Substring(open + 1, part.Length - open - 2));
+            IEnumerable<GameObject> under = at == null ? Engine.Roots() : at.transform.children.Select(c => c.gameObject);
+            at = under.Where(g => g.name == name && g.activeInHierarchy).Skip(n - 1).FirstOrDefault();
+            if (at == null) return null;
+        }
+        return at;
     }
 
     static void Click(GameObject go)
@@ -130,6 +158,20 @@ public static class UnityPlayer
         Input.Reset();
     }
 
+    /// <summary>A finger on the joystick: it reports the direction each frame it is held, then zero.</summary>
+    static void Stick(Vector2 direction, float seconds)
+    {
+        Joystick stick = UnityEngine.Object.FindObjectOfType<Joystick>();
+        if (stick == null) { Engine.Print("No active joystick"); return; }
+        for (int i = Mathf.Max(1, Mathf.RoundToInt(seconds / Engine.Step)); i > 0; i--)
+        {
+            stick.Move(direction);
+            Engine.Frame();
+        }
+        stick.Move(Vector2.zero);
+        Engine.Frame();
+    }
+
     /// <summary>Prints the active objects under the path: names, texts, and world positions.</summary>
     static void Show(string path)
     {
@@ -137,7 +179,7 @@ public static class UnityPlayer
         if (path == null) tops = Engine.Roots().Where(g => g.activeInHierarchy);
         else
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = Find(path);
             if (go == null) { Engine.Print("No active object " + path); return; }
             tops = new[] { go };
         }
