@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The wardrobe: the save's entries of one kind (1 clothes, 2 cars, 3 pets, 4 backs, any other
 /// tools) as GatherItem rows. A row not yet owned (State other than 2, a tool at Lv 0) is locked
-/// (stade 1) and shows "Lock"; the one in use shows "Image".
+/// (stade 1) and shows "Lock"; the one in use shows "Image". Each row is named after its id.
 /// </summary>
 public class GatherPanelCtrl : MonoBehaviour
 {
@@ -81,6 +81,7 @@ public class GatherPanelCtrl : MonoBehaviour
     void Item(int str, int id, bool locked, bool used, int name, int icon)
     {
         GameObject go = Instantiate(GatherPanelmanager.GatherPanelview.GatherItem, GatherPanelmanager.GatherPanelview.Content.transform);
+        go.name = id.ToString();
         go.transform.Find("Icon").GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(icon);
         go.transform.Find("Text").GetComponent<Text>().text = Tools.StrHin(name);
         go.transform.Find("Lock").gameObject.SetActive(locked);

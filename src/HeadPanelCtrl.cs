@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The avatar picker: one HeadPanelItem per face row under HeadIcon; the save's Face holds the
-/// chosen face's icon id (read back through Tools.PlayerAccoutIcon).
+/// chosen face's icon id (read back through Tools.PlayerAccoutIcon). Each face is named after it.
 /// </summary>
 public class HeadPanelCtrl : MonoBehaviour
 {
@@ -26,6 +26,7 @@ public class HeadPanelCtrl : MonoBehaviour
         for (int i = 0; i < DataManager._Instance.face.Count; i++)
         {
             GameObject go = Instantiate(HeadPanelmanager.HeadPanelview.HeadPanelItem, HeadPanelmanager.HeadPanelview.HeadIcon.transform);
+            go.name = DataManager._Instance.face[i].IconId.ToString();
             go.transform.Find("Icon").GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(DataManager._Instance.face[i].IconId);
             go.GetComponent<HeadPanelItem>().str = DataManager._Instance.face[i].IconId;
         }

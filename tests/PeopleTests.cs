@@ -46,14 +46,34 @@ public class PeopleTests
     }
 
     [Fact]
+    public void TheWardrobeListsAKindAndEquipsTheChosenOne()
+    {
+        using var p = Enter();
+        const string rows = "Canvas/GatherPanel/Bg/Scroll View/Viewport/Content/";
+        p.Run("click Canvas/MainPanel/Bg/PlayerBtn", "click Canvas/AccoutDesPanel/Bg/Clothing");
+        Assert.Equal(new[] { "4", "400", "401", "402" }, Names(rows.TrimEnd('/')));
+        Assert.Equal("Chef's Apron", Play.Text(rows + "401/Text"));
+        Assert.NotNull(Play.Find(rows + "4/Image"));
+        Assert.NotNull(Play.Find(rows + "402/Lock"));
+        GameObject body = Play.Find("Player/Body");
+        p.Run("click \"" + rows + "402\"");
+        Assert.Equal(4, A.Clothing);
+        p.Run("click \"" + rows + "401\"", "wait 0.1");
+        Assert.Equal(401, A.Clothing);
+        Assert.NotNull(Play.Find(rows + "401/Image"));
+        Assert.Null(Play.Find(rows + "4/Image"));
+        Assert.NotSame(body, Play.Find("Player/Body"));
+    }
+
+    [Fact]
     public void ChoosingAFaceSavesIt()
     {
         using var p = Enter();
         p.Run("send GameManager InitHeadPanel");
         Assert.Equal(3, Play.Find("Canvas/HeadPanel/Bg/HeadIcon").transform.childCount);
-        p.Run("click \"Canvas/HeadPanel/Bg/HeadIcon/HeadPanelItem(Clone)\"");
-        Assert.Equal(200, Play.Save0.Face);
-        Assert.Contains("\"Face\":200", p.Accounts);
+        p.Run("click Canvas/HeadPanel/Bg/HeadIcon/201");
+        Assert.Equal(201, Play.Save0.Face);
+        Assert.Contains("\"Face\":201", p.Accounts);
         Assert.Null(Play.Find("Canvas/HeadPanel"));
     }
 
@@ -123,6 +143,15 @@ public class PeopleTests
         p.Run("click Canvas/MailPanel/Bg/ON");
         Assert.Equal("Not enough items", Tip);
         Assert.Equal(2, Play.Save0.maildata.Count);
+        Play.Save0.AcctonProp[7].Quantity = 2;
+        int power = A.PlayerPower;
+        A.MaxExp = 100;
+        p.Run("click Canvas/MailPanel/Bg/ON");
+        Assert.Null(Play.Find("Canvas/MailPanel"));
+        Assert.Equal(new[] { 2 }, Play.Save0.maildata.Select(m => m.orderNum));
+        Assert.Equal(0, Tools.PropNum(7));
+        Assert.Equal((105, 2, power - 1, 2), (A.Gold, A.Mw, A.PlayerPower, A.Exp));
+        Assert.Equal("Done", Play.Text("Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)/State"));
     }
 
     [Fact]
