@@ -100,10 +100,11 @@ public class PackPanelCtrl : MonoBehaviour
             {
                 GameObject Item = Instantiate(this.PackPanelmanager.PackPanelview.PackPanelItem, this.PackPanelmanager.PackPanelview.Content.transform);
                 Item.transform.Find("Quantity").GetComponent<Text>().text = UiManager._Instance.playerdata.AcctonProp[i].Quantity.ToString();
-                // Icon and name are looked up by the list index i in DataManager prop, not by the
-                // stored item's Id, so the two lists must line up entry for entry.
-                Item.transform.Find("Icon").GetComponent<Image>().sprite = Tools.ToIcon(DataManager._Instance.prop[i].IconId);
-                Item.transform.Find("Name").GetComponent<Text>().text = DataManager._Instance.language[DataManager._Instance.prop[i].NameTX].StrShow;
+                // Icon and name are looked up by the stored item's Id, so extra stacks that
+                // PlayerGatherTWO appends past the prop table's length show too.
+                Item.transform.Find("Icon").GetComponent<Image>().sprite = Tools.ToIcon(Tools.PropIcon(UiManager._Instance.playerdata.AcctonProp[i].Id));
+                Item.transform.Find("Name").GetComponent<Text>().text = DataManager._Instance.language[Tools.PropName(UiManager._Instance.playerdata.AcctonProp[i].Id)].StrShow;
+                Item.GetComponent<PackPanelItem>().str = UiManager._Instance.playerdata.AcctonProp[i].Id;
                 b++;
             }
         }

@@ -359,6 +359,7 @@ public class UiManager : MonoBehaviour
             BoxPanelManager = BoxPanel.AddComponent<BoxPanelManager>();
             BoxPanelManager.Init();
         }
+        BoxPanelManager.BoxPanelctrl.Refresh();
     }
     public void InitBuildPanel()
     {

@@ -1,0 +1,161 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ItemTests
+{
+    const string Pack = "Canvas/PackPanel/Bg/Pack/";
+    const string Listed = Pack + "Scroll View/Viewport/Content";
+    const string White = "Canvas/WhiteToPanel/Bg/";
+    const string Box = "Canvas/BoxPanel/Bg/";
+
+    static Play Enter()
+    {
+        var p = new Play();
+        p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+        return p;
+    }
+    /// <summary>"count name" of each item under the path; a box cell shows its item or "".</summary>
+    static string[] Items(string path)
+    {
+        return Play.Find(path).transform.Cast<Transform>()
+            .Select(t => t.GetComponent<PackPanelItem>() != null ? t : t.childCount > 0 ? t.GetChild(0) : null)
+            .Select(t => t == null ? "" : t.Find("Quantity").GetComponent<Text>().text + " " + t.Find("Name").GetComponent<Text>().text)
+            .ToArray();
+    }
+    static void Grant(Play p, string id, string number)
+    {
+        p.Run("send GameManager InitWhiteToPanel", "type " + White + "InputFieldId " + id,
+            "type " + White + "InputFieldNumber " + number, "click " + White + "EnterBtn");
+    }
+    static int Held(int id) { return Play.Save0.AcctonProp.Where(a => a.Id == id).Sum(a => a.Quantity); }
+    static void OpenBox(Play p, Architecture box)
+    {
+        // The missing Opt 4 opener's part: str is the ID of the "Box" target (PlayerMoveAi.GoId).
+        p.Run("send GameManager InitBoxPanel");
+        UiManager._Instance.BoxPanelManager.BoxPanelctrl.str = box.ID;
+        p.Run("send GameManager InitBoxPanel");
+    }
+    /// <summary>A bought box as BodyBtnItem saves it (ID, Grid), holding stacks by cell (Num).</summary>
+    static Architecture NewBox(int id, int grid, params (int Id, int Quantity, int Num)[] stacks)
+    {
+        var box = new Architecture { ID = id, Grid = grid };
+        box.prop.AddRange(stacks.Select(s => new AcctonProp { Id = s.Id, Quantity = s.Quantity, Num = s.Num }));
+        Play.Save0.PlayerArchitecture.Add(box);
+        return box;
+    }
+
+    [Fact]
+    public void ThePackListsHeldItemsByPageAndAWatchedAdRaisesItsCap()
+    {
+        using var p = Enter();
+        Play.Save0.AcctonProp[2].Quantity = 5;
+        Play.Save0.AcctonProp[3].Quantity = 7;
+        p.Run("click Canvas/MainPanel/Bg/Pac");
+        Assert.Equal(new[] { "5 ", "7 " }, Items(Listed));
+        Assert.Null(Play.Find(Pack + "Tips"));
+        p.Run("click " + Pack + "Pb");
+        Assert.Empty(Items(Listed));
+        Assert.Equal("Nothing on this page.", Play.Text(Pack + "Tips"));
+
+        p.Run("click " + Pack + "PMax", "click Canvas/PackPanel/Bg/PetPack/Bg/Back");
+        Assert.Null(Play.Find("Canvas/PackPanel/Bg/PetPack"));
+        p.Run("click " + Pack + "PMax", "click Canvas/PackPanel/Bg/PetPack/Bg/Adkf");
+        Assert.Equal("500", Play.Text(Pack + "MaxN"));
+        Example.Finish(UiManager._Instance.Canvas.GetComponent<Example>());
+        Assert.Equal("550", Play.Text(Pack + "MaxN"));
+        Assert.Equal(550, Play.Save0.AcctonArchive[0].GridNumber);
+        Assert.Null(Play.Find("Canvas/PackPanel/Bg/PetPack"));
+        Assert.Equal(DataManager._Instance.language[39].StrShow, UiManager._Instance.TsTe.text);
+        p.Run("click Canvas/PackPanel/Bg/BackBtn");
+        Assert.Null(Play.Find("Canvas/PackPanel"));
+    }
+
+    [Fact]
+    public void ClickingAListedItemShowsItsDetailsAndBackClosesThem()
+    {
+        using var p = Enter();
+        Play.Save0.AcctonProp[101].Quantity = 3;
+        p.Run("click Canvas/MainPanel/Bg/Pac", "click " + Pack + "Pf");
+        Assert.Equal(new[] { "3 Honey" }, Items(Listed));
+        p.Run("click \"" + Listed + "/PackPanelItem(Clone)\"");
+        Assert.Equal("Honey", Play.Text("Canvas/PropShowPanel/Bg/Name"));
+        Assert.Equal("Ingredient", Play.Text("Canvas/PropShowPanel/Bg/Type"));
+        Assert.Equal("Sweet honey for the kitchen's desserts.", Play.Text("Canvas/PropShowPanel/Bg/Des"));
+        p.Run("send Canvas/PropShowPanel Back");
+        Assert.Null(Play.Find("Canvas/PropShowPanel"));
+    }
+
+    [Fact]
+    public void TheBoxListsItsStacksInTheirCellsAndBackClosesIt()
+    {
+        using var p = Enter();
+        OpenBox(p, NewBox(200, 4, (100, 3, 1), (102, 9, 3)));
+        Assert.Equal(new[] { "3 Flour", "", "9 Candle", "" }, Items(Box + "Scroll View/Viewport/Content"));
+        Assert.Equal("Storage Box", Play.Text(Box + "Image/Show"));
+        p.Run("click " + Box + "Box/BackBtn");
+        Assert.Null(Play.Find("Canvas/BoxPanel"));
+    }
+
+    [Fact]
+    public void WhiteToGrantsTheTypedItemAndThePackShowsIt()
+    {
+        using var p = Enter();
+        Grant(p, "100", "4");
+        Assert.Equal(4, Held(100));
+        p.Run("click " + White + "BakcBtn", "click Canvas/MainPanel/Bg/Pac", "click " + Pack + "Pf");
+        Assert.Null(Play.Find("Canvas/WhiteToPanel"));
+        Assert.Equal(new[] { "4 Flour" }, Items(Listed));
+    }
+
+    [Theory]
+    [InlineData("", "4")]
+    [InlineData("100", "")]
+    [InlineData("100", "0")]
+    [InlineData("149", "4")]
+    public void WhiteToTurnsAwayAnEmptyFieldACountBelowOneAndAnUnknownId(string id, string number)
+    {
+        using var p = Enter();
+        int stacks = Play.Save0.AcctonProp.Count;
+        Grant(p, id, number);
+        Assert.Equal(0, Play.Save0.AcctonProp.Sum(a => a.Quantity));
+        Assert.Equal(stacks, Play.Save0.AcctonProp.Count);
+    }
+
+    [Fact]
+    public void AGrantOverTheStackCapFillsTheStackOpensAnotherAndThePackShowsBoth()
+    {
+        using var p = Enter();
+        Grant(p, "100", "150");
+        Assert.Equal(150, Held(100));
+        p.Run("click " + White + "BakcBtn", "click Canvas/MainPanel/Bg/Pac", "click " + Pack + "Pf");
+        Assert.Equal(new[] { "99 Flour", "51 Flour" }, Items(Listed));
+    }
+
+    [Fact]
+    public void AdsRaiseTheCapNoFurtherThan50000()
+    {
+        using var p = Enter();
+        Play.Save0.AcctonArchive[0].GridNumber = 49980;
+        var ad = UiManager._Instance.Canvas.GetComponent<Example>();
+        p.Run("click Canvas/MainPanel/Bg/Pac", "click " + Pack + "PMax", "click Canvas/PackPanel/Bg/PetPack/Bg/Adkf");
+        Example.Finish(ad);
+        Assert.Equal("50000", Play.Text(Pack + "MaxN"));
+        p.Run("click " + Pack + "PMax", "click Canvas/PackPanel/Bg/PetPack/Bg/Adkf");
+        Example.Finish(ad);
+        Assert.Equal(50000, Play.Save0.AcctonArchive[0].GridNumber);
+        Assert.NotNull(Play.Find("Canvas/PackPanel/Bg/PetPack"));
+    }
+
+    [Fact]
+    public void ABoxShowsOnlyItsOwnCellsAndAFullBoxHasNoFreeCell()
+    {
+        using var p = Enter();
+        OpenBox(p, NewBox(200, 4, (100, 3, 1)));
+        Assert.True(Tools.Grid());
+        OpenBox(p, NewBox(201, 2, (101, 1, 2), (102, 2, 1)));
+        Assert.Equal(new[] { "2 Candle", "1 Honey" }, Items(Box + "Scroll View/Viewport/Content"));
+        Assert.False(Tools.Grid());
+    }
+}
