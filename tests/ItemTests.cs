@@ -53,7 +53,7 @@ public class ItemTests
         Play.Save0.AcctonProp[2].Quantity = 5;
         Play.Save0.AcctonProp[3].Quantity = 7;
         p.Run("click Canvas/MainPanel/Bg/Pac");
-        Assert.Equal(new[] { "5 ", "7 " }, Items(Listed));
+        Assert.Equal(new[] { "5 Fresh Bread", "7 Hearty Stew" }, Items(Listed));
         Assert.Null(Play.Find(Pack + "Tips"));
         p.Run("click " + Pack + "Pb");
         Assert.Empty(Items(Listed));
