@@ -18,6 +18,25 @@ public class PeopleTests
         return Play.Find(path).transform.Cast<Transform>().Select(t => t.name).ToArray();
     }
     static void Ad() { Example.Finish(UiManager._Instance.Canvas.GetComponent<Example>()); }
+    /// <summary>The visiting pet as TipPet and PetMove expect it (the pet's visit is another issue's).</summary>
+    static void VisitingPet()
+    {
+        var tip = new GameObject("TipPet");
+        var pet = new GameObject("Pet");
+        pet.transform.SetParent(tip.transform);
+        new GameObject("MyPet").transform.SetParent(pet.transform);
+        pet.transform.Find("MyPet").gameObject.AddComponent<Animator>();
+        pet.AddComponent<BoxCollider>();
+        pet.AddComponent<PetMove>();
+        tip.AddComponent<TipPet>();
+    }
+    static int Held { get { return Play.Save0.AcctonProp.Sum(a => a.Quantity); } }
+    /// <summary>What the pet's reward rows offer, each times k as UpProp caps it at GridNumber.</summary>
+    static int Offered(int k)
+    {
+        var rows = Play.Find("Canvas/DiePanel/Bg/Gift/Viewport/Content").transform.Cast<Transform>().Take(3);
+        return rows.Sum(r => System.Math.Min(int.Parse(r.Find("Num").GetComponent<UnityEngine.UI.Text>().text) * k, A.GridNumber));
+    }
 
     [Fact]
     public void ProfileShowsAMedalPerItemAndTheRankTitle()
@@ -176,5 +195,28 @@ public class PeopleTests
         Assert.Equal("", Play.Text("Canvas/ParticularsPanel/Bg/ClassText"));
         p.Run("click Canvas/ParticularsPanel/Bg/BackBtn");
         Assert.Null(Play.Find("Canvas/ParticularsPanel"));
+    }
+
+    [Fact]
+    public void ThePetsRewardAddsItsItemsAndCoinsOrTenfoldAfterAnAd()
+    {
+        using var p = Enter();
+        VisitingPet();
+        p.Run("wait 0.1", "click TipPet/Pet");
+        Transform coins = Play.Find("Canvas/DiePanel/Bg/Gift/Viewport/Content").transform.GetChild(3);
+        Assert.Equal((" Coins", "10"), (coins.Find("Text").GetComponent<UnityEngine.UI.Text>().text, coins.Find("Num").GetComponent<UnityEngine.UI.Text>().text));
+        int held = Held + Offered(1);
+        p.Run("click Canvas/DiePanel/Bg/Btn");
+        Assert.Equal((held, 70L), (Held, A.Bo));
+        Assert.Equal("70", Play.Text("Canvas/MainPanel/Bg/Gbg/Bg/Bo"));
+        Assert.Contains("\"Bo\":70", p.Accounts);
+        Assert.Null(Play.Find("Canvas/DiePanel"));
+        Play.Save0.AcctonProp.ForEach(a => a.Quantity = 0);
+        p.Run("wait 181", "click TipPet/Pet", "click Canvas/DiePanel/Bg/GBtn");
+        Assert.NotNull(Play.Find("Canvas/DiePanel"));
+        held = Offered(10);
+        Ad();
+        Assert.Equal((held, 170L), (Held, A.Bo));
+        Assert.Null(Play.Find("Canvas/DiePanel"));
     }
 }
