@@ -219,4 +219,67 @@ public class PeopleTests
         Assert.Equal((held, 170L), (Held, A.Bo));
         Assert.Null(Play.Find("Canvas/DiePanel"));
     }
+
+    [Fact]
+    public void SleepingRefillsPowerUpToItsMaximumAndWakingCloses()
+    {
+        using var p = Enter();
+        p.Run("touch joystick -1 0 2", "wait 0.6");
+        A.PlayerPower = 150;
+        p.Run("send GameManager InitSleepPanel", "click Canvas/SleepPanel/SleepBtn", "wait 3.1");
+        Assert.Null(Play.Find("Player/Body"));
+        Assert.Null(Play.Find("Canvas/MainPanel"));
+        Assert.NotNull(Play.Find("Hammock(Clone)/Bone_diaoqiao01/Bone_diaoqiao02/Bone_diaoqiao03/Bulk_025_03"));
+        Assert.InRange(A.PlayerPower, 156, 199);
+        p.Run("wait 30");
+        Assert.Equal((200, false), (A.PlayerPower, UiManager._Instance.SleepPanelManager.SleepPanelctrl.isSleep));
+        p.Run("click Canvas/SleepPanel/Tips/CmBtn");
+        Ad();
+        Assert.Equal(210, A.MaxPlayerPower);
+        p.Run("click Canvas/SleepPanel/SleepBtn");
+        Assert.Null(Play.Find("Canvas/SleepPanel"));
+        Assert.NotNull(Play.Find("Canvas/MainPanel"));
+        Assert.NotNull(Play.Find("Player/Body"));
+        Assert.Contains("\"MaxPlayerPower\":210", p.Accounts);
+    }
+
+    [Fact]
+    public void AnswersCostPowerAndMoveFriendshipUpToALevelAndItsReward()
+    {
+        using var p = Enter();
+        const string option = "Canvas/FavorabilityPanel/Bg/OptionObject/FavoranilityItem(Clone)";
+        p.Run("touch joystick 0 -1 2", "wait 0.6", "send GameManager InitFavorabilityPanel");
+        Assert.Equal(("Old Tom", "Lv2", "0 / 10"), (Play.Text("Canvas/FavorabilityPanel/Bg/Name"), Play.Text("Canvas/FavorabilityPanel/Bg/LVText"), Play.Text("Canvas/FavorabilityPanel/Bg/PresentEXP")));
+        int power = A.PlayerPower;
+        p.Run("click " + option);
+        Assert.Null(Play.Find("Canvas/FavorabilityPanel"));
+        Assert.Equal((power - 2, 5), (A.PlayerPower, Play.Save0.Frienddata[0].Exp));
+        Assert.Equal("Glad you stopped by!", Play.Text("Tom(Clone)/ND/NBack/NameShow"));
+        Play.Save0.AcctonProp[7].Quantity = 1;
+        p.Run("send GameManager InitFavorabilityPanel");
+        Assert.Equal("Pet Treat × 1", Play.Text("Canvas/FavorabilityPanel/Bg/PropIcon/Text"));
+        p.Run("click " + option);
+        Assert.Equal((3, 0, 2), (Play.Save0.Frienddata[0].Lv, Play.Save0.Frienddata[0].Exp, A.Mw));
+        Assert.Equal(0, Tools.PropNum(7));
+        Assert.Contains("\"Frienddata\":[{\"Id\":400,\"Lv\":3", p.Accounts);
+        p.Run("send GameManager InitFavorabilityPanel");
+        Assert.Null(Play.Find("Canvas/FavorabilityPanel"));
+        Assert.Equal("We're already the best of friends!", Play.Text("Tom(Clone)/ND/NBack/NameShow"));
+    }
+
+    [Fact]
+    public void AnAnswerWithoutItsPowerOrItemIsTurnedAway()
+    {
+        using var p = Enter();
+        const string option = "Canvas/FavorabilityPanel/Bg/OptionObject/FavoranilityItem(Clone)";
+        p.Run("touch joystick 0 -1 2", "wait 0.6");
+        A.PlayerPower = 1;
+        p.Run("send GameManager InitFavorabilityPanel", "click " + option);
+        Assert.Equal(("Not enough energy", 0), (Tip, Play.Save0.Frienddata[0].Exp));
+        A.PlayerPower = 100;
+        Play.Save0.Frienddata[0].AskId = 401;
+        p.Run("send GameManager InitFavorabilityPanel", "click " + option);
+        Assert.Equal(("Not enough items", 100, 401), (Tip, A.PlayerPower, Play.Save0.Frienddata[0].AskId));
+        Assert.NotNull(Play.Find("Canvas/FavorabilityPanel"));
+    }
 }
