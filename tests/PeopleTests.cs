@@ -282,4 +282,31 @@ public class PeopleTests
         Assert.Equal(("Not enough items", 100, 401), (Tip, A.PlayerPower, Play.Save0.Frienddata[0].AskId));
         Assert.NotNull(Play.Find("Canvas/FavorabilityPanel"));
     }
+
+    [Fact]
+    public void TheIntroPlaysOnceWhenThePlayerEntersItsTrigger()
+    {
+        using var p = Enter();
+        p.Run("touch joystick 1 0 2");
+        Assert.NotNull(Play.Find("Canvas/GuidePanel/Bg/Bu"));
+        Assert.Null(Play.Find("Canvas/MainPanel"));
+        Assert.Equal("Where am I? What a quiet little valley...", Play.Text("Player/ND/NBack/NameShow"));
+        p.Run("wait 2.1");
+        Assert.Equal("Welcome, innkeeper! The old inn is yours now.", Play.Text("Tom/ND/NBack/NameShow"));
+        p.Run("wait 2");
+        Assert.Null(Play.Find("Canvas/GuidePanel"));
+        Assert.Equal(52f, Play.Find("Player").transform.position.x, 0);
+        p.Run("wait 3");
+        Assert.NotNull(Play.Find("Canvas/MainPanel"));
+        Assert.Null(UiManager._Instance.player);
+        Assert.Null(Play.Find("Intro"));
+        Assert.Equal(400, Play.Save0.PlayerPlot.Single().ID);
+        p.Run("wait 10");
+        p.Boot();
+        p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+        Assert.Null(Play.Find("Intro"));
+        p.Run("touch joystick 1 0 2", "wait 1");
+        Assert.Null(Play.Find("Canvas/GuidePanel"));
+        Assert.NotNull(Play.Find("Canvas/MainPanel"));
+    }
 }
