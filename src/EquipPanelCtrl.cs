@@ -83,8 +83,8 @@ public class EquipPanelCtrl : MonoBehaviour
             EquipPanelmanager.EquipPanelview.EqTip.gameObject.SetActive(true);
         }
         PropID = PropId;
-        // This shows the stored Attack. Ntip itself is not loaded from it, so the counter still
-        // begins at its own value.
+        // The stored Attack is shown, and each level step below adds 20 to it.
+        Ntip = UiManager._Instance.playerdata.AcctonArchive[0].Attack;
         EquipPanelmanager.EquipPanelview.NTip.text = UiManager._Instance.playerdata.AcctonArchive[0].Attack.ToString();
         EquipPanelmanager.EquipPanelview.Prop.sprite = Tools.ToIcon(DataManager._Instance.prop[PropID].IconId);
     }
@@ -596,8 +596,7 @@ public class EquipPanelCtrl : MonoBehaviour
         }
         UiManager._Instance.playerdata.AcctonTool[NbID].Lv++;
         Eqlv = UiManager._Instance.playerdata.AcctonTool[NbID].Lv;
-        // Ntip starts at 0 and Back resets it, yet this value overwrites the stored Attack. Each
-        // level step is worth 20.
+        // Each level step is worth 20.
         Ntip += 20;
         UiManager._Instance.playerdata.AcctonArchive[0].Attack = Ntip;
         EquipPanelmanager.EquipPanelview.NTip.text = Ntip.ToString();
