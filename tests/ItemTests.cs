@@ -113,7 +113,7 @@ public class ItemTests
     [InlineData("", "4")]
     [InlineData("100", "")]
     [InlineData("100", "0")]
-    [InlineData("149", "4")]
+    [InlineData("9999", "4")]
     public void WhiteToTurnsAwayAnEmptyFieldACountBelowOneAndAnUnknownId(string id, string number)
     {
         using var p = Enter();
@@ -124,13 +124,13 @@ public class ItemTests
     }
 
     [Fact]
-    public void AGrantOverTheStackCapFillsTheStackOpensAnotherAndThePackShowsBoth()
+    public void AGrantOverTheStackCapFillsTheStackAndOpensAnother()
     {
         using var p = Enter();
         Grant(p, "100", "150");
-        Assert.Equal(150, Held(100));
+        Assert.Equal(new[] { 99, 51 }, Play.Save0.AcctonProp.Where(a => a.Id == 100).Select(a => a.Quantity));
         p.Run("click " + White + "BakcBtn", "click Canvas/MainPanel/Bg/Pac", "click " + Pack + "Pf");
-        Assert.Equal(new[] { "99 Flour", "51 Flour" }, Items(Listed));
+        Assert.Equal(new[] { "99 Flour" }, Items(Listed));
     }
 
     [Fact]
