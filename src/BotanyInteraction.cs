@@ -93,10 +93,18 @@ public class BotanyInteraction : MonoBehaviour
     public int Number;
 
     /// <summary>
-    /// ToilId must be set first.
+    /// Id and ToilId must be set first; the name comes from the attribute row with the same Id.
     /// </summary>
     public void Init()
     {
+        for (int i = 0; i < DataManager._Instance.attribute.Count; i++)
+        {
+            if (DataManager._Instance.attribute[i].Id == Id)
+            {
+                Name = DataManager._Instance.attribute[i].Name;
+                break;
+            }
+        }
         Toil toil = Tools.PlayerToil(ToilId);
         TimesNumber = toil.Num;
         CostEp = toil.CostEp;
@@ -153,6 +161,25 @@ public class BotanyInteraction : MonoBehaviour
         if (TimesNumber > 0)
         {
             TimesNumber -= 1;
+        }
+
+        // A plant that grows again is unripe (CountFrequency 1) until its FarmGrow has counted
+        // down the Time of its farm row.
+        FarmGrow grow = this.gameObject.GetComponent<FarmGrow>();
+        if (grow != null && TimesNumber != 0)
+        {
+            for (int i = 0; i < DataManager._Instance.farm.Count; i++)
+            {
+                if (DataManager._Instance.farm[i].NpcId == Id)
+                {
+                    grow.CountDownNumber = DataManager._Instance.farm[i].Time;
+                    break;
+                }
+            }
+            grow.PlantKind = false;
+            grow.CountFrequency = 1;
+            CountFrequency = 1;
+            grow.isCountDown = false;
         }
 
         // Used up: no more gathering, the map count goes down once, and a toil with Del removes

@@ -168,6 +168,27 @@ public class EnemyMoveAi : MonoBehaviour
     float OverTime = 10;
 
     /// <summary>
+    /// Id must be set first: the stats come from the attribute row with the same Id.
+    /// </summary>
+    public void Init()
+    {
+        for (int i = 0; i < DataManager._Instance.attribute.Count; i++)
+        {
+            if (DataManager._Instance.attribute[i].Id == Id)
+            {
+                Name = DataManager._Instance.attribute[i].Name;
+                Hp = (int)DataManager._Instance.attribute[i].HP;
+                Attack = (int)DataManager._Instance.attribute[i].Attack;
+                Def = (int)DataManager._Instance.attribute[i].Defense;
+                WalkSpeed = DataManager._Instance.attribute[i].WalkSpeed;
+                RunSpeed = DataManager._Instance.attribute[i].RunSpeed;
+                DieDropId = (int)DataManager._Instance.attribute[i].DropId;
+                break;
+            }
+        }
+    }
+
+    /// <summary>
     /// 定时锁
     /// </summary>
     private void FixedUpdate()

@@ -991,7 +991,8 @@ public class MainPanelCtrl : MonoBehaviour
         ShowMn();
     }
     /// <summary>
-    /// Does nothing when Car is 0. Otherwise it calls Tools.PlayerHurt.
+    /// Does nothing when Car is 0. Otherwise the player gets on or off its car: it is rebuilt
+    /// mounted or on foot (Tools.PlayerHZ), then Tools.PlayerHurt.
     /// </summary>
     public void Ride()
     {
@@ -999,6 +1000,8 @@ public class MainPanelCtrl : MonoBehaviour
         {
             return;
         }
+        UiManager._Instance.isplayerMount = UiManager._Instance.isplayerMount == 1 ? 0 : 1;
+        Tools.PlayerHZ();
         Tools.PlayerHurt();
     }
     /// <summary>

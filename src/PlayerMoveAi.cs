@@ -120,6 +120,16 @@ public class PlayerMoveAi : MonoBehaviour
     {
         isBusy = false;
     }
+    /// <summary>
+    /// The clock of a cast: it runs from the first Fish to the second, which judges the catch.
+    /// </summary>
+    void Update()
+    {
+        if (!isFishNumber)
+        {
+            StrTime += Time.deltaTime;
+        }
+    }
     public void Init()
     {
         switcher = Switch.NormalIdle;
@@ -258,6 +268,8 @@ public class PlayerMoveAi : MonoBehaviour
             UiManager._Instance.MainPanelManager.MainPanelctrl.Opt = 0;
             UiManager._Instance.playerdata.AcctonArchive[0].Tool = 0;
         }
+        // The hands hold what the target needs (Tool), else the weapon.
+        Tools.PlayerHold();
     }
     /// <summary>
     /// Runs the scan half a second later. Calls made within that half second each queue their own

@@ -128,10 +128,23 @@ public class PreyMoveAi : MonoBehaviour
     int Attack = 1;
 
     /// <summary>
-    /// ToilId must be set first. Hunted prey can only be gathered once dead.
+    /// Id and ToilId must be set first: the stats come from the attribute row with the same Id.
+    /// Hunted prey can only be gathered once dead.
     /// </summary>
     public void Init()
     {
+        for (int i = 0; i < DataManager._Instance.attribute.Count; i++)
+        {
+            if (DataManager._Instance.attribute[i].Id == Id)
+            {
+                Name = DataManager._Instance.attribute[i].Name;
+                Hp = (int)DataManager._Instance.attribute[i].HP;
+                Def = (int)DataManager._Instance.attribute[i].Defense;
+                Attack = (int)DataManager._Instance.attribute[i].Attack;
+                RunSpeed = DataManager._Instance.attribute[i].RunSpeed;
+                break;
+            }
+        }
         Toil toil = Tools.PlayerToil(ToilId);
         TimesNumber = toil.Num;
         CostEp = toil.CostEp;

@@ -99,6 +99,7 @@ public partial class Tools : MonoBehaviour
             obj.GetComponent<EnemyMoveAi>().Id = DataManager._Instance.worldnpc[a].Id;
             obj.GetComponent<EnemyMoveAi>().Type = DataManager._Instance.worldnpc[a].Type;
             obj.GetComponent<EnemyMoveAi>().Category = DataManager._Instance.worldnpc[a].Category;
+            obj.GetComponent<EnemyMoveAi>().Init();
             // The Jsy child is parented to the scaled body. Its local values are divided by the
             // parent's scale so its world size stays fixed. For example, with parent scale 2 the
             // local x of 0.75 gives a world width of 1.5.

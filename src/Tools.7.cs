@@ -540,9 +540,7 @@ public partial class Tools : MonoBehaviour
             if (DataManager._Instance.Curret.AcctonData[i].Id == DataManager._Instance.Curret.AcctonDataId)
             {
 
-                // Here str is used as a list index, not an item id, unlike PropNum. An index out
-                // of range throws.
-                dewer = DataManager._Instance.Curret.AcctonData[i].AcctonProp[str].Quantity;
+                dewer = PropNum(str);
                 break;
             }
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public partial class Tools : MonoBehaviour
@@ -133,12 +134,52 @@ public partial class Tools : MonoBehaviour
     {
         throw new System.NotImplementedException("MakePet: issue 5/7");
     }
+    /// <summary>
+    /// 生成宠物: the pet PetId appears at the player and follows it (PetGo); 0 sends the pet away.
+    /// </summary>
     public static void GeneratePet(int PetId)
     {
-        throw new System.NotImplementedException("GeneratePet: issue 10");
+        if (UiManager._Instance.Pet != null)
+        {
+            Destroy(UiManager._Instance.Pet);
+            UiManager._Instance.Pet = null;
+        }
+        for (int i = 0; i < DataManager._Instance.pet.Count; i++)
+        {
+            if (DataManager._Instance.pet[i].Id == PetId)
+            {
+                GameObject pet = Instantiate(Resources.Load(DataManager._Instance.pet[i].Model)) as GameObject;
+                pet.name = "Pet";
+                pet.transform.position = UiManager._Instance.player.transform.position;
+                pet.AddComponent<PetGo>();
+                pet.GetComponent<PetGo>().Init();
+                pet.GetComponent<PetGo>().player = UiManager._Instance.player.transform;
+                UiManager._Instance.Pet = pet;
+                break;
+            }
+        }
     }
+    /// <summary>
+    /// 钓鱼: a catch at the fishing spot Id: one of its fish row's props (A to E, those set), MinN
+    /// to MaxN of it, into the bag.
+    /// </summary>
     public static void PlayerFishing(int Id)
     {
-        throw new System.NotImplementedException("PlayerFishing: issue 10");
+        for (int i = 0; i < DataManager._Instance.fish.Count; i++)
+        {
+            if (DataManager._Instance.fish[i].NpcId == Id)
+            {
+                List<int> props = new List<int>();
+                foreach (int p in new int[] { DataManager._Instance.fish[i].PropA, DataManager._Instance.fish[i].PropB, DataManager._Instance.fish[i].PropC, DataManager._Instance.fish[i].PropD, DataManager._Instance.fish[i].PropE })
+                {
+                    if (p != 0)
+                    {
+                        props.Add(p);
+                    }
+                }
+                PlayerGatherTWO(props[Random.Range(0, props.Count)], Random.Range(DataManager._Instance.fish[i].MinN, DataManager._Instance.fish[i].MaxN + 1));
+                break;
+            }
+        }
     }
 }
