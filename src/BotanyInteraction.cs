@@ -116,17 +116,10 @@ public class BotanyInteraction : MonoBehaviour
     }
 
     /// <summary>
-    /// 采集一次
+    /// One harvest of a toil: its energy and item cost, its exp, gold and drop.
     /// </summary>
-    public void BotanyOne()
+    public static void Reap(Toil toil, int CostEp, int PropId, int PropQTY)
     {
-        if (TimesNumber == 0 || toilstate == Toilstate.ToilFalse)
-        {
-            return;
-        }
-
-        Toil toil = Tools.PlayerToil(ToilId);
-
         Tools.PlayerDeductEp(CostEp);
         Tools.PlayerCosProp(PropId, PropQTY);
 
@@ -155,6 +148,21 @@ public class BotanyInteraction : MonoBehaviour
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// 采集一次
+    /// </summary>
+    public void BotanyOne()
+    {
+        if (TimesNumber == 0 || toilstate == Toilstate.ToilFalse)
+        {
+            return;
+        }
+
+        Toil toil = Tools.PlayerToil(ToilId);
+
+        Reap(toil, CostEp, PropId, PropQTY);
 
         Number += 1;
 

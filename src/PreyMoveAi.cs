@@ -333,33 +333,7 @@ public class PreyMoveAi : MonoBehaviour
 
         Toil toil = Tools.PlayerToil(ToilId);
 
-        Tools.PlayerDeductEp(CostEp);
-        Tools.PlayerCosProp(PropId, PropQTY);
-
-        if (toil.Exp > 0)
-        {
-            if (UiManager._Instance.playerdata.AcctonArchive[0].LV < UiManager._Instance.playerdata.AcctonArchive[0].MaxLV)
-            {
-                UiManager._Instance.playerdata.AcctonArchive[0].Exp += toil.Exp;
-                Tools.HinExpPanel(Tools.StrHin(107) + "+" + toil.Exp);
-            }
-
-            Tools.PlayerIncreaseExp();
-        }
-
-        UiManager._Instance.playerdata.AcctonArchive[0].Gold += toil.Gold;
-
-        for (int i = 0; i < DataManager._Instance.drop.Count; i++)
-        {
-            if (DataManager._Instance.drop[i].Id == toil.DropId)
-            {
-                Product pd = Tools.DropOutTWO(i);
-                if (pd != null)
-                {
-                    Tools.PlayerGatherTWO(pd.PropId, pd.Amount);
-                }
-            }
-        }
+        BotanyInteraction.Reap(toil, CostEp, PropId, PropQTY);
 
         if (TimesNumber > 0)
         {
