@@ -93,10 +93,18 @@ public class BotanyInteraction : MonoBehaviour
     public int Number;
 
     /// <summary>
-    /// ToilId must be set first.
+    /// Id and ToilId must be set first; the name comes from the attribute row with the same Id.
     /// </summary>
     public void Init()
     {
+        for (int i = 0; i < DataManager._Instance.attribute.Count; i++)
+        {
+            if (DataManager._Instance.attribute[i].Id == Id)
+            {
+                Name = DataManager._Instance.attribute[i].Name;
+                break;
+            }
+        }
         Toil toil = Tools.PlayerToil(ToilId);
         TimesNumber = toil.Num;
         CostEp = toil.CostEp;
@@ -108,17 +116,10 @@ public class BotanyInteraction : MonoBehaviour
     }
 
     /// <summary>
-    /// 采集一次
+    /// One harvest of a toil: its energy and item cost, its exp, gold and drop.
     /// </summary>
-    public void BotanyOne()
+    public static void Reap(Toil toil, int CostEp, int PropId, int PropQTY)
     {
-        if (TimesNumber == 0 || toilstate == Toilstate.ToilFalse)
-        {
-            return;
-        }
-
-        Toil toil = Tools.PlayerToil(ToilId);
-
         Tools.PlayerDeductEp(CostEp);
         Tools.PlayerCosProp(PropId, PropQTY);
 
@@ -147,12 +148,46 @@ public class BotanyInteraction : MonoBehaviour
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// 采集一次
+    /// </summary>
+    public void BotanyOne()
+    {
+        if (TimesNumber == 0 || toilstate == Toilstate.ToilFalse)
+        {
+            return;
+        }
+
+        Toil toil = Tools.PlayerToil(ToilId);
+
+        Reap(toil, CostEp, PropId, PropQTY);
 
         Number += 1;
 
         if (TimesNumber > 0)
         {
             TimesNumber -= 1;
+        }
+
+        // A plant that grows again is unripe (CountFrequency 1) until its FarmGrow has counted
+        // down the Time of its farm row.
+        FarmGrow grow = this.gameObject.GetComponent<FarmGrow>();
+        if (grow != null && TimesNumber != 0)
+        {
+            for (int i = 0; i < DataManager._Instance.farm.Count; i++)
+            {
+                if (DataManager._Instance.farm[i].NpcId == Id)
+                {
+                    grow.CountDownNumber = DataManager._Instance.farm[i].Time;
+                    break;
+                }
+            }
+            grow.PlantKind = false;
+            grow.CountFrequency = 1;
+            CountFrequency = 1;
+            grow.isCountDown = false;
         }
 
         // Used up: no more gathering, the map count goes down once, and a toil with Del removes

@@ -224,7 +224,7 @@ public class PeopleTests
     public void SleepingRefillsPowerUpToItsMaximumAndWakingCloses()
     {
         using var p = Enter();
-        p.Run("touch joystick -1 0 2", "wait 0.6");
+        p.Run("touch joystick 0 1 2", "wait 0.6");
         A.PlayerPower = 150;
         p.Run("send GameManager InitSleepPanel", "click Canvas/SleepPanel/SleepBtn", "wait 3.1");
         Assert.Null(Play.Find("Player/Body"));
