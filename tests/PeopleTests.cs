@@ -18,18 +18,6 @@ public class PeopleTests
         return Play.Find(path).transform.Cast<Transform>().Select(t => t.name).ToArray();
     }
     static void Ad() { Example.Finish(UiManager._Instance.Canvas.GetComponent<Example>()); }
-    /// <summary>The visiting pet as TipPet and PetMove expect it (the pet's visit is another issue's).</summary>
-    static void VisitingPet()
-    {
-        var tip = new GameObject("TipPet");
-        var pet = new GameObject("Pet");
-        pet.transform.SetParent(tip.transform);
-        new GameObject("MyPet").transform.SetParent(pet.transform);
-        pet.transform.Find("MyPet").gameObject.AddComponent<Animator>();
-        pet.AddComponent<BoxCollider>();
-        pet.AddComponent<PetMove>();
-        tip.AddComponent<TipPet>();
-    }
     static int Held { get { return Play.Save0.AcctonProp.Sum(a => a.Quantity); } }
     /// <summary>What the pet's reward rows offer, each times k as UpProp caps it at GridNumber.</summary>
     static int Offered(int k)
@@ -201,8 +189,7 @@ public class PeopleTests
     public void ThePetsRewardAddsItsItemsAndCoinsOrTenfoldAfterAnAd()
     {
         using var p = Enter();
-        VisitingPet();
-        p.Run("wait 0.1", "click TipPet/Pet");
+        p.Run("wait 125", "click TipPet/Pet");
         Transform coins = Play.Find("Canvas/DiePanel/Bg/Gift/Viewport/Content").transform.GetChild(3);
         Assert.Equal((" Coins", "10"), (coins.Find("Text").GetComponent<UnityEngine.UI.Text>().text, coins.Find("Num").GetComponent<UnityEngine.UI.Text>().text));
         int held = Held + Offered(1);
@@ -212,7 +199,7 @@ public class PeopleTests
         Assert.Contains("\"Bo\":70", p.Accounts);
         Assert.Null(Play.Find("Canvas/DiePanel"));
         Play.Save0.AcctonProp.ForEach(a => a.Quantity = 0);
-        p.Run("wait 181", "click TipPet/Pet", "click Canvas/DiePanel/Bg/GBtn");
+        p.Run("wait 190", "click TipPet/Pet", "click Canvas/DiePanel/Bg/GBtn");
         Assert.NotNull(Play.Find("Canvas/DiePanel"));
         held = Offered(10);
         Ad();
