@@ -296,4 +296,38 @@ public class PeopleTests
         Assert.Null(Play.Find("Canvas/GuidePanel"));
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
     }
+
+    [Fact]
+    public void AQuestIsTakenItsKillCountsAndHandingItInPays()
+    {
+        using var p = Enter();
+        A.Hp = 100;
+        p.Run("touch joystick 0 -1 2", "wait 0.6", "send GameManager InitTaskPanel");
+        Assert.Equal(("Accept", "Wolf: 1"), (Play.Text("Canvas/TaskPanel/Bg/OBtn/Text"), Play.Text("Canvas/TaskPanel/Bg/PropTips")));
+        p.Run("click Canvas/TaskPanel/Bg/OBtn");
+        Assert.Equal(("Quest accepted!", 1), (Tip, Play.Save0.PlayrTask.Single().State));
+        p.Run("touch joystick 0 1 2", "touch joystick -1 0 1", "wait 1", "touch joystick -1 0 0.3", "wait 0.6");
+        for (int i = 0; i < 4; i++) p.Run("send Player PlayerAttack", "send Player/Body SubtractHp", "send Player/Body OutBusy");
+        Assert.Equal((1, 2), (Play.Save0.PlayrTask[0].Number, Play.Save0.PlayrTask[0].State));
+        p.Run("touch joystick 1 0 1.3", "touch joystick 0 -1 2", "wait 0.6", "send GameManager InitTaskPanel");
+        Assert.Equal("Complete", Play.Text("Canvas/TaskPanel/Bg/OBtn/Text"));
+        int gold = A.Gold, exp = A.Exp;
+        p.Run("click Canvas/TaskPanel/Bg/OBtn");
+        Assert.Equal((3, gold + 50, exp + 20), (Play.Save0.PlayrTask[0].State, A.Gold, A.Exp));
+        Assert.Equal("Bring me two feathers for my pillow, would you?", Play.Text("Canvas/TaskPanel/Bg/ShowTips"));
+    }
+
+    [Fact]
+    public void AnItemQuestIsHandedInOnlyWithItsItems()
+    {
+        using var p = Enter();
+        Play.Save0.PlayrTask.Add(new PlayrTask { Id = 400, State = 3 });
+        p.Run("touch joystick 0 -1 2", "wait 0.6", "send GameManager InitTaskPanel", "click Canvas/TaskPanel/Bg/OBtn",
+            "send GameManager InitTaskPanel", "click Canvas/TaskPanel/Bg/OBtn");
+        Assert.Equal(("You don't have the required items", 2, 100), (Tip, Play.Save0.PlayrTask[1].State, A.Gold));
+        Play.Save0.AcctonProp[17].Quantity = 2;
+        p.Run("click Canvas/TaskPanel/Bg/OBtn");
+        Assert.Equal((3, 130, 0), (Play.Save0.PlayrTask[1].State, A.Gold, Tools.PropNum(17)));
+        Assert.Equal("OK", Play.Text("Canvas/TaskPanel/Bg/OBtn/Text"));
+    }
 }
