@@ -213,7 +213,12 @@ public class PeopleTests
         using var p = Enter();
         p.Run("touch joystick 0 1 2", "wait 0.6");
         A.PlayerPower = 150;
-        p.Run("send GameManager InitSleepPanel", "click Canvas/SleepPanel/SleepBtn", "wait 3.1");
+        A.GuideId = 400;
+        p.Run("send GameManager InitSleepPanel", "click Canvas/SleepPanel/SleepBtn");
+        Assert.Equal(("Guide step complete!", 401), (Tip, A.GuideId));
+        p.Run("wait 0.6");
+        Assert.Equal("Make friends with Old Tom.", Tip);
+        p.Run("wait 2.5");
         Assert.Null(Play.Find("Player/Body"));
         Assert.Null(Play.Find("Canvas/MainPanel"));
         Assert.NotNull(Play.Find("Hammock(Clone)/Bone_diaoqiao01/Bone_diaoqiao02/Bone_diaoqiao03/Bulk_025_03"));
@@ -329,5 +334,26 @@ public class PeopleTests
         p.Run("click Canvas/TaskPanel/Bg/OBtn");
         Assert.Equal((3, 130, 0), (Play.Save0.PlayrTask[1].State, A.Gold, Tools.PropNum(17)));
         Assert.Equal("OK", Play.Text("Canvas/TaskPanel/Bg/OBtn/Text"));
+    }
+
+    [Fact]
+    public void RefusingLettersLowersReputationNoFurtherThanZero()
+    {
+        using var p = Enter();
+        for (int i = 1; i <= 2; i++) Play.Save0.maildata.Add(new MailData { Id = 400, state = 1, orderNum = i });
+        p.Run("send GameManager InitMailBoxPanel", "click Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)", "click Canvas/MailPanel/Bg/OFF");
+        Assert.Equal((0, 1), (A.Mw, Play.Save0.maildata.Count));
+        p.Run("click Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)", "click Canvas/MailPanel/Bg/OFF");
+        Assert.Equal((0, 0), (A.Mw, Play.Save0.maildata.Count));
+        Assert.Equal("No mail yet", Play.Text("Canvas/MailBoxPanel/Bg/Tips"));
+    }
+
+    [Fact]
+    public void SleepingAtFullPowerClosesWithTheHint()
+    {
+        using var p = Enter();
+        p.Run("touch joystick 0 1 2", "wait 0.6", "send GameManager InitSleepPanel", "click Canvas/SleepPanel/SleepBtn");
+        Assert.Equal(("Your energy is already full", false), (Tip, UiManager._Instance.isSleepNow));
+        Assert.Null(Play.Find("Canvas/SleepPanel"));
     }
 }
