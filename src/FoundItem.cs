@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Button with no click behaviour; str and type are not read here.
+/// A map in the Found list: str is the map Id and type its Type; a click chooses it.
 /// </summary>
 public class FoundItem : MonoBehaviour
 {
@@ -15,5 +15,8 @@ public class FoundItem : MonoBehaviour
 	}
 	public void OnClick()
 	{
+		UiManager._Instance.FoundPanelManager.FoundPanelctrl.ID = str;
+		UiManager._Instance.FoundPanelManager.FoundPanelctrl.type = type;
+		UiManager._Instance.FoundPanelManager.FoundPanelctrl.Refresh();
 	}
 }

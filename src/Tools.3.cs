@@ -455,6 +455,11 @@ public partial class Tools : MonoBehaviour
     {
         for (int i = 0; i < UiManager._Instance.playerdata.completed.Count; i++)
         {
+            // Only the spots of the map now played are rebuilt.
+            if (DataManager._Instance.mapreb[i].MapId != UiManager._Instance.playerdata.MapId)
+            {
+                continue;
+            }
             // Position and rotation come from the table row, and the model comes from the saved
             // Npcid.
             Vector3 vector3 = new Vector3(DataManager._Instance.mapreb[i].PositionX, DataManager._Instance.mapreb[i].PositionY, DataManager._Instance.mapreb[i].PositionZ);

@@ -296,6 +296,9 @@ public class UiManager : MonoBehaviour
         DataManager._Instance.sun = GameObject.Find("Sun");
         Broot = GameObject.Find("Broot");
         Troot = GameObject.Find("Troot");
+        // The new map's ground and light, as the Archive panel finds them for the Found panel.
+        GameMap = GameObject.Find("GameMap");
+        Directionallight = GameObject.Find("Directional light");
         StartCoroutine(SetUp());
     }
 
@@ -305,9 +308,11 @@ public class UiManager : MonoBehaviour
     /// </summary>
     IEnumerator SetUp()
     {
+        // The saved place is read before MrNpc's Start moves it to the avatar (Tools.PlaHZ).
+        Vector3 place = new Vector3(playerdata.AcctonArchive[0].PlaceX, playerdata.AcctonArchive[0].PlaceY, playerdata.AcctonArchive[0].PlaceZ);
         yield return null;
         // The player stands at the saved place, shown on foot or on its car.
-        player = Tools.PlayerGenerate(new Vector3(playerdata.AcctonArchive[0].PlaceX, playerdata.AcctonArchive[0].PlaceY, playerdata.AcctonArchive[0].PlaceZ));
+        player = Tools.PlayerGenerate(place);
         player.transform.Find(isplayerMount == 1 ? "Car" : "Body").gameObject.SetActive(true);
         Tools.RestoreT();
         Tools.Record();
@@ -581,6 +586,7 @@ public class UiManager : MonoBehaviour
             MetroPanelManager = MetroPanel.AddComponent<MetroPanelManager>();
             MetroPanelManager.Init();
         }
+        MetroPanelManager.MetroPanelctrl.Refresh();
     }
     public void InitNewPasswrodPanel()
     {

@@ -193,10 +193,7 @@ public class UpdatePanelCtrl : MonoBehaviour
             for (int x = 0; x < DataManager._Instance.mapreb.Count; x++)
             {
                 Completed tm = new Completed();
-                // Completed ids are list positions, not mapreb ids; the top-up branch compares
-                // them against mapreb ids, so the two only agree while mapreb ids equal their
-                // index.
-                tm.Id = x;
+                tm.Id = DataManager._Instance.mapreb[x].Id;
                 tm.Npcid = DataManager._Instance.mapreb[x].NpcId;
                 tm.State = DataManager._Instance.mapreb[x].State;
                 DataManager._Instance.Curret.AcctonData[i].completed.Add(tm);
@@ -349,9 +346,7 @@ public class UpdatePanelCtrl : MonoBehaviour
                     if (!sl)
                     {
                         Completed tm = new Completed();
-                        // The new entry takes the catalogue index a, keeping the index-as-id rule
-                        // used when the save was first built.
-                        tm.Id = a;
+                        tm.Id = DataManager._Instance.mapreb[a].Id;
                         tm.Npcid = DataManager._Instance.mapreb[a].NpcId;
                         tm.State = DataManager._Instance.mapreb[a].State;
                         DataManager._Instance.Curret.AcctonData[i].completed.Add(tm);
