@@ -21,7 +21,7 @@ public class TravelTests
     static void Tickets(int n) { Play.Save0.AcctonProp.Single(a => a.Id == 251).Quantity = n; }
     static void Fly(Play p, string area) { p.Run("send GameManager InitWMapPanel", "click " + Area + area + "\"", "click Canvas/WMapPanel/Bg/FeiBtn"); }
     static void Ride(Play p, int stop) { p.Run("send GameManager InitMetroPanel", "click " + Stop + "[" + stop + "]\""); }
-    static void Jump(Play p, int point) { p.Run("send GameManager InitMatrixPanel", "click " + Point + "[" + point + "]"); }
+    static void Jump(Play p, int id) { p.Run("send GameManager InitMatrixPanel", "click " + Point + "[" + (DataManager._Instance.matrix.FindIndex(m => m.Id == id) + 1) + "]"); }
 
     [Fact]
     public void FlyingSpendsATicketAndLandsOnTheAreasSpot()
@@ -85,10 +85,10 @@ public class TravelTests
     public void ATeleportChargesEnergyAndMovesThePlayerOrLoadsItsScene()
     {
         using var p = Enter();
-        Jump(p, 2);
+        Jump(p, 500);
         Assert.Equal((180, new Vector3(90, 0, 40)), (Now.PlayerPower, At("Player")));
         Assert.Null(Play.Find("Canvas/MatrixPanel"));
-        Jump(p, 3);
+        Jump(p, 501);
         p.Run("wait 2");
         Assert.Equal(("Snow", 150, new Vector3(60, 0, 60)), (Scene, Now.PlayerPower, At("Player")));
         Assert.Empty(Engine.Errors);
@@ -98,7 +98,7 @@ public class TravelTests
     public void ATeleportBeyondTheEnergyShowsTheHintAndStays()
     {
         using var p = Enter();
-        Jump(p, 4);
+        Jump(p, 502);
         Assert.Equal((Tools.StrHin(513), 200, new Vector3(60, 2, 50)), (Hint, Now.PlayerPower, At("Player")));
         Assert.Null(Play.Find("Canvas/MatrixPanel"));
     }
