@@ -35,4 +35,19 @@ public class BuildAi : MonoBehaviour
     /// 是否可以互动
     /// </summary>
     public bool isResponse = true;
+
+    /// <summary>
+    /// GenerateTWO sets only Id, Type and Category; the name is the attribute row of that Id.
+    /// </summary>
+    void Start()
+    {
+        for (int i = 0; i < DataManager._Instance.attribute.Count; i++)
+        {
+            if (DataManager._Instance.attribute[i].Id == Id)
+            {
+                Name = DataManager._Instance.attribute[i].Name;
+                break;
+            }
+        }
+    }
 }

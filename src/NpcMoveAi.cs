@@ -59,10 +59,18 @@ public class NpcMoveAi : MonoBehaviour
     float WalkSpeed = 0.5f;
 
     /// <summary>
-    /// Id, Type and Category are set before this call.
+    /// Id, Type and Category are set before this call; the name is the attribute row of that Id.
     /// </summary>
     public void Init()
     {
+        for (int i = 0; i < DataManager._Instance.attribute.Count; i++)
+        {
+            if (DataManager._Instance.attribute[i].Id == Id)
+            {
+                Name = DataManager._Instance.attribute[i].Name;
+                break;
+            }
+        }
         Home = this.transform.position;
         End = Home;
         isWalk = false;

@@ -1,13 +1,15 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 
 /// <summary>
 /// Sits on the "Build" child of a placed object (building, farm, box, character) made by
 /// Tools.Generate. It carries the object's table values and its build-mode state: the footprint
 /// (Building / BuildingSize), the saved position BuilPos that identifies it in PlayerArchitecture,
-/// and the item it counts as in storage.
+/// and the item it counts as in storage. In build mode a tap selects it and, selected, a finger
+/// on the screen carries it to the ground under the finger.
 /// </summary>
-public class ObjectControlManager : MonoBehaviour
+public class ObjectControlManager : MonoBehaviour, IPointerClickHandler
 {
     #region 物体表
 
@@ -174,6 +176,34 @@ public class ObjectControlManager : MonoBehaviour
                 ItemType = DataManager._Instance.item[i].Type;
                 break;
             }
+        }
+        if (isTarget)
+        {
+            BuildingSize.GetComponent<BuildingSize>().OpenColor();
+        }
+    }
+
+    void Update()
+    {
+        if (isTarget && UiManager._Instance.isBuild && Input.GetMouseButton(0))
+        {
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            if (ray.direction.y < 0)
+            {
+                this.transform.parent.position = ray.GetPoint(-ray.origin.y / ray.direction.y);
+            }
+        }
+    }
+
+    /// <summary>
+    /// In build mode, with nothing else chosen, a tap selects this object.
+    /// </summary>
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (UiManager._Instance.isBuild && UiManager._Instance.OptForObject == null)
+        {
+            UiManager._Instance.BuildPanelManager.BuildPanelctrl.ObjBtn(gameObject);
+            BuildingSize.GetComponent<BuildingSize>().OpenColor();
         }
     }
 

@@ -310,6 +310,11 @@ public class UiManager : MonoBehaviour
         player = Tools.PlayerGenerate(new Vector3(playerdata.AcctonArchive[0].PlaceX, playerdata.AcctonArchive[0].PlaceY, playerdata.AcctonArchive[0].PlaceZ));
         player.transform.Find(isplayerMount == 1 ? "Car" : "Body").gameObject.SetActive(true);
         Tools.RestoreT();
+        // What the player placed in build mode stands where it was saved.
+        foreach (Architecture arc in playerdata.PlayerArchitecture)
+        {
+            Tools.Generate(0, arc.ID, new Vector3(arc.x, arc.y, arc.z), arc.Rotx, arc.Roty, arc.Rotz, WeaponRig, WeaponLeft, BackObj);
+        }
         Tools.Record();
         Tools.GenerateMap(playerdata.MapId);
         Tools.MapFamily();
