@@ -40,9 +40,11 @@ public class BuildTests
     public void PlacedFenceIsRedWhereBlockedTurnsAndStandsAfterALoad()
     {
         using var p = Enter();
+        p.Run(Walk(-8, 8));
+        Vector3 feet = UiManager._Instance.player.transform.position;
         p.Run("send Canvas/MainPanel BuildPanel", Goods(701), "wait 0.5", Bar(1), "wait 0.5");
         Assert.True(UiManager._Instance.isBuild);
-        Near(new Vector3(60, 0, 50), new Vector3(Play.Save0.PlayerArchitecture[0].x, Play.Save0.PlayerArchitecture[0].y, Play.Save0.PlayerArchitecture[0].z));
+        Near(new Vector3(feet.x, 0, feet.z), new Vector3(Play.Save0.PlayerArchitecture[0].x, Play.Save0.PlayerArchitecture[0].y, Play.Save0.PlayerArchitecture[0].z));
         p.Run(Goods(701), "wait 0.2", Bar(1));
         Assert.False(Footprint(2).isOK);
         Assert.Equal(new Color(0.7f, 0, 0, 0.9f), Footprint(2).GetComponent<Renderer>().material.color);
@@ -66,7 +68,7 @@ public class BuildTests
     public void BuildingCostsItsMaterialsAndIsRefusedWithoutThem()
     {
         using var p = Enter();
-        p.Run("send Canvas/MainPanel BuildPanel", Goods(702), "wait 0.5", Bar(1));
+        p.Run(Walk(-8, 8), "send Canvas/MainPanel BuildPanel", Goods(702), "wait 0.5", Bar(1));
         Assert.Equal(Tools.StrHin(524), Hint);
         Assert.Empty(Play.Save0.PlayerArchitecture);
         Play.Save0.AcctonProp[1].Quantity = 5;
