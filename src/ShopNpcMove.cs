@@ -972,7 +972,8 @@ public class ShopNpcMove : MonoBehaviour
 	{
 		for (int i = 0; i < UiManager._Instance.Broot.gameObject.transform.childCount; i++)
 		{
-			if (UiManager._Instance.Broot.gameObject.transform.GetChild(i).transform.name == MyRoom.ToString())
+			// Rooms are named by their 0-based index (RestoreT, MainPanelCtrl.Reb); MyRoom counts from 1.
+			if (UiManager._Instance.Broot.gameObject.transform.GetChild(i).transform.name == (MyRoom - 1).ToString())
 			{
 				Room = UiManager._Instance.Broot.gameObject.transform.GetChild(i).gameObject;
 				break;

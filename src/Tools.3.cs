@@ -469,6 +469,12 @@ public partial class Tools : MonoBehaviour
                 if (DataManager._Instance.mapreb[i].Id < 100)
                 {
                     G1.gameObject.transform.SetParent(UiManager._Instance.Broot.transform);
+                    // A room seats as many guests as its saved State, as in Restore: an unbuilt
+                    // plot (State 0) seats none.
+                    G1.AddComponent<Room>();
+                    G1.GetComponent<Room>().MaxNpc = UiManager._Instance.playerdata.completed[i].State;
+                    G1.GetComponent<Room>().NowNpc = 0;
+                    G1.GetComponent<Room>().Type = 1;
                 }
                 else if (DataManager._Instance.mapreb[i].Id < 300)
                 {

@@ -48,6 +48,11 @@ public partial class Tools : MonoBehaviour
         if (type == 1)
         {
             ss.gameObject.transform.SetParent(UiManager._Instance.Broot.transform);
+            // A room seats Rb guests (mapprop.RoomPn), as RestoreToModel does with mpp.
+            ss.AddComponent<Room>();
+            ss.GetComponent<Room>().MaxNpc = Rb;
+            ss.GetComponent<Room>().NowNpc = 0;
+            ss.GetComponent<Room>().Type = 1;
             // NpcID 2501 is placed under Broot like any type 1 building but gets no BuiChu
             // component and no fazhen002 effect.
             if (NpcID != 2501)

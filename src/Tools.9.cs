@@ -113,13 +113,70 @@ public partial class Tools : MonoBehaviour
     {
         throw new System.NotImplementedException("PlayerHurt: issue 4/10");
     }
+    /// <summary>
+    /// 背包能否放下: true when Number of PropId fit in the bag as PlayerGatherTWO fills it, in the
+    /// room left on its stacks and in the free slots (1 to GridNumber).
+    /// </summary>
     public static bool PutPackPropNum(int PropId, int Number)
     {
-        throw new System.NotImplementedException("PutPackPropNum: issue 5");
+        int MaxQTY = -1;
+        for (int i = 0; i < DataManager._Instance.prop.Count; i++)
+        {
+            if (DataManager._Instance.prop[i].Id == PropId)
+            {
+                MaxQTY = DataManager._Instance.prop[i].MaxQTY + UiManager._Instance.playerdata.AcctonArchive[0].MaxPile;
+                break;
+            }
+        }
+        if (MaxQTY < 0)
+        {
+            return false;
+        }
+        int Room = 0;
+        for (int i = 0; i < UiManager._Instance.playerdata.AcctonProp.Count; i++)
+        {
+            if (UiManager._Instance.playerdata.AcctonProp[i].Id == PropId && UiManager._Instance.playerdata.AcctonProp[i].Quantity < MaxQTY)
+            {
+                Room += MaxQTY - UiManager._Instance.playerdata.AcctonProp[i].Quantity;
+            }
+        }
+        for (int i = 1; i <= UiManager._Instance.playerdata.AcctonArchive[0].GridNumber; i++)
+        {
+            bool Judge = false;
+            for (int j = 0; j < UiManager._Instance.playerdata.AcctonProp.Count; j++)
+            {
+                if (i == UiManager._Instance.playerdata.AcctonProp[j].Num)
+                {
+                    Judge = true;
+                    break;
+                }
+            }
+            if (!Judge)
+            {
+                Room += MaxQTY;
+            }
+        }
+        return Room >= Number;
     }
+    /// <summary>
+    /// 生成宠物: the pet chosen in the save (AcctonArchive[0].Pet, a tool index) follows Mnpc's
+    /// model; the one there before is removed, and Pet 0 leaves none.
+    /// </summary>
     public static void MakePet()
     {
-        throw new System.NotImplementedException("MakePet: issue 5/7");
+        if (UiManager._Instance.Pet != null)
+        {
+            Destroy(UiManager._Instance.Pet);
+            UiManager._Instance.Pet = null;
+        }
+        if (UiManager._Instance.playerdata.AcctonArchive[0].Pet != 0)
+        {
+            GameObject pet = Instantiate(Resources.Load(DataManager._Instance.tool[UiManager._Instance.playerdata.AcctonArchive[0].Pet].ZModel)) as GameObject;
+            pet.transform.position = UiManager._Instance.Mnpc.transform.GetChild(0).position;
+            pet.AddComponent<PetGo>();
+            pet.GetComponent<PetGo>().Init();
+            UiManager._Instance.Pet = pet;
+        }
     }
     public static void GeneratePet(int PetId)
     {

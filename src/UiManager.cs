@@ -392,6 +392,9 @@ public class UiManager : MonoBehaviour
             DiePanelManager.Init();
         }
     }
+    /// <summary>
+    /// The family member the player stands by (PlayerMoveAi.go) is the one sent or collected from.
+    /// </summary>
     public void InitEntPanel()
     {
         if (Open(ref EntPanel, "EntPanel"))
@@ -399,6 +402,9 @@ public class UiManager : MonoBehaviour
             EntPanelManager = EntPanel.AddComponent<EntPanelManager>();
             EntPanelManager.Init();
         }
+        EntPanelManager.EntPanelctrl.Npc = player.GetComponent<PlayerMoveAi>().go;
+        EntPanelManager.EntPanelctrl.NpcID = EntPanelManager.EntPanelctrl.Npc.GetComponent<FamilyAi>().NpcId;
+        EntPanelManager.EntPanelctrl.Refresh();
     }
     public void InitEquipPanel()
     {
@@ -603,6 +609,9 @@ public class UiManager : MonoBehaviour
             NoticePanelManager.Init();
         }
     }
+    /// <summary>
+    /// Shows the order of the guest the player stands by (PlayerMoveAi.go).
+    /// </summary>
     public void InitNpcRequirePanel()
     {
         if (Open(ref NpcRequirePanel, "NpcRequirePanel"))
@@ -610,6 +619,7 @@ public class UiManager : MonoBehaviour
             NpcRequirePanelManager = NpcRequirePanel.AddComponent<NpcRequirePanelManager>();
             NpcRequirePanelManager.Init();
         }
+        NpcRequirePanelManager.NpcRequirePanelctrl.Refresh(player.GetComponent<PlayerMoveAi>().go.GetComponent<ShopNpcMove>().shopid);
     }
     public void InitPackPanel()
     {
@@ -651,6 +661,10 @@ public class UiManager : MonoBehaviour
             PropShowPanelManager.Init();
         }
     }
+    /// <summary>
+    /// Feeds the animal the player stands by (PlayerMoveAi.go): the hen (DWji) is NPC 4441 and the
+    /// cow (DWnu) 4442, as RaisePanelCtrl.Raise tells them apart.
+    /// </summary>
     public void InitRaisePanel()
     {
         if (Open(ref RaisePanel, "RaisePanel"))
@@ -658,6 +672,9 @@ public class UiManager : MonoBehaviour
             RaisePanelManager = RaisePanel.AddComponent<RaisePanelManager>();
             RaisePanelManager.Init();
         }
+        RaisePanelManager.RaisePanelctrl.Npc = player.GetComponent<PlayerMoveAi>().go;
+        RaisePanelManager.RaisePanelctrl.NpcID = RaisePanelManager.RaisePanelctrl.Npc.GetComponent<DWji>() != null ? 4441 : 4442;
+        RaisePanelManager.RaisePanelctrl.Refresh();
     }
     public void InitReBuildPanel()
     {
@@ -675,6 +692,9 @@ public class UiManager : MonoBehaviour
             ReadPanelManager.Init();
         }
     }
+    /// <summary>
+    /// Offers to recruit the villager the player stands by (PlayerMoveAi.go).
+    /// </summary>
     public void InitRecPanel()
     {
         if (Open(ref RecPanel, "RecPanel"))
@@ -682,6 +702,9 @@ public class UiManager : MonoBehaviour
             RecPanelManager = RecPanel.AddComponent<RecPanelManager>();
             RecPanelManager.Init();
         }
+        RecPanelManager.RecPanelctrl.Npc = player.GetComponent<PlayerMoveAi>().go;
+        RecPanelManager.RecPanelctrl.NpcID = RecPanelManager.RecPanelctrl.Npc.GetComponent<NpcMoveAi>().Id;
+        RecPanelManager.RecPanelctrl.Refresh();
     }
     public void InitRegisterPanel()
     {

@@ -209,6 +209,13 @@ public class UpdatePanelCtrl : MonoBehaviour
                 tm.Num = DataManager._Instance.mappron[x].Num;
                 DataManager._Instance.Curret.AcctonData[i].mapPn.Add(tm);
             }
+            //给家族成员一个存储点
+            for (int x = 0; x < DataManager._Instance.family.Count; x++)
+            {
+                MyFamily tm = new MyFamily();
+                tm.Id = DataManager._Instance.family[x].Id;
+                DataManager._Instance.Curret.AcctonData[i].myfamily.Add(tm);
+            }
             //给个物品数据
             for (int x = 0; x < DataManager._Instance.prop.Count; x++)
             {
