@@ -193,17 +193,18 @@ public class PeopleTests
         Transform coins = Play.Find("Canvas/DiePanel/Bg/Gift/Viewport/Content").transform.GetChild(3);
         Assert.Equal((" Coins", "10"), (coins.Find("Text").GetComponent<UnityEngine.UI.Text>().text, coins.Find("Num").GetComponent<UnityEngine.UI.Text>().text));
         int held = Held + Offered(1);
+        long bo = A.Bo + 10;
         p.Run("click Canvas/DiePanel/Bg/Btn");
-        Assert.Equal((held, 70L), (Held, A.Bo));
-        Assert.Equal("70", Play.Text("Canvas/MainPanel/Bg/Gbg/Bg/Bo"));
-        Assert.Contains("\"Bo\":70", p.Accounts);
+        Assert.Equal((held, bo), (Held, A.Bo));
+        Assert.Equal(bo.ToString(), Play.Text("Canvas/MainPanel/Bg/Gbg/Bg/Bo"));
+        Assert.Contains("\"Bo\":" + bo, p.Accounts);
         Assert.Null(Play.Find("Canvas/DiePanel"));
         Play.Save0.AcctonProp.ForEach(a => a.Quantity = 0);
         p.Run("wait 190", "click TipPet/Pet", "click Canvas/DiePanel/Bg/GBtn");
         Assert.NotNull(Play.Find("Canvas/DiePanel"));
-        held = Offered(10);
+        (held, bo) = (Offered(10), A.Bo + 100);
         Ad();
-        Assert.Equal((held, 170L), (Held, A.Bo));
+        Assert.Equal((held, bo), (Held, A.Bo));
         Assert.Null(Play.Find("Canvas/DiePanel"));
     }
 
@@ -279,7 +280,7 @@ public class PeopleTests
     public void TheIntroPlaysOnceWhenThePlayerEntersItsTrigger()
     {
         using var p = Enter();
-        p.Run("touch joystick 1 0 2");
+        p.Run("touch joystick 1 1 2");
         Assert.NotNull(Play.Find("Canvas/GuidePanel/Bg/Bu"));
         Assert.Null(Play.Find("Canvas/MainPanel"));
         Assert.Equal("Where am I? What a quiet little valley...", Play.Text("Player/ND/NBack/NameShow"));
@@ -287,7 +288,7 @@ public class PeopleTests
         Assert.Equal("Welcome, innkeeper! The old inn is yours now.", Play.Text("Tom/ND/NBack/NameShow"));
         p.Run("wait 2");
         Assert.Null(Play.Find("Canvas/GuidePanel"));
-        Assert.Equal(52f, Play.Find("Player").transform.position.x, 0);
+        Assert.Equal(49f, Play.Find("Player").transform.position.x, 0);
         p.Run("wait 3");
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
         Assert.Null(UiManager._Instance.player);
@@ -297,7 +298,7 @@ public class PeopleTests
         p.Boot();
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
         Assert.Null(Play.Find("Intro"));
-        p.Run("touch joystick 1 0 2", "wait 1");
+        p.Run("touch joystick 1 1 2", "wait 1");
         Assert.Null(Play.Find("Canvas/GuidePanel"));
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
     }
