@@ -237,13 +237,13 @@ public partial class Tools : MonoBehaviour
     /// </summary>
     public static void MakePet()
     {
-        if (UiManager._Instance.Pet != null)
-        {
-            Destroy(UiManager._Instance.Pet);
-            UiManager._Instance.Pet = null;
-        }
+        // As PlaHZ: the pet is replaced only when the save has one.
         if (UiManager._Instance.playerdata.AcctonArchive[0].Pet != 0)
         {
+            if (UiManager._Instance.Pet != null)
+            {
+                Destroy(UiManager._Instance.Pet);
+            }
             GameObject pet = Instantiate(Resources.Load(DataManager._Instance.tool[UiManager._Instance.playerdata.AcctonArchive[0].Pet].ZModel)) as GameObject;
             pet.transform.position = UiManager._Instance.Mnpc.transform.GetChild(0).position;
             pet.AddComponent<PetGo>();

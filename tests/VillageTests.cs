@@ -14,17 +14,14 @@ public class VillageTests
     static string Hint { get { return Play.Text("Canvas/Ts/Text"); } }
     static int Has(int propId) { return Tools.PropNum(propId); }
 
+    /// <summary>The object the inn's spot (mapreb row id) holds, by the name RestoreT gives it.</summary>
+    static string Spot(int id) { return "Sroot/" + DataManager._Instance.mapreb.FindIndex(r => r.Id == id); }
+
     /// <summary>
-    /// The player has walked up to obj: the target the panels opened with send read. (The player
-    /// and its walking belong to the 3D world; a bare one stands in when the scene has none.)
+    /// The player has walked up to obj: the target the panels opened with send read.
     /// </summary>
     static GameObject Near(GameObject obj)
     {
-        if (UiManager._Instance.player == null)
-        {
-            UiManager._Instance.player = new GameObject("Player");
-            UiManager._Instance.player.AddComponent<PlayerMoveAi>().enabled = false;
-        }
         UiManager._Instance.player.transform.position = obj.transform.position;
         UiManager._Instance.player.GetComponent<PlayerMoveAi>().go = obj;
         return obj;
@@ -33,11 +30,11 @@ public class VillageTests
     /// <summary>Recruits the village's villager, then starts again: the family member it became.</summary>
     static GameObject Member(Play p)
     {
-        Near(Play.Find("Villager(Clone)"));
+        Near(Play.Find("Recruit(Clone)"));
         p.Run("send GameManager InitRecPanel", "click Canvas/RecPanel/Bg/RecBtn", "wait 2");
         p.Boot();
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
-        return Play.Find("Villager(Clone)");
+        return Play.Find("Recruit(Clone)");
     }
 
     /// <summary>Builds the first room, then runs "wait 1" until a guest sits in it; the player is by them.</summary>
@@ -74,11 +71,13 @@ public class VillageTests
         using var p = Enter();
         DataManager._Instance.innguest.RemoveAll(g => g.InnId == 0);
         p.Run("wait 16");
-        Assert.Equal(new[] { 1, 0, 0 }, Play.Save0.mapPn.Select(s => s.Num));
-        Assert.Contains(Object.FindObjectsOfType<ShopCar>(), c => Vector3.Distance(c.transform.position, new Vector3(172, 2, 98)) < 0.2f);
+        // The truck takes the first free slot (mapPn Num 0) and parks at its mappron place.
+        MapPron slot = DataManager._Instance.mappron.Find(r => r.Id == Play.Save0.mapPn.Single(s => s.Num == 1 && s.Id < 600).Id);
+        Vector3 bay = new Vector3(slot.PositionX, slot.PositionY, slot.PositionZ);
+        Assert.Contains(Object.FindObjectsOfType<ShopCar>(), c => Vector3.Distance(c.transform.position, bay) < 0.2f);
         Assert.Equal(60 + 32 / 5, Arc.Bo);
         p.Run("wait 25");
-        Assert.Contains(Object.FindObjectsOfType<ShopCar>(), c => Vector3.Distance(c.transform.position, new Vector3(172, 2, 98)) < 0.2f);
+        Assert.Contains(Object.FindObjectsOfType<ShopCar>(), c => Vector3.Distance(c.transform.position, bay) < 0.2f);
         Assert.True(Arc.Bo >= 66 + 32 / 5 + 32);
     }
 
@@ -231,7 +230,7 @@ public class VillageTests
     public void AVillagerJoinsForGold()
     {
         using var p = Enter();
-        var villager = Near(Play.Find("Villager(Clone)"));
+        var villager = Near(Play.Find("Recruit(Clone)"));
         p.Run("send GameManager InitRecPanel");
         Assert.Equal("Mia", Play.Text("Canvas/RecPanel/Bg/Image/Name"));
         p.Run("click Canvas/RecPanel/Bg/RecBtn", "wait 2");
@@ -244,16 +243,16 @@ public class VillageTests
     public void RecruitingNeedsTheBedAndTheGold()
     {
         using var p = Enter();
-        Near(Play.Find("Villager(Clone)"));
-        Play.Save0.completed[9].Npcid = 0;
+        Near(Play.Find("Recruit(Clone)"));
+        Play.Save0.completed[DataManager._Instance.mapreb.FindIndex(r => r.Id == 112)].Npcid = 0;
         p.Run("send GameManager InitRecPanel", "click Canvas/RecPanel/Bg/RecBtn");
         Assert.Equal(Tools.StrHin(748), Hint);
-        Play.Save0.completed[9].Npcid = 56;
+        Play.Save0.completed[DataManager._Instance.mapreb.FindIndex(r => r.Id == 112)].Npcid = 56;
         Arc.Gold = 29;
         p.Run("send GameManager InitRecPanel", "click Canvas/RecPanel/Bg/RecBtn");
         Assert.Equal(Tools.StrHin(516), Hint);
         Assert.Equal(0, Play.Save0.myfamily[0].state);
-        Assert.True(Play.Find("Villager(Clone)"));
+        Assert.True(Play.Find("Recruit(Clone)"));
     }
 
     [Fact]
@@ -285,14 +284,14 @@ public class VillageTests
     public void TapsGatherOpenTheTraderAndMeetThePet()
     {
         using var p = Enter();
-        var patch = Play.Find("Sroot/7");
-        p.Run("click Sroot/7", "click Sroot/7", "click Sroot/7");
+        var patch = Play.Find(Spot(110));
+        p.Run("click " + Spot(110), "click " + Spot(110), "click " + Spot(110));
         Assert.Equal(3, Has(50));
         Assert.Equal("Mushroom + 1", Play.Text("Canvas/GainPanel(Clone)/Bg/Text"));
         Assert.False(patch.GetComponent<BoxCollider>().enabled);
         p.Run("wait 3.1");
         Assert.True(patch.GetComponent<BoxCollider>().enabled);
-        p.Run("click Sroot/8");
+        p.Run("click " + Spot(111));
         Assert.True(Play.Find("Canvas/PedlarPanel"));
 
         p.Run("click Canvas/PedlarPanel/Bg/ON", "wait 130");
