@@ -258,4 +258,17 @@ public class InnTests
         p.Run("wait 2");
         Assert.DoesNotContain("(Clone)", p.Run("show Canvas"));
     }
+
+    [Fact]
+    public void TheBuildingSequenceRunsToItsEndAndShowsMax()
+    {
+        using var p = Enter();
+        Play.Save0.AcctonArchive[0].Bo = 100000000;
+        for (int i = 1; i <= 168; i++) UiManager._Instance.MainPanelManager.MainPanelctrl.Bu();
+        p.Run("wait 4");
+        Assert.Equal(169, Play.Save0.AcctonArchive[0].NBuId);
+        Assert.Equal("Max", UiManager._Instance.MainPanelManager.MainPanelview.BuBo.text);
+        Assert.Null(Play.Find("Canvas/MainPanel/Bg/Bu"));
+        Assert.Empty(Engine.Errors);
+    }
 }
