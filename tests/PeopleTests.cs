@@ -295,8 +295,6 @@ public class PeopleTests
         Assert.Null(Play.Find("Intro"));
         Assert.Equal(400, Play.Save0.PlayerPlot.Single().ID);
         p.Run("click Canvas/MainPanel/Bg/SetBtn");
-        // A truck parked in a bay (NpcId 0, no model) stops GenerateMap on the reload: not this job's.
-        Play.Save0.mapPn.FindAll(m => m.Id >= 100 && m.Id <= 102).ForEach(m => m.Num = 0);
         p.Run("click Canvas/SetPanel/Bg/Quit");
         p.Boot();
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");

@@ -66,6 +66,17 @@ public class VillageTests
     }
 
     [Fact]
+    public void ASaveWithATruckParkedLoadsAgain()
+    {
+        using var p = Enter();
+        Play.Save0.mapPn.Find(s => s.Id == 100).Num = 1;
+        Tools.UpdateAccount(DataManager._Instance.Curret);
+        p.Boot();
+        p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+        Assert.NotNull(Play.Find("Canvas/MainPanel"));
+    }
+
+    [Fact]
     public void TrucksParkInASlotAndPayOnTheirTimer()
     {
         using var p = Enter();
