@@ -5,7 +5,7 @@ using Xunit;
 
 public class SkillTests
 {
-    const int Ore = 150, Wood = 151, Plank = 152;
+    const int Ore = 104, Wood = 105, Plank = 106;
     const string EquipList = "Canvas/EquipPanel/Bg/AView/Viewport/Content";
 
     static Play Enter()

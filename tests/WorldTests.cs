@@ -68,7 +68,7 @@ public class WorldTests
         for (int i = 0; i < 4; i++) p.Run("send Player PlayerAttack", "send Player/Body SubtractHp", "send Player/Body OutBusy");
         Assert.Equal(0, Play.Find("Wolf(Clone)").GetComponent<EnemyMoveAi>().Hp);
         p.Run("wait 0.1");
-        Assert.Equal(2, Tools.PropNum(301));
+        Assert.Equal(2, Tools.PropNum(109));
         Assert.Equal(99, Play.Save0.mapPn.Find(m => m.Id == 600).Num);
         p.Run("wait 10");
         Assert.Null(Play.Find("Wolf(Clone)"));
@@ -83,7 +83,7 @@ public class WorldTests
         PreyMoveAi rabbit = Play.Find("Rabbit(Clone)").GetComponent<PreyMoveAi>();
         Assert.Equal(0, rabbit.Hp);
         p.Run("send Player/Body OutBusy", "wait 0.1", "send Player PlayerWork", "send Player/Body PlayerWork", "wait 0.1");
-        Assert.Equal(2, Tools.PropNum(302));
+        Assert.Equal(2, Tools.PropNum(110));
         Assert.Null(Play.Find("Rabbit(Clone)"));
     }
 
@@ -100,12 +100,12 @@ public class WorldTests
     public void WorkingTheHerbBushRunsTheCountdownThenAddsAHerb()
     {
         using var p = Enter();
-        Tools.PlayerGatherTWO(301, 1);
+        Tools.PlayerGatherTWO(109, 1);
         p.Run(ToHerb, "wait 1", "send Player PlayerWork");
         Assert.True(Play.Find("Canvas/ReadPanel").activeSelf);
         p.Run("wait 1", "send Player/Body PlayerWork");
-        Assert.Equal(1, Tools.PropNum(300));
-        Assert.Equal(0, Tools.PropNum(301));
+        Assert.Equal(1, Tools.PropNum(108));
+        Assert.Equal(0, Tools.PropNum(109));
         Assert.Equal(190, Me.PlayerPower);
         p.Run("wait 1.1");
         Assert.Null(Play.Find("Canvas/ReadPanel"));
@@ -128,11 +128,11 @@ public class WorldTests
     public void AHarvestedBushRegrowsAndIsGoneAfterItsLastHarvest()
     {
         using var p = Enter();
-        Tools.PlayerGatherTWO(301, 3);
+        Tools.PlayerGatherTWO(109, 3);
         p.Run(ToHerb, "wait 1", "send Player PlayerWork", "send Player/Body PlayerWork", "wait 2.1", "send Player/Body OutBusy", "send Player PlayerWork");
         Assert.Equal("Nothing to gather here right now", Play.Text("Canvas/Ts/Text"));
         for (int i = 0; i < 2; i++) p.Run("wait 5", "send Player PlayerWork", "send Player/Body PlayerWork", "wait 2.1", "send Player/Body OutBusy");
-        Assert.Equal(3, Tools.PropNum(300));
+        Assert.Equal(3, Tools.PropNum(108));
         Assert.Null(Play.Find("Herb(Clone)"));
     }
 
@@ -140,13 +140,13 @@ public class WorldTests
     public void AfterTheBiteTheCatchAddsAFish()
     {
         using var p = Enter();
-        Tools.PlayerGatherTWO(302, 1);
+        Tools.PlayerGatherTWO(110, 1);
         p.Run(ToPond, "wait 1");
         Assert.NotNull(Play.Find("Player/Body/WeaponRig/WeaponR"));
         p.Run("send Player PlayerFish", "send Player/Body IsFish");
-        Assert.Equal(0, Tools.PropNum(302));
+        Assert.Equal(0, Tools.PropNum(110));
         p.Run("wait " + (Player.Number + 0.5f), "send Player Fish");
-        Assert.Equal(1, Tools.PropNum(303));
+        Assert.Equal(1, Tools.PropNum(111));
     }
 
     [Fact]
@@ -155,9 +155,9 @@ public class WorldTests
         using var p = Enter();
         p.Run(ToPond, "wait 1", "send Player PlayerFish");
         Assert.Equal("Not enough items Raw Meat", Play.Text("Canvas/Ts/Text"));
-        Tools.PlayerGatherTWO(302, 1);
+        Tools.PlayerGatherTWO(110, 1);
         p.Run("send Player PlayerFish", "send Player/Body IsFish", "wait 1", "send Player Fish");
-        Assert.Equal(0, Tools.PropNum(303));
+        Assert.Equal(0, Tools.PropNum(111));
     }
 
     [Fact]
