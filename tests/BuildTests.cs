@@ -18,12 +18,16 @@ public class BuildTests
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
         return p;
     }
-    /// <summary>Quits and starts again from the save, in the scene named.</summary>
-    static void Restart(Play p, string scene = "Main")
+    /// <summary>Quits and starts again from the save.</summary>
+    static void Restart(Play p)
     {
-        File.WriteAllText(Path.Combine(p.Save, "Accout.txt"), p.Accounts.Replace("\"PlayerSence\":\"Main\"", "\"PlayerSence\":\"" + scene + "\""));
         p.Boot();
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+    }
+    /// <summary>The teleport point to the open sea (matrix row 503) takes the player to Map201.</summary>
+    static void ToSea(Play p)
+    {
+        p.Run("send GameManager InitMatrixPanel", "click Canvas/MatrixPanel/Bg/Content/MatrixItem(Clone)[" + (DataManager._Instance.matrix.FindIndex(m => m.Id == 503) + 1) + "]", "wait 2");
     }
     /// <summary>The stick held so that the player walks dx, dz in the world.</summary>
     static string Walk(float dx, float dz)
@@ -133,7 +137,7 @@ public class BuildTests
     public void SailingOutTheEnemyShipAttacksAndAVolleyCostsGold()
     {
         using var p = Enter();
-        Restart(p, "Map201");
+        ToSea(p);
         Assert.Equal("Map201", SceneManager.GetActiveScene().name);
         Transform ship = Play.Find("Ship").transform, enemy = Play.Find("PirateShip(Clone)").transform;
         float cloud = Play.Find("Cloud3").transform.position.y;
@@ -159,7 +163,7 @@ public class BuildTests
     public void TheCannonsRefuseWhileReloadingOrShortOfGold()
     {
         using var p = Enter();
-        Restart(p, "Map201");
+        ToSea(p);
         p.Run("send Ship ShipAtt", "send Ship ShipAtt");
         Assert.Equal(Tools.StrHin(761), Hint);
         Assert.Equal(98, Play.Save0.AcctonArchive[0].Gold);
