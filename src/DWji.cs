@@ -115,6 +115,28 @@ public class DWji : MonoBehaviour
         isEgg = false;
     }
     /// <summary>
+    /// The hen's own loop, which its private MoveH and the CurrentTime count need: fed (Zt 2) it
+    /// runs home, and there it lays (Zt 3) until CurrentTime finds the work time passed.
+    /// </summary>
+    private void FixedUpdate()
+    {
+        if (Zt == 2)
+        {
+            MoveH();
+            if (Vector3.Distance(this.transform.position, mb) < 0.1f)
+            {
+                Zt = 3;
+                isBackH = false;
+                this.GetComponent<Animator>().SetFloat("speed", 0);
+                this.GetComponent<Animator>().SetBool("lay", true);
+            }
+        }
+        else if (Zt == 3)
+        {
+            CurrentTime(new System.TimeSpan(System.DateTime.UtcNow.Ticks).TotalSeconds);
+        }
+    }
+    /// <summary>
     /// 离开暂时工作状态
     /// </summary>
     void OutBusy()

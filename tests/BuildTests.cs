@@ -30,7 +30,7 @@ public class BuildTests
         p.Run("send GameManager InitMatrixPanel", "click Canvas/MatrixPanel/Bg/Content/MatrixItem(Clone)[" + (DataManager._Instance.matrix.FindIndex(m => m.Id == 503) + 1) + "]", "wait 2");
     }
     /// <summary>The stick held so that the player walks dx, dz in the world.</summary>
-    static string Walk(float dx, float dz)
+    internal static string Walk(float dx, float dz)
     {
         Vector3 v = Quaternion.Euler(0, -Camera.main.transform.eulerAngles.y, 0) * new Vector3(dx, 0, dz);
         return FormattableString.Invariant($"touch joystick {v.x / v.magnitude} {v.z / v.magnitude} {v.magnitude / 5}");

@@ -267,15 +267,17 @@ public class VillageTests
     }
 
     [Fact]
-    public void FeedingAnAnimalSetsItToWork()
+    public void AFedHenRunsHomeAndLaysAfterItsTime()
     {
         using var p = Enter();
-        var hen = Near(Play.Find("Pen/Animals/Hen"));
+        const string B = "click Canvas/BuildPanel/Bg/";
+        p.Run(BuildTests.Walk(-8, 8), "send Canvas/MainPanel BuildPanel", B + "GoodsView/Viewport/Content/704", "wait 0.5", B + "ObjBtnBox/1", "wait 0.5", B + "BackBtn");
+        var hen = Near(Play.Find("BuildD/Build/Animals/Hen"));
         p.Run("send GameManager InitRaisePanel", "click Canvas/RaisePanel/Bg/RaiesBtn");
         Assert.Equal(Tools.StrHin(511), Hint);
-        Play.Save0.AcctonProp[52].Quantity = 2;
+        Play.Save0.AcctonProp.Find(a => a.Id == 52).Quantity = 2;
         Arc.PlayerPower = 4;
-        var cow = Near(Play.Find("Pen/Animals/Cow"));
+        var cow = Near(Play.Find("BuildD/Build/Animals/Cow"));
         p.Run("send GameManager InitRaisePanel");
         Assert.Equal("Cow", Play.Text("Canvas/RaisePanel/Bg/Name"));
         p.Run("click Canvas/RaisePanel/Bg/RaiesBtn");
@@ -289,6 +291,15 @@ public class VillageTests
         Assert.False(hen.GetComponent<CapsuleCollider>().enabled);
         Assert.Equal(195, Arc.PlayerPower);
         Assert.Equal(1, Has(52));
+        Architecture pen = Play.Save0.PlayerArchitecture[0];
+        Assert.Equal(1, pen.isManufacture);
+        p.Run("wait 3");
+        Assert.Equal(3, hen.GetComponent<DWji>().Zt);
+        Assert.Null(Play.Find("BuildD/Build/FZ/JD"));
+        pen.UpTime -= 30;
+        p.Run("wait 0.1");
+        Assert.Equal(4, hen.GetComponent<DWji>().Zt);
+        Assert.NotNull(Play.Find("BuildD/Build/FZ/JD"));
     }
 
     [Fact]
