@@ -277,23 +277,7 @@ public class PreyMoveAi : MonoBehaviour
 
         if (Vector3.Distance(this.transform.position, Go.transform.position) < 2)
         {
-            int Num;
-
-            if (Attack > UiManager._Instance.playerdata.AcctonArchive[0].Defense)
-            {
-                Num = Attack - UiManager._Instance.playerdata.AcctonArchive[0].Defense;
-            }
-            else
-            {
-                Num = 1;
-            }
-
-            UiManager._Instance.playerdata.AcctonArchive[0].Hp -= Num;
-            Go.GetComponent<PlayerMoveAi>().Hp = UiManager._Instance.playerdata.AcctonArchive[0].Hp;
-
-            UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
-            Tools.SubtractHp(Go.transform.position, Num, 1);
-            Tools.Dieing();
+            Tools.PlayerInjured(Go, Attack);
         }
     }
 

@@ -171,6 +171,30 @@ public partial class Tools : MonoBehaviour
         UiManager._Instance.MainPanelManager.MainPanelctrl.ShowBtn();
     }
     /// <summary>
+    /// A strike on the player, dealt as an enemy's melee hit deals it: attack minus the player's
+    /// Defense, at least 1, shown over the player, who may die of it.
+    /// </summary>
+    public static void PlayerInjured(GameObject player, int attack)
+    {
+        int Num;
+
+        if (attack > UiManager._Instance.playerdata.AcctonArchive[0].Defense)
+        {
+            Num = attack - UiManager._Instance.playerdata.AcctonArchive[0].Defense;
+        }
+        else
+        {
+            Num = 1;
+        }
+
+        UiManager._Instance.playerdata.AcctonArchive[0].Hp -= Num;
+        player.GetComponent<PlayerMoveAi>().Hp = UiManager._Instance.playerdata.AcctonArchive[0].Hp;
+
+        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
+        Tools.SubtractHp(player.transform.position, Num, 1);
+        Tools.Dieing();
+    }
+    /// <summary>
     /// 玩家伤害: the attack the player's level and weapon give, as a level-up sets it.
     /// </summary>
     public static void PlayerHurt()

@@ -151,23 +151,7 @@ public class Trajectory : MonoBehaviour
             return false;
         }
 
-        int Num;
-
-        if (harm > UiManager._Instance.playerdata.AcctonArchive[0].Defense)
-        {
-            Num = harm - UiManager._Instance.playerdata.AcctonArchive[0].Defense;
-        }
-        else
-        {
-            Num = 1;
-        }
-
-        UiManager._Instance.playerdata.AcctonArchive[0].Hp -= Num;
-        player.GetComponent<PlayerMoveAi>().Hp = UiManager._Instance.playerdata.AcctonArchive[0].Hp;
-
-        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
-        Tools.SubtractHp(player.transform.position, Num, 1);
-        Tools.Dieing();
+        Tools.PlayerInjured(player, harm);
         return true;
     }
 
