@@ -99,7 +99,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A layout file: one line per object, "path: Component Component… [#Tag] [@x,y,z] [= text]",
+    /// A layout file: one line per object, "path: Component Component… [#Tag] [layer=n] [@x,y,z] [= text]",
     /// the root's path being "."; a leading "-" makes the object start inactive; "= text" is the
     /// first text of its Text; Component(field=value;…) sets fields. Lines starting "//" are notes.
     /// </summary>
@@ -126,6 +126,7 @@ namespace UnityEngine
                 foreach (string token in rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     if (token.StartsWith("#")) go.tag = token.Substring(1);
+                    else if (token.StartsWith("layer=")) go.layer = int.Parse(token.Substring(6));
                     else if (token.StartsWith("@")) go.transform.localPosition = Vec(token.Substring(1));
                     else Add(go, token);
                 }
