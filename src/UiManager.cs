@@ -380,6 +380,8 @@ public class UiManager : MonoBehaviour
             BoxPanelManager = BoxPanel.AddComponent<BoxPanelManager>();
             BoxPanelManager.Init();
         }
+        // The box is the one the player stands at.
+        BoxPanelManager.BoxPanelctrl.str = player.GetComponent<PlayerMoveAi>().GoId;
         BoxPanelManager.BoxPanelctrl.Refresh();
     }
     public void InitBuildPanel()

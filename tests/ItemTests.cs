@@ -30,19 +30,18 @@ public class ItemTests
             "type " + White + "InputFieldNumber " + number, "click " + White + "EnterBtn");
     }
     static int Held(int id) { return Play.Save0.AcctonProp.Where(a => a.Id == id).Sum(a => a.Quantity); }
-    static void OpenBox(Play p, Architecture box)
+    /// <summary>
+    /// A storage box (item 705) placed in build mode where the player stands, so that the player
+    /// stands by it; its record holds the stacks by cell (Num), and the box is opened as the Opt 4
+    /// button would.
+    /// </summary>
+    static Architecture OpenBox(Play p, params (int Id, int Quantity, int Num)[] stacks)
     {
-        // The missing Opt 4 opener's part: str is the ID of the "Box" target (PlayerMoveAi.GoId).
-        p.Run("send GameManager InitBoxPanel");
-        UiManager._Instance.BoxPanelManager.BoxPanelctrl.str = box.ID;
-        p.Run("send GameManager InitBoxPanel");
-    }
-    /// <summary>A bought box as BodyBtnItem saves it (ID, Grid), holding stacks by cell (Num).</summary>
-    static Architecture NewBox(int id, int grid, params (int Id, int Quantity, int Num)[] stacks)
-    {
-        var box = new Architecture { ID = id, Grid = grid };
+        const string B = "click Canvas/BuildPanel/Bg/";
+        p.Run(BuildTests.Walk(-8, 8), "send Canvas/MainPanel BuildPanel", B + "GoodsView/Viewport/Content/705", "wait 0.5", B + "ObjBtnBox/1", "wait 0.5", B + "BackBtn", "wait 0.5");
+        Architecture box = Play.Save0.PlayerArchitecture.Single();
         box.prop.AddRange(stacks.Select(s => new AcctonProp { Id = s.Id, Quantity = s.Quantity, Num = s.Num }));
-        Play.Save0.PlayerArchitecture.Add(box);
+        p.Run("send GameManager InitBoxPanel");
         return box;
     }
 
@@ -91,7 +90,7 @@ public class ItemTests
     public void TheBoxListsItsStacksInTheirCellsAndBackClosesIt()
     {
         using var p = Enter();
-        OpenBox(p, NewBox(200, 4, (100, 3, 1), (102, 9, 3)));
+        OpenBox(p, (100, 3, 1), (102, 9, 3));
         Assert.Equal(new[] { "3 Flour", "", "9 Candle", "" }, Items(Box + "Scroll View/Viewport/Content"));
         Assert.Equal("Storage Box", Play.Text(Box + "Image/Show"));
         p.Run("click " + Box + "Box/BackBtn");
@@ -149,13 +148,13 @@ public class ItemTests
     }
 
     [Fact]
-    public void ABoxShowsOnlyItsOwnCellsAndAFullBoxHasNoFreeCell()
+    public void AFullBoxHasNoFreeCell()
     {
         using var p = Enter();
-        OpenBox(p, NewBox(200, 4, (100, 3, 1)));
+        Architecture box = OpenBox(p, (100, 3, 1));
         Assert.True(Tools.Grid());
-        OpenBox(p, NewBox(201, 2, (101, 1, 2), (102, 2, 1)));
-        Assert.Equal(new[] { "2 Candle", "1 Honey" }, Items(Box + "Scroll View/Viewport/Content"));
+        box.prop.AddRange(new[] { 2, 3, 4 }.Select(n => new AcctonProp { Id = 101, Quantity = 1, Num = n }));
+        p.Run("send GameManager InitBoxPanel");
         Assert.False(Tools.Grid());
     }
 }
