@@ -84,6 +84,12 @@ public class ItemTests
         Assert.Equal("Sweet honey for the kitchen's desserts.", Play.Text("Canvas/PropShowPanel/Bg/Des"));
         p.Run("send Canvas/PropShowPanel Back");
         Assert.Null(Play.Find("Canvas/PropShowPanel"));
+        // A granted item has its own details too.
+        Grant(p, "50", "2");
+        p.Run("click " + White + "BakcBtn", "click " + Pack + "Pc", "click \"" + Listed + "/PackPanelItem(Clone)\"");
+        Assert.Equal("Mushroom", Play.Text("Canvas/PropShowPanel/Bg/Name"));
+        Assert.Equal("Ingredient", Play.Text("Canvas/PropShowPanel/Bg/Type"));
+        Assert.Equal("Picked in the woods; good in soups.", Play.Text("Canvas/PropShowPanel/Bg/Des"));
     }
 
     [Fact]
