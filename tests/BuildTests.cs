@@ -180,12 +180,18 @@ public class BuildTests
         using var p = Enter();
         Vector3 turtle = Play.Find("WuGui").transform.position, raft = Play.Find("FuYun").transform.position;
         Vector3 cloud = Play.Find("YunCeng/Yc(Clone)").transform.position;
+        // The train and the ferry start by leaving their stops; the airship rises from its field.
+        Transform train = Play.Find("Huocgo/Che").transform, ferry = Play.Find("Matougo/Ch").transform, airship = Play.Find("Feiting/Ft").transform;
+        Assert.True(train.position.x > 153 && ferry.position.z > 110 && airship.position.x == 178);
         Assert.False(Play.Find("Grove").transform.Find("Tree1").gameObject.activeSelf);
         Assert.Equal(2, Play.Find("Grove").GetComponent<MeshFilter>().mesh.subMeshCount);
         p.Run("wait 7");
         Near(turtle + new Vector3(0, 0, 3.5f), Play.Find("WuGui").transform.position);
         Near(raft + new Vector3(3.5f, 0, 0), Play.Find("FuYun").transform.position);
         Assert.NotEqual(cloud, Play.Find("YunCeng/Yc(Clone)").transform.position);
+        Assert.Equal(8, airship.position.y);
+        // A guest each from Feitinggo, Fuhuogo and the portal.
+        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<ShopNpcMove>().Length + UnityEngine.Object.FindObjectsOfType<ShopCar>().Length);
         p.Run("wait 1.1");
         Assert.Equal(DataManager._Instance.language[779].StrShow, Play.Text("Lao/ND/NBack/NameShow"));
         p.Run("send Canvas/MainPanel/Bg/Shouz Off", "send Canvas/MainPanel/Bg/Bu/Zy Off", "click Canvas/MainPanel/Bg/Bu", "wait 1.5", "click Canvas/MainPanel/Bg/Bu");

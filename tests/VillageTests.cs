@@ -81,6 +81,9 @@ public class VillageTests
     {
         using var p = Enter();
         DataManager._Instance.innguest.RemoveAll(g => g.InnId == 0);
+        // Only the portal brings guests here: the scenery's guest timers are stopped.
+        Object.FindObjectOfType<Feitinggo>().CancelInvoke();
+        Object.FindObjectOfType<Fuhuogo>().CancelInvoke();
         p.Run("wait 16");
         // The truck takes the first free slot (mapPn Num 0) and parks at its mappron place.
         MapPron slot = DataManager._Instance.mappron.Find(r => r.Id == Play.Save0.mapPn.Single(s => s.Num == 1 && s.Id < 600).Id);
