@@ -830,9 +830,16 @@ public partial class Tools : MonoBehaviour
             UiManager._Instance.OptForObject.GetComponent<ObjectControlManager>().Building.GetComponent<MeshRenderer>().enabled = false;
             UiManager._Instance.OptForObject.GetComponent<ObjectControlManager>().isTarget = false;
             MaterColorEntity(UiManager._Instance.OptForObject);
-            // The parent object is destroyed, which removes the whole placement object. The
-            // reference is then cleared so a later call skips this block.
-            Destroy(UiManager._Instance.OptForObject.transform.parent.gameObject);
+            // An unpaid preview (BuilInt 1) is destroyed with its parent; a placed building goes
+            // back where it was saved. The reference is then cleared so a later call skips this block.
+            if (UiManager._Instance.OptForObject.GetComponent<ObjectControlManager>().BuilInt == 1)
+            {
+                Destroy(UiManager._Instance.OptForObject.transform.parent.gameObject);
+            }
+            else
+            {
+                UiManager._Instance.OptForObject.transform.parent.transform.localPosition = UiManager._Instance.OptForObject.GetComponent<ObjectControlManager>().BuilPos;
+            }
             UiManager._Instance.OptForObject = null;
         }
 

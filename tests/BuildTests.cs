@@ -61,6 +61,10 @@ public class BuildTests
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
         Restart(p);
         Assert.Equal(90, UnityPlayer.Find("BuildD[2]").transform.eulerAngles.y, 1);
+        // Dragged, then given up with Back: it stays where it was saved.
+        Vector3 saved = UnityPlayer.Find("BuildD[2]").transform.position;
+        p.Run("send Canvas/MainPanel BuildPanel", "click BuildD[2]/Build", "wait 0.5", "touch 640 360 500 300 0.5", "click " + B + "BackBtn", "wait 0.1");
+        Near(saved, UnityPlayer.Find("BuildD[2]").transform.position);
         p.Run("send Canvas/MainPanel BuildPanel", "click BuildD[2]/Build", "wait 0.5", Bar(2), "wait 0.5");
         Assert.Single(Play.Save0.PlayerArchitecture);
         Assert.Null(UnityPlayer.Find("BuildD[2]"));
