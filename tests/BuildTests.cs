@@ -154,6 +154,8 @@ public class BuildTests
         Assert.Same(UiManager._Instance.player, enemy.GetComponent<HdShip>().GO);
         Assert.NotEqual(new Vector3(14, 0, 4), enemy.position);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<Trajectory>(), t => t.Type == 3);
+        HdShip pirate = enemy.GetComponent<HdShip>();
+        Assert.Equal(DataManager._Instance.attribute.Single(a => a.Id == 151).HP, pirate.HP);
         p.Run("wait 1.5", "send Ship ShipAtt", "wait 0.3");
         Assert.Equal(98, Play.Save0.AcctonArchive[0].Gold);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<Trajectory>(), t => t.Type == 4);
