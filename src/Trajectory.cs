@@ -3,10 +3,10 @@ using UnityEngine;
 /// <summary>
 /// Projectile: after Init and iskai it flies from where it was spawned to Pos at speed units per
 /// second along an arc that peaks height above the straight line. A target within 1 unit
-/// (measured flat) of the projectile takes harm and the projectile is removed; one that lands
-/// without a hit stays Ti seconds. Type picks the targets: 1 a player's arrow and 4 the player's
-/// ship cannon hit enemies and prey, 2 an enemy's arrow or bullet and 3 an enemy ship's cannon hit
-/// the player.
+/// (measured flat, from an enemy ship's hull) of the projectile takes harm and the projectile is
+/// removed; one that lands without a hit stays Ti seconds. Type picks the targets: 1 a player's
+/// arrow and 4 the player's ship cannon hit enemies and prey, 2 an enemy's arrow or bullet and 3 an
+/// enemy ship's cannon hit the player.
 /// </summary>
 public class Trajectory : MonoBehaviour
 {
@@ -125,7 +125,8 @@ public class Trajectory : MonoBehaviour
 
     bool InReach(GameObject go)
     {
-        Vector3 d = go.transform.position - this.transform.position;
+        // An enemy ship is measured from its hull (its BoxCollider), anything else from its position.
+        Vector3 d = (go.GetComponent<HdShip>() != null ? go.GetComponent<BoxCollider>().ClosestPoint(this.transform.position) : go.transform.position) - this.transform.position;
         return new Vector3(d.x, 0, d.z).magnitude < 1f;
     }
 

@@ -159,6 +159,10 @@ public class BuildTests
         p.Run("wait 1.5", "send Ship ShipAtt", "wait 0.3");
         Assert.Equal(98, Play.Save0.AcctonArchive[0].Gold);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<Trajectory>(), t => t.Type == 4);
+        // Shells that reach the pirate's hull hit it, until it sinks.
+        for (int i = 0; i < 10 && pirate.HP > 0; i++) p.Run("wait 3.3", "send Ship ShipAtt");
+        p.Run("wait 1.5");
+        Assert.True(pirate.HP <= 0 && enemy.GetComponent<EnemyMoveAi>().chuan);
         p.Run("send Ship BackSail", "wait 20");
         Assert.Null(UiManager._Instance.player.transform.parent);
         Near(new Vector3(60, 0, 54), ship.position, 0.1f);
