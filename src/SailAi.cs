@@ -61,6 +61,8 @@ public class SailAi : MonoBehaviour
                     // more.
                     Type = 1;
                     DowCh();
+                    // Home again: the main panel that GoSail hid shows.
+                    UiManager._Instance.MainPanelManager.MainPanelctrl.IsSleep(0);
                     isSail = false;
                 }
             }

@@ -166,6 +166,7 @@ public class BuildTests
         p.Run("send Ship BackSail", "wait 20");
         Assert.Null(UiManager._Instance.player.transform.parent);
         Near(new Vector3(60, 0, 54), ship.position, 0.1f);
+        Assert.NotNull(Play.Find("Canvas/MainPanel"));
         NoErrors();
     }
 
