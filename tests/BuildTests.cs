@@ -61,6 +61,10 @@ public class BuildTests
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
         Restart(p);
         Assert.Equal(90, UnityPlayer.Find("BuildD[2]").transform.eulerAngles.y, 1);
+        // Dragged, then given up with Back: it stays where it was saved.
+        Vector3 saved = UnityPlayer.Find("BuildD[2]").transform.position;
+        p.Run("send Canvas/MainPanel BuildPanel", "click BuildD[2]/Build", "wait 0.5", "touch 640 360 500 300 0.5", "click " + B + "BackBtn", "wait 0.1");
+        Near(saved, UnityPlayer.Find("BuildD[2]").transform.position);
         p.Run("send Canvas/MainPanel BuildPanel", "click BuildD[2]/Build", "wait 0.5", Bar(2), "wait 0.5");
         Assert.Single(Play.Save0.PlayerArchitecture);
         Assert.Null(UnityPlayer.Find("BuildD[2]"));
@@ -150,12 +154,19 @@ public class BuildTests
         Assert.Same(UiManager._Instance.player, enemy.GetComponent<HdShip>().GO);
         Assert.NotEqual(new Vector3(14, 0, 4), enemy.position);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<Trajectory>(), t => t.Type == 3);
+        HdShip pirate = enemy.GetComponent<HdShip>();
+        Assert.Equal(DataManager._Instance.attribute.Single(a => a.Id == 151).HP, pirate.HP);
         p.Run("wait 1.5", "send Ship ShipAtt", "wait 0.3");
         Assert.Equal(98, Play.Save0.AcctonArchive[0].Gold);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<Trajectory>(), t => t.Type == 4);
+        // Shells that reach the pirate's hull hit it, until it sinks.
+        for (int i = 0; i < 10 && pirate.HP > 0; i++) p.Run("wait 3.3", "send Ship ShipAtt");
+        p.Run("wait 1.5");
+        Assert.True(pirate.HP <= 0 && enemy.GetComponent<EnemyMoveAi>().chuan);
         p.Run("send Ship BackSail", "wait 20");
         Assert.Null(UiManager._Instance.player.transform.parent);
         Near(new Vector3(60, 0, 54), ship.position, 0.1f);
+        Assert.NotNull(Play.Find("Canvas/MainPanel"));
         NoErrors();
     }
 
@@ -180,12 +191,18 @@ public class BuildTests
         using var p = Enter();
         Vector3 turtle = Play.Find("WuGui").transform.position, raft = Play.Find("FuYun").transform.position;
         Vector3 cloud = Play.Find("YunCeng/Yc(Clone)").transform.position;
+        // The train and the ferry start by leaving their stops; the airship rises from its field.
+        Transform train = Play.Find("Huocgo/Che").transform, ferry = Play.Find("Matougo/Ch").transform, airship = Play.Find("Feiting/Ft").transform;
+        Assert.True(train.position.x > 153 && ferry.position.z > 110 && airship.position.x == 178);
         Assert.False(Play.Find("Grove").transform.Find("Tree1").gameObject.activeSelf);
         Assert.Equal(2, Play.Find("Grove").GetComponent<MeshFilter>().mesh.subMeshCount);
         p.Run("wait 7");
         Near(turtle + new Vector3(0, 0, 3.5f), Play.Find("WuGui").transform.position);
         Near(raft + new Vector3(3.5f, 0, 0), Play.Find("FuYun").transform.position);
         Assert.NotEqual(cloud, Play.Find("YunCeng/Yc(Clone)").transform.position);
+        Assert.Equal(8, airship.position.y);
+        // A guest each from Feitinggo, Fuhuogo and the portal.
+        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<ShopNpcMove>().Length + UnityEngine.Object.FindObjectsOfType<ShopCar>().Length);
         p.Run("wait 1.1");
         Assert.Equal(DataManager._Instance.language[779].StrShow, Play.Text("Lao/ND/NBack/NameShow"));
         p.Run("send Canvas/MainPanel/Bg/Shouz Off", "send Canvas/MainPanel/Bg/Bu/Zy Off", "click Canvas/MainPanel/Bg/Bu", "wait 1.5", "click Canvas/MainPanel/Bg/Bu");
