@@ -112,6 +112,22 @@ public class UpdatePanelCtrl : MonoBehaviour
             Archive archive = new Archive(DataManager._Instance.Curret.AcctonData[0].DaName, 100, 100, 100,
                 0.5f, 1.6f, 0.5f, 500);
             DataManager._Instance.Curret.AcctonData[i].AcctonArchive.Add(archive);
+            //等级数据, as ArchivePanelCtrl.StarGame applies it
+            for (int x = 0; x < DataManager._Instance.level.Count; x++)
+            {
+                if (DataManager._Instance.level[x].Lv == archive.LV)
+                {
+                    archive.MaxHp = DataManager._Instance.level[x].Hp;
+                    archive.Exp = 0;
+                    archive.MaxExp = DataManager._Instance.level[x].Exp;
+                    archive.MaxPlayerPower = DataManager._Instance.level[x].Ep;
+
+                    archive.Hp = DataManager._Instance.level[x].Hp;
+                    archive.PlayerPower = DataManager._Instance.level[x].Ep;
+                    archive.Attack = DataManager._Instance.level[x].Att;
+                    break;
+                }
+            }
 
             for (int x = 0; x < DataManager._Instance.tool.Count; x++)
             {

@@ -40,6 +40,10 @@ public class StartTests
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.Same(DataManager._Instance.Curret.AcctonData[0], Play.Save0);
         Assert.Equal(UiManager._Instance.b, Saved(p).Single().Account);
+        // The new save starts with its level's row, as a slot-made one does.
+        Archive made = Play.Save0.AcctonArchive[0];
+        Level row = Tools.PlayerLvMaxExp(made.LV);
+        Assert.Equal((row.Hp, row.Hp, row.Exp, row.Ep), (made.Hp, made.MaxHp, made.MaxExp, made.MaxPlayerPower));
         File.WriteAllText(Path.Combine(p.Save, "Accout.txt"), p.Accounts.Replace("\"Bo\":60", "\"Bo\":61"));
 
         p.Boot();
