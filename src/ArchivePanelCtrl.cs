@@ -94,15 +94,13 @@ public class ArchivePanelCtrl : MonoBehaviour
                     //武器数据
                     for (int j = 0; j < DataManager._Instance.tool.Count; j++)
                     {
-                        // Only tools with State 2 are granted to a new character. All other
-                        // content tables below are copied in full.
-                        if (DataManager._Instance.tool[j].State == 2)
-                        {
-                            AcctonTool ac = new AcctonTool();
-                            ac.Id = DataManager._Instance.tool[j].Id;
+                        // One per tool row, at the row's State as its level, as UpdatePanelCtrl.StarGame
+                        // makes them: the Science panel reads them by the row's index.
+                        AcctonTool ac = new AcctonTool();
+                        ac.Id = DataManager._Instance.tool[j].Id;
+                        ac.Lv = DataManager._Instance.tool[j].State;
 
-                            DataManager._Instance.Curret.AcctonData[i].AcctonTool.Add(ac);
-                        }
+                        DataManager._Instance.Curret.AcctonData[i].AcctonTool.Add(ac);
 
                     }
 
@@ -323,6 +321,35 @@ public class ArchivePanelCtrl : MonoBehaviour
 
 
                     //给存档角色进行初始化操作
+                    //武器数据
+                    if (DataManager._Instance.tool.Count != DataManager._Instance.Curret.AcctonData[i].AcctonTool.Count)
+                    {
+                        bool ischeack = false;
+                        for (int k = 0; k < DataManager._Instance.tool.Count; k++)
+                        {
+                            for (int j = 0; j < DataManager._Instance.Curret.AcctonData[i].AcctonTool.Count; j++)
+                            {
+
+                                if (DataManager._Instance.tool[k].Id == DataManager._Instance.Curret.AcctonData[i].AcctonTool[j].Id)
+                                {
+                                    ischeack = true;
+                                    break;
+                                }
+
+                            }
+                            if (!ischeack)
+                            {
+                                AcctonTool ac = new AcctonTool();
+                                ac.Id = DataManager._Instance.tool[k].Id;
+                                ac.Lv = DataManager._Instance.tool[k].State;
+                                DataManager._Instance.Curret.AcctonData[i].AcctonTool.Add(ac);
+                            }
+                            else
+                            {
+                                ischeack = false;
+                            }
+                        }
+                    }
 
                     //图鉴
                     if (DataManager._Instance.product.Count != DataManager._Instance.Curret.AcctonData[i].AcctonBook.Count)

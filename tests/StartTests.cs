@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -161,12 +162,22 @@ public class StartTests
     static Color SlotImage(int n) { return UnityPlayer.Find(Slot.Trim('"') + "[" + n + "]/Image").GetComponent<Image>().color; }
 
     [Fact]
-    public void ASlotSaveGetsThePropRowsAsEntersDoes()
+    public void ASlotSaveGetsThePropAndToolRowsAsEntersDoes()
     {
         using var p = new Play();
         Tourist(p);
         p.Run("click " + Slot + "\"", "click " + Arc + "StarGameBtn", "wait 2");
         Assert.Equal(DataManager._Instance.prop.Select(r => r.Id), Play.Save0.AcctonProp.Select(a => a.Id));
+        p.Run("click Canvas/MainPanel/Bg/Equ");
+        Assert.Equal(DataManager._Instance.tool.Select(r => (r.Id, r.State)), Play.Save0.AcctonTool.Select(a => (a.Id, a.Lv)));
+        Assert.Equal(DataManager._Instance.tool.Count, Play.Find("Canvas/SciencePanel/Bg/ShowA/Viewport/Content").transform.childCount);
+        // A slot saved without its tools gets them when it is loaded.
+        File.WriteAllText(Path.Combine(p.Save, "Accout.txt"), Regex.Replace(p.Accounts, "\"AcctonTool\":\\[[^\\]]*\\]", "\"AcctonTool\":[]"));
+        p.Boot();
+        Tourist(p);
+        p.Run("click " + Slot + "\"", "click " + Arc + "StarGameBtn", "wait 2", "click Canvas/MainPanel/Bg/Equ");
+        Assert.Equal(DataManager._Instance.tool.Select(r => (r.Id, r.State)), Play.Save0.AcctonTool.Select(a => (a.Id, a.Lv)));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
