@@ -31,6 +31,9 @@ public class ArchivePanelCtrl : MonoBehaviour
         // The panel is hidden before the register panel is rebuilt, so the two are never shown
         // together.
         gameObject.SetActive(false);
+        // The pick is dropped, so the next sign-in starts with no slot picked.
+        type = -1;
+        str = -1;
       UiManager._Instance.InitRegisterPanel();
     }
 

@@ -185,8 +185,11 @@ public class StartTests
     {
         using var p = new Play();
         Tourist(p);
-        p.Run("click " + Arc + "ReturnBtn");
+        p.Run("click " + Slot + "[2]\"", "click " + Arc + "ReturnBtn");
         Assert.True(Shown("RegisterPanel") && !Shown("ArchivePanel"));
+        // The pick is not kept for the next sign-in.
+        p.Run("click " + Reg + "TouristBtn", "click " + Arc + "StarGameBtn");
+        Assert.Equal((Tools.StrHin(632), 0), (Hint, Saved(p).Single().AcctonData[1].Type));
     }
 
     [Fact]
