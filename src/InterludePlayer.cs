@@ -79,11 +79,16 @@ public class InterludePlayer : MonoBehaviour
                 else
                 {
                     UiManager._Instance.InitMainPanel();
-                    // The player is moved to the origin before being destroyed, and the reference
-                    // is cleared so later code sees no player.
+                    // The scene's player is moved to the origin and destroyed; play carries on with a
+                    // player made where the scene left it, as UiManager.SetUp makes one.
+                    Vector3 place = UiManager._Instance.player.transform.position;
                     UiManager._Instance.player.gameObject.transform.position = Vector3.zero;
                     Destroy(UiManager._Instance.player.gameObject);
-                    UiManager._Instance.player = null;
+                    UiManager._Instance.player = Tools.PlayerGenerate(place);
+                    UiManager._Instance.player.transform.Find(UiManager._Instance.isplayerMount == 1 ? "Car" : "Body").gameObject.SetActive(true);
+                    UiManager._Instance.player.GetComponent<PlayerMoveAi>().end = UiManager._Instance.MainPanel.transform.Find("Bg/Joystick").GetComponent<Joystick>();
+                    UiManager._Instance.player.GetComponent<PlayerMoveAi>().Init();
+                    UiManager._Instance.MainPanelManager.MainPanelctrl.Joystick();
                     TDGAMission.OnCompleted("0");
                     TDGAMission.OnBegin("1");
                     // Adding the plot id here is what makes OnTriggerEnter skip this scene on a

@@ -294,7 +294,13 @@ public class PeopleTests
         Assert.Equal(49f, Play.Find("Player").transform.position.x, 0);
         p.Run("wait 3");
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
-        Assert.Null(UiManager._Instance.player);
+        // Play carries on with a player where the scene left it, walked by the stick.
+        Vector3 end = UiManager._Instance.player.transform.position;
+        Assert.Equal(49f, end.x, 0);
+        Assert.Equal(51f, end.z, 0);
+        p.Run("touch joystick 1 1 1");
+        Assert.NotEqual(end, Play.Find("Player").transform.position);
+        Assert.Empty(Engine.Errors);
         Assert.Null(Play.Find("Intro"));
         Assert.Equal(400, Play.Save0.PlayerPlot.Single().ID);
         p.Run("click Canvas/MainPanel/Bg/SetBtn");
