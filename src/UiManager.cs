@@ -184,6 +184,13 @@ public class UiManager : MonoBehaviour
         Canvas = Instantiate(Resources.Load<GameObject>("Canvas"));
         Canvas.name = "Canvas";
         DontDestroyOnLoad(Canvas);
+        // The new map's ground and the light are UiManager's own and outlive a scene load: the
+        // Found panel builds the ground on GameMap, then loads Main.
+        GameMap = new GameObject("GameMap");
+        DontDestroyOnLoad(GameMap);
+        Directionallight = new GameObject("Directional light");
+        Directionallight.AddComponent<Light>();
+        DontDestroyOnLoad(Directionallight);
         Ts = Canvas.transform.Find("Ts").gameObject;
         TsTe = Ts.transform.Find("Text").GetComponent<Text>();
         NetworkSocketManager = gameObject.AddComponent<NetworkSocketManager>();
@@ -296,9 +303,6 @@ public class UiManager : MonoBehaviour
         DataManager._Instance.sun = GameObject.Find("Sun");
         Broot = GameObject.Find("Broot");
         Troot = GameObject.Find("Troot");
-        // The new map's ground and light, as the Archive panel finds them for the Found panel.
-        GameMap = GameObject.Find("GameMap");
-        Directionallight = GameObject.Find("Directional light");
         StartCoroutine(SetUp());
     }
 

@@ -113,6 +113,8 @@ public class TravelTests
         Assert.Equal(new Vector3(-30, 0, -30), new Vector3(maker.transform.GetChild(3).position.x, 0, maker.transform.GetChild(3).position.z));
         p.Run("wait 2");
         Assert.Equal(("Main", 502), (Scene, Play.Save0.AcctonMapId));
+        // The ground stands in the loaded Main.
+        Assert.Equal((4, 1), (Play.Find("GameMap").transform.childCount, Object.FindObjectsOfType<RandomMapMaker>().Length));
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
         Assert.Null(Play.Find("Canvas/FoundPanel"));
     }
