@@ -292,6 +292,8 @@ public class UiManager : MonoBehaviour
                 playerdata.MapId = DataManager._Instance.map[i].Id;
             }
         }
+        // The next start loads the scene the save was last played in.
+        playerdata.AcctonArchive[0].PlayerSence = scene.name;
         LoadPanel.SetActive(false);
         OptForObject = null;
         AtPresentObj = null;

@@ -91,6 +91,11 @@ public class TravelTests
         Jump(p, 501);
         p.Run("wait 2");
         Assert.Equal(("Snow", 150, new Vector3(60, 0, 60)), (Scene, Now.PlayerPower, At("Player")));
+        // Saved and started again, the save carries on in Snow where it was left.
+        p.Run("send GameManager InitSetPanel", "click Canvas/SetPanel/Bg/Quit");
+        p.Boot();
+        p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+        Assert.Equal(("Snow", new Vector3(60, 0, 60)), (Scene, At("Player")));
         Assert.Empty(Engine.Errors);
     }
 
