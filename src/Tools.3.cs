@@ -434,12 +434,17 @@ public partial class Tools : MonoBehaviour
         }
     }
     /// <summary>
-    /// Spawns every mappron row whose Num is below the save's NBuId.
+    /// Spawns every mappron row of the map now played whose Num is below the save's NBuId.
     /// </summary>
     public static void Record()
     {
         for (int i = 0; i < DataManager._Instance.mappron.Count; i++)
         {
+            // Only the rows of the map now played are spawned, as in RestoreT.
+            if (DataManager._Instance.mappron[i].MapId != UiManager._Instance.playerdata.MapId)
+            {
+                continue;
+            }
             if (DataManager._Instance.mappron[i].Num < UiManager._Instance.playerdata.AcctonArchive[0].NBuId)
             {
                 RecordC(i);

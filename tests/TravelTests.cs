@@ -35,6 +35,8 @@ public class TravelTests
         // Only the snowfield's spots are rebuilt there: its landing pad and its metro gate.
         Assert.Equal(new[] { new Vector3(50, 0, 50), new Vector3(30, 0, 30) }, Play.Find("Troot").transform.Cast<Transform>().Select(t => t.position));
         Assert.Equal(0, Play.Find("Broot").transform.childCount);
+        // Nor are Main's map rows spawned there (Record marks each with a TipBuild of Type 13).
+        Assert.DoesNotContain(Object.FindObjectsOfType<TipBuild>(), t => t.Type == 13);
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
         Assert.Empty(Engine.Errors);
     }
