@@ -22,11 +22,17 @@ public class MetroPanelCtrl : MonoBehaviour
     /// </summary>
     public void Refresh()
     {
-        JC = FindObjectOfType<MetroUD>().gameObject;
+        MetroUD metro = FindObjectOfType<MetroUD>();
         for (int i = 0; i < MetroPanelmanager.MetroPanelview.Content.transform.childCount; i++)
         {
             Destroy(MetroPanelmanager.MetroPanelview.Content.transform.GetChild(i).gameObject);
         }
+        // A scene with no metro gate has no stops to list.
+        if (metro == null)
+        {
+            return;
+        }
+        JC = metro.gameObject;
         for (int i = 0; i < DataManager._Instance.convey.Count; i++)
         {
             MetroItem item = Instantiate(MetroPanelmanager.MetroPanelview.ZhanDian, MetroPanelmanager.MetroPanelview.Content.transform).GetComponent<MetroItem>();

@@ -81,6 +81,11 @@ public class TravelTests
         Assert.Equal((Tools.StrHin(744), 300, 0), (Hint, Now.Gold, Now.onMet));
         Assert.Equal(new Vector3(60, 2, 50), At("Player"));
         Assert.NotNull(Play.Find("Canvas/MetroPanel"));
+        // On the open sea there is no metro gate: the panel lists no stops.
+        Jump(p, 503);
+        p.Run("wait 2", "send GameManager InitMetroPanel", "wait 0.1");
+        Assert.Equal(("Map201", 0), (Scene, Play.Find("Canvas/MetroPanel/Bg/Scroll View/Viewport/BtnContent").transform.childCount));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
