@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -40,6 +41,10 @@ public class StartTests
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.Same(DataManager._Instance.Curret.AcctonData[0], Play.Save0);
         Assert.Equal(UiManager._Instance.b, Saved(p).Single().Account);
+        // The new save starts with its level's row, as a slot-made one does.
+        Archive made = Play.Save0.AcctonArchive[0];
+        Level row = Tools.PlayerLvMaxExp(made.LV);
+        Assert.Equal((row.Hp, row.Hp, row.Exp, row.Ep), (made.Hp, made.MaxHp, made.MaxExp, made.MaxPlayerPower));
         File.WriteAllText(Path.Combine(p.Save, "Accout.txt"), p.Accounts.Replace("\"Bo\":60", "\"Bo\":61"));
 
         p.Boot();
@@ -157,12 +162,22 @@ public class StartTests
     static Color SlotImage(int n) { return UnityPlayer.Find(Slot.Trim('"') + "[" + n + "]/Image").GetComponent<Image>().color; }
 
     [Fact]
-    public void ASlotSaveGetsThePropRowsAsEntersDoes()
+    public void ASlotSaveGetsThePropAndToolRowsAsEntersDoes()
     {
         using var p = new Play();
         Tourist(p);
         p.Run("click " + Slot + "\"", "click " + Arc + "StarGameBtn", "wait 2");
         Assert.Equal(DataManager._Instance.prop.Select(r => r.Id), Play.Save0.AcctonProp.Select(a => a.Id));
+        p.Run("click Canvas/MainPanel/Bg/Equ");
+        Assert.Equal(DataManager._Instance.tool.Select(r => (r.Id, r.State)), Play.Save0.AcctonTool.Select(a => (a.Id, a.Lv)));
+        Assert.Equal(DataManager._Instance.tool.Count, Play.Find("Canvas/SciencePanel/Bg/ShowA/Viewport/Content").transform.childCount);
+        // A slot saved without its tools gets them when it is loaded.
+        File.WriteAllText(Path.Combine(p.Save, "Accout.txt"), Regex.Replace(p.Accounts, "\"AcctonTool\":\\[[^\\]]*\\]", "\"AcctonTool\":[]"));
+        p.Boot();
+        Tourist(p);
+        p.Run("click " + Slot + "\"", "click " + Arc + "StarGameBtn", "wait 2", "click Canvas/MainPanel/Bg/Equ");
+        Assert.Equal(DataManager._Instance.tool.Select(r => (r.Id, r.State)), Play.Save0.AcctonTool.Select(a => (a.Id, a.Lv)));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -170,8 +185,11 @@ public class StartTests
     {
         using var p = new Play();
         Tourist(p);
-        p.Run("click " + Arc + "ReturnBtn");
+        p.Run("click " + Slot + "[2]\"", "click " + Arc + "ReturnBtn");
         Assert.True(Shown("RegisterPanel") && !Shown("ArchivePanel"));
+        // The pick is not kept for the next sign-in.
+        p.Run("click " + Reg + "TouristBtn", "click " + Arc + "StarGameBtn");
+        Assert.Equal((Tools.StrHin(632), 0), (Hint, Saved(p).Single().AcctonData[1].Type));
     }
 
     [Fact]

@@ -35,6 +35,8 @@ public class TravelTests
         // Only the snowfield's spots are rebuilt there: its landing pad and its metro gate.
         Assert.Equal(new[] { new Vector3(50, 0, 50), new Vector3(30, 0, 30) }, Play.Find("Troot").transform.Cast<Transform>().Select(t => t.position));
         Assert.Equal(0, Play.Find("Broot").transform.childCount);
+        // Nor are Main's map rows spawned there (Record marks each with a TipBuild of Type 13).
+        Assert.DoesNotContain(Object.FindObjectsOfType<TipBuild>(), t => t.Type == 13);
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
         Assert.Empty(Engine.Errors);
     }
@@ -79,6 +81,11 @@ public class TravelTests
         Assert.Equal((Tools.StrHin(744), 300, 0), (Hint, Now.Gold, Now.onMet));
         Assert.Equal(new Vector3(60, 2, 50), At("Player"));
         Assert.NotNull(Play.Find("Canvas/MetroPanel"));
+        // On the open sea there is no metro gate: the panel lists no stops.
+        Jump(p, 503);
+        p.Run("wait 2", "send GameManager InitMetroPanel", "wait 0.1");
+        Assert.Equal(("Map201", 0), (Scene, Play.Find("Canvas/MetroPanel/Bg/Scroll View/Viewport/BtnContent").transform.childCount));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -91,6 +98,11 @@ public class TravelTests
         Jump(p, 501);
         p.Run("wait 2");
         Assert.Equal(("Snow", 150, new Vector3(60, 0, 60)), (Scene, Now.PlayerPower, At("Player")));
+        // Saved and started again, the save carries on in Snow where it was left.
+        p.Run("send GameManager InitSetPanel", "click Canvas/SetPanel/Bg/Quit");
+        p.Boot();
+        p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+        Assert.Equal(("Snow", new Vector3(60, 0, 60)), (Scene, At("Player")));
         Assert.Empty(Engine.Errors);
     }
 
@@ -113,6 +125,8 @@ public class TravelTests
         Assert.Equal(new Vector3(-30, 0, -30), new Vector3(maker.transform.GetChild(3).position.x, 0, maker.transform.GetChild(3).position.z));
         p.Run("wait 2");
         Assert.Equal(("Main", 502), (Scene, Play.Save0.AcctonMapId));
+        // The ground stands in the loaded Main.
+        Assert.Equal((4, 1), (Play.Find("GameMap").transform.childCount, Object.FindObjectsOfType<RandomMapMaker>().Length));
         Assert.NotNull(Play.Find("Canvas/MainPanel"));
         Assert.Null(Play.Find("Canvas/FoundPanel"));
     }
