@@ -64,6 +64,11 @@ public class AccoutDesPanelView : MonoBehaviour
         Hao = transform.Find("Bg/Image/Hao").GetComponent<Text>();
         Tj = transform.Find("Bg/Image/Tj").GetComponent<Text>();
         BackBtn = transform.Find("Bg/BackBtn").GetComponent<Button>();
+        Clothing = transform.Find("Bg/Clothing").GetComponent<Button>();
+        Mount = transform.Find("Bg/Mount").GetComponent<Button>();
+        Pet = transform.Find("Bg/Pet").GetComponent<Button>();
+        Accessories = transform.Find("Bg/Accessories").GetComponent<Button>();
+        Instrument = transform.Find("Bg/Instrument").GetComponent<Button>();
 
         // These are prefabs loaded from Resources, not scene objects; the result is null if a name
         // is missing.
@@ -82,7 +87,13 @@ public class AccoutDesPanelView : MonoBehaviour
 
     public void EventBind()
     {
-        // The back button is the only button bound here.
         BackBtn.onClick.AddListener(AccoutDesPanelmanager.AccoutDesPanelctrl.Back);
+        // The slots open the wardrobe on the kind GatherPanelItem equips: 1 clothes, 2 car, 3 pet,
+        // 4 back, 5 tool.
+        Clothing.onClick.AddListener(delegate () { AccoutDesPanelmanager.AccoutDesPanelctrl.Particulars(1); });
+        Mount.onClick.AddListener(delegate () { AccoutDesPanelmanager.AccoutDesPanelctrl.Particulars(2); });
+        Pet.onClick.AddListener(delegate () { AccoutDesPanelmanager.AccoutDesPanelctrl.Particulars(3); });
+        Accessories.onClick.AddListener(delegate () { AccoutDesPanelmanager.AccoutDesPanelctrl.Particulars(4); });
+        Instrument.onClick.AddListener(delegate () { AccoutDesPanelmanager.AccoutDesPanelctrl.Particulars(5); });
     }
 }

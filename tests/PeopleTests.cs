@@ -57,10 +57,7 @@ public class PeopleTests
     {
         using var p = Enter();
         const string rows = "Canvas/GatherPanel/Bg/Scroll View/Viewport/Content/";
-        // The profile's slot buttons are never looked up by its View: the wardrobe is opened as
-        // the missing caller of Particulars would, on kind 1 (clothes).
-        p.Run("click Canvas/MainPanel/Bg/PlayerBtn");
-        UiManager._Instance.AccoutDesPanelManager.AccoutDesPanelctrl.Particulars(1);
+        p.Run("click Canvas/MainPanel/Bg/PlayerBtn", "click Canvas/AccoutDesPanel/Bg/Clothing");
         Assert.Equal(new[] { "4", "400", "401", "402" }, Names(rows.TrimEnd('/')));
         Assert.Equal("Chef's Apron", Play.Text(rows + "401/Text"));
         Assert.NotNull(Play.Find(rows + "4/Image"));
