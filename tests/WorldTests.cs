@@ -179,8 +179,14 @@ public class WorldTests
         using var p = Enter();
         p.Run("send Canvas/MainPanel Ride", "wait 0.1");
         Assert.NotNull(Play.Find("Player/Body"));
-        Me.Car = 600;
-        p.Run("send Canvas/MainPanel Ride", "wait 0.1");
+        // Old Tom's friendship at its top level gives the car (Id 1); the wardrobe equips it.
+        const string option = "Canvas/FavorabilityPanel/Bg/OptionObject/FavoranilityItem(Clone)";
+        p.Run("touch joystick 0 -1 2", "wait 0.6", "send GameManager InitFavorabilityPanel", "click " + option);
+        Play.Save0.AcctonProp[7].Quantity = 1;
+        p.Run("send GameManager InitFavorabilityPanel", "click " + option);
+        Assert.Equal("New vehicle unlocked!", Play.Text("Canvas/Ts/Text"));
+        p.Run("click Canvas/MainPanel/Bg/PlayerBtn", "click Canvas/AccoutDesPanel/Bg/Mount",
+            "click \"Canvas/GatherPanel/Bg/Scroll View/Viewport/Content/1\"", "send Canvas/MainPanel Ride", "wait 0.1");
         Assert.NotNull(Play.Find("Player/Car/Lmount/Body"));
         Assert.Null(Play.Find("Player/Body"));
         Assert.Equal(8f, Player.speed);
