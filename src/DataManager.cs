@@ -156,8 +156,32 @@ public class DataManager : MonoBehaviour
             acc = JsonConvert.DeserializeObject<List<AcctonModel>>(accounts);
         }
     }
+    /// <summary>
+    /// 发信: one of the inn's orders (an innmenu row; Id 0 is no letter to the Mail panel) comes
+    /// to the mailbox unread, with an order number of its own past every one held (1 marks the
+    /// trader's goods, TuanGo.Huoqu).
+    /// </summary>
     public void LetterGo()
     {
-
+        List<int> ids = new List<int>();
+        for (int i = 0; i < innmenu.Count; i++)
+        {
+            if (innmenu[i].Id != 0)
+            {
+                ids.Add(innmenu[i].Id);
+            }
+        }
+        MailData mail = new MailData();
+        mail.Id = ids[Random.Range(0, ids.Count)];
+        mail.state = 0;
+        mail.orderNum = 2;
+        for (int i = 0; i < UiManager._Instance.playerdata.maildata.Count; i++)
+        {
+            if (UiManager._Instance.playerdata.maildata[i].orderNum >= mail.orderNum)
+            {
+                mail.orderNum = UiManager._Instance.playerdata.maildata[i].orderNum + 1;
+            }
+        }
+        UiManager._Instance.playerdata.maildata.Add(mail);
     }
 }

@@ -137,13 +137,12 @@ public class PeopleTests
     public void TheMailboxShowsEachLettersStateAndOpeningMarksItRead()
     {
         using var p = Enter();
-        Play.Save0.maildata.Add(new MailData { Id = 400, state = 0, orderNum = 1 });
-        Play.Save0.maildata.Add(new MailData { Id = 400, state = 2, orderNum = 2 });
-        p.Run("send GameManager InitMailBoxPanel");
+        // Tools.MapShift sends letters (DataManager.LetterGo); nothing calls it, so the host's send does.
+        p.Run("send GameManager LetterGo", "send GameManager LetterGo", "send GameManager InitMailBoxPanel");
+        Assert.Equal(new[] { (400, 0, 2), (400, 0, 3) }, Play.Save0.maildata.Select(m => (m.Id, m.state, m.orderNum)));
         Assert.Equal("Unread", Play.Text("Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)/State"));
-        Assert.Equal("Done", Play.Find("Canvas/MailBoxPanel/Bg/Mail").transform.GetChild(1).Find("State").GetComponent<UnityEngine.UI.Text>().text);
         p.Run("click Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)");
-        Assert.Equal(1, Play.Save0.maildata[0].state);
+        Assert.Equal((1, 0), (Play.Save0.maildata[0].state, Play.Save0.maildata[1].state));
         Assert.Equal("Read", Play.Text("Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)/State"));
         Assert.Equal("Pet Treat × 2", Play.Text("Canvas/MailPanel/Bg/Name"));
         Assert.Equal("Reward: 5 gold", Play.Text("Canvas/MailPanel/Bg/Gold"));
@@ -155,10 +154,10 @@ public class PeopleTests
         A.MaxExp = 100;
         p.Run("click Canvas/MailPanel/Bg/ON");
         Assert.Null(Play.Find("Canvas/MailPanel"));
-        Assert.Equal(new[] { 2 }, Play.Save0.maildata.Select(m => m.orderNum));
+        Assert.Equal(new[] { 3 }, Play.Save0.maildata.Select(m => m.orderNum));
         Assert.Equal(0, Tools.PropNum(7));
         Assert.Equal((105, 2, power - 1, 2), (A.Gold, A.Mw, A.PlayerPower, A.Exp));
-        Assert.Equal("Done", Play.Text("Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)/State"));
+        Assert.Equal("Unread", Play.Text("Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)/State"));
     }
 
     [Fact]
@@ -342,8 +341,7 @@ public class PeopleTests
     public void RefusingLettersLowersReputationNoFurtherThanZero()
     {
         using var p = Enter();
-        for (int i = 1; i <= 2; i++) Play.Save0.maildata.Add(new MailData { Id = 400, state = 1, orderNum = i });
-        p.Run("send GameManager InitMailBoxPanel", "click Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)", "click Canvas/MailPanel/Bg/OFF");
+        p.Run("send GameManager LetterGo", "send GameManager LetterGo", "send GameManager InitMailBoxPanel", "click Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)", "click Canvas/MailPanel/Bg/OFF");
         Assert.Equal((0, 1), (A.Mw, Play.Save0.maildata.Count));
         p.Run("click Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)", "click Canvas/MailPanel/Bg/OFF");
         Assert.Equal((0, 0), (A.Mw, Play.Save0.maildata.Count));
