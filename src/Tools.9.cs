@@ -261,8 +261,9 @@ public partial class Tools : MonoBehaviour
     /// </summary>
     public static void MakePet()
     {
-        // As PlaHZ: the pet is replaced only when the save has one.
-        if (UiManager._Instance.playerdata.AcctonArchive[0].Pet != 0)
+        // As PlaHZ: the pet is replaced only when the save has one. A pet row's id is the player's
+        // pet (the wardrobe's, GeneratePet), not Mnpc's.
+        if (UiManager._Instance.playerdata.AcctonArchive[0].Pet != 0 && !DataManager._Instance.pet.Exists(x => x.Id == UiManager._Instance.playerdata.AcctonArchive[0].Pet))
         {
             if (UiManager._Instance.Pet != null)
             {
@@ -293,8 +294,9 @@ public partial class Tools : MonoBehaviour
                 pet.name = "Pet";
                 pet.transform.position = UiManager._Instance.player.transform.position;
                 pet.AddComponent<PetGo>();
-                pet.GetComponent<PetGo>().Init();
+                // Not PetGo.Init, which binds the pet to Mnpc's model: only some scenes hold one.
                 pet.GetComponent<PetGo>().player = UiManager._Instance.player.transform;
+                pet.GetComponent<PetGo>().IsOk = true;
                 UiManager._Instance.Pet = pet;
                 break;
             }

@@ -314,6 +314,8 @@ public class UiManager : MonoBehaviour
         // The player stands at the saved place, shown on foot or on its car.
         player = Tools.PlayerGenerate(place);
         player.transform.Find(isplayerMount == 1 ? "Car" : "Body").gameObject.SetActive(true);
+        // The pet chosen in the wardrobe comes along to every scene.
+        Tools.GeneratePet(playerdata.AcctonArchive[0].Pet);
         Tools.RestoreT();
         // What the player placed in build mode stands where it was saved.
         foreach (Architecture arc in playerdata.PlayerArchitecture)
