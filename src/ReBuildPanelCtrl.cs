@@ -180,14 +180,15 @@ public class ReBuildPanelCtrl : MonoBehaviour
         }
     }
     /// <summary>
-    /// Clears the displayed entry, and with Bo at 0 both purchase buttons do nothing until Refreshc
-    /// fills it again.
+    /// Clears the displayed entry, and with Bo at 0 and no reb both purchase buttons do nothing
+    /// until Refreshc or Refresh fills it again.
     /// </summary>
     void Bomit()
     {
         ReBuildPanelmanager.ReBuildPanelview.BuildName.text = "";
         ReBuildPanelmanager.ReBuildPanelview.Icon.sprite = null;
         ReBuildPanelmanager.ReBuildPanelview.Tips.text = "";
+        reb = null;
         BuildID = 0;
         Bo = 0;
         ToNpc =0;
@@ -303,6 +304,37 @@ public class ReBuildPanelCtrl : MonoBehaviour
         for (int i = 0; i < ReBuildPanelmanager.ReBuildPanelview.Container.transform.childCount; i++) {
             Destroy((ReBuildPanelmanager.ReBuildPanelview.Container.transform.GetChild(i).gameObject));
         }
+    }
+    /// <summary>
+    /// Loads the repair of the building the player stands by (PlayerMoveAi.go, a Category 12
+    /// building whose ReBuildId is its record): the rebuild row of that id, its gold, and for each
+    /// of its InNum materials a RebBuildItem row and a flag that is 1 when the pack holds enough.
+    /// </summary>
+    public void Refresh()
+    {
+        Bomit();
+        Omit();
+        GameObject go = UiManager._Instance.player.GetComponent<PlayerMoveAi>().go;
+        ReBID = go.GetComponent<BuildAi>().ReBuildId;
+        reb = DataManager._Instance.rebuild.Find(x => x.Id == ReBID);
+        Gold = reb.Gold;
+        ReBuildPanelmanager.ReBuildPanelview.BuildName.text = Tools.StrHin(go.GetComponent<BuildAi>().Name);
+        ReBuildPanelmanager.ReBuildPanelview.Gold.text = Gold.ToString();
+        hasA = Need(1, reb.InAP, reb.InAPN);
+        hasB = Need(2, reb.InBP, reb.InBPN);
+        hasC = Need(3, reb.InCP, reb.InCPN);
+        hasD = Need(4, reb.InDP, reb.InDPN);
+    }
+    int Need(int slot, int prop, int num)
+    {
+        if (slot > reb.InNum)
+        {
+            return 0;
+        }
+        GameObject go = Instantiate(ReBuildPanelmanager.ReBuildPanelview.Item, ReBuildPanelmanager.ReBuildPanelview.Container.transform);
+        go.transform.Find("Icon").GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(Tools.PropIcon(prop));
+        go.transform.Find("Text").GetComponent<Text>().text = Tools.StrHin(Tools.PropName(prop)) + " × " + num.ToString();
+        return Tools.PlayerPackMackNumber(prop, num) ? 1 : 0;
     }
     /// <summary>
     /// ReBID 0 marks a repair with no completed-list entry, so it goes through the RepairTwo path.

@@ -57,6 +57,9 @@ public class ReBuildPanelView : MonoBehaviour
         BackBtn.onClick.AddListener(ReBuildPanelmanager.ReBuildPanelctrl.BackBtn);
         ReBuild.onClick.AddListener(ReBuildPanelmanager.ReBuildPanelctrl.BoReb);
         AdBuild.onClick.AddListener(ReBuildPanelmanager.ReBuildPanelctrl.AdReb);
+        // The same button repairs with materials: BoReb does nothing unless Refreshc loaded a
+        // landmark, RepairOK nothing unless Refresh loaded a repair.
+        ReBuild.onClick.AddListener(ReBuildPanelmanager.ReBuildPanelctrl.RepairOK);
   
 
     }

@@ -164,13 +164,33 @@ public class WorldTests
     public void AGeneratedPetFollowsThePlayerAndZeroSendsItAway()
     {
         using var p = Enter();
-        Tools.GeneratePet(600);
+        // Rebuilding the old shrine (its rebuild row's reward: pet 600) gives the puppy; the
+        // wardrobe calls it, in any scene, and choosing it again sends it away.
+        string[] puppy = { "click Canvas/MainPanel/Bg/PlayerBtn", "click Canvas/AccoutDesPanel/Bg/Pet",
+            "click \"Canvas/GatherPanel/Bg/Scroll View/Viewport/Content/600\"", "click Canvas/GatherPanel/Bg/BackBtn", "click Canvas/AccoutDesPanel/Bg/BackBtn" };
+        const string stop = "click \"Canvas/MetroPanel/Bg/Scroll View/Viewport/BtnContent/MetroD(Clone)";
+        System.Func<float> apart = () => Vector3.Distance(Play.Find("Pet").transform.position, Play.Find("Player").transform.position);
+        p.Run(BuildTests.Walk(0, 16), "wait 0.6", "send GameManager InitReBuildPanel", "send Canvas/ReBuildPanel Refresh", "click Canvas/ReBuildPanel/Bg/ReBuild");
+        Assert.Equal("Not enough materials", Play.Text("Canvas/Ts/Text"));
+        Tools.PlayerGatherTWO(105, 5);
+        p.Run("send Canvas/ReBuildPanel Refresh", "click Canvas/ReBuildPanel/Bg/ReBuild", "wait 0.1");
+        Assert.Equal((0, 2, 3), (Tools.PropNum(105), Play.Save0.AcctonPet[0].State, Play.Save0.completed[^1].Npcid));
+        p.Run(puppy);
         p.Run("touch joystick 1 0 2", "wait 2");
-        Transform pet = Play.Find("Pet").transform;
-        Assert.True(Vector3.Distance(pet.position, Play.Find("Player").transform.position) < 1.6f);
-        Tools.GeneratePet(0);
+        Assert.InRange(apart(), 0, 1.6f);
+        p.Run("send GameManager InitMetroPanel", stop + "[2]\"", "wait 8", "touch joystick 1 0 2", "wait 2");
+        Assert.Equal("Snow", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.InRange(apart(), 0, 1.6f);
+        p.Run(puppy);
         p.Run("wait 0.1");
         Assert.Null(Play.Find("Pet"));
+        p.Run(puppy);
+        p.Run("touch joystick 1 0 2", "wait 2");
+        Assert.InRange(apart(), 0, 1.6f);
+        p.Run("send GameManager InitMetroPanel", stop + "[1]\"", "wait 8", "touch joystick 1 0 2", "wait 2");
+        Assert.Equal("Main", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.InRange(apart(), 0, 1.6f);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
