@@ -205,7 +205,8 @@ public class GainPanel : MonoBehaviour
 }
 
 /// <summary>
-/// Handles autosave every 10 seconds (first after 5) and one swipe per touch to switch maps.
+/// The camera rig: follows the player as it moves, autosaves every 10 seconds (first after 5) and
+/// takes one swipe per touch to switch maps.
 /// </summary>
 public class GcMove : MonoBehaviour
 {
@@ -217,6 +218,7 @@ public class GcMove : MonoBehaviour
     bool Hua;
 
     Vector2 m_screenpos1;
+    Vector3 Pla;
     void Start()
     {
         UiManager._Instance.MGC = this.gameObject;
@@ -265,6 +267,13 @@ public class GcMove : MonoBehaviour
 
     private void LateUpdate()
     {
+        // The rig follows the player as it moves (walk, ride, sail, teleport); in between, its moves
+        // to the rooms show.
+        if (UiManager._Instance.player != null && UiManager._Instance.player.transform.position != Pla)
+        {
+            Pla = UiManager._Instance.player.transform.position;
+            transform.position = new Vector3(Pla.x, transform.position.y, Pla.z);
+        }
         if (Input.touchCount > 0)
         {
             if (Input.touchCount == 1)

@@ -343,14 +343,12 @@ public class UiManager : MonoBehaviour
         }
         Yun.GetComponent<YunCeng>().Init();
         InitMainPanel();
-        // The main panel's stick walks the player, and the camera follows it (its Start first, then
-        // the map's bounds).
+        // The arrows to the other rooms and their labels, as the saved rooms give them.
+        MainPanelManager.MainPanelctrl.ShowMn();
+        // The main panel's stick walks the player, and the camera rig (GcMove) follows it.
         player.GetComponent<PlayerMoveAi>().end = MainPanel.transform.Find("Bg/Joystick").GetComponent<Joystick>();
         player.GetComponent<PlayerMoveAi>().Init();
         MainPanelManager.MainPanelctrl.Joystick();
-        CameraFollow follow = Camera.main.gameObject.AddComponent<CameraFollow>();
-        yield return null;
-        follow.Init();
     }
 
     public void InitAccoutDesPanel()

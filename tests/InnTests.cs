@@ -32,6 +32,8 @@ public class InnTests
         Assert.Equal("60", Coins);
         Assert.Equal("10", Play.Text("Canvas/MainPanel/Bg/Bu/Bo"));
         Assert.Equal(3, Play.Find("Broot").transform.childCount);
+        Assert.Null(Play.Find("Canvas/MainPanel/Bg/Lmap"));
+        Assert.Null(Play.Find("Canvas/MainPanel/Bg/Rmap"));
         Assert.Contains("\"Bo\":60", p.Accounts);
     }
 
@@ -166,11 +168,18 @@ public class InnTests
     {
         using var p = Enter();
         Save.RoomId = 3;
+        Tools.UpdateAccount(DataManager._Instance.Curret);
+        p.Boot();
+        p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+        Assert.Equal("3", Play.Text("Canvas/MainPanel/Bg/Lmap"));
+        Assert.Equal("2", Play.Text("Canvas/MainPanel/Bg/Rmap"));
         p.Run("touch 600 300 300 300");
         Assert.Equal(0, Save.ShortcutAGrid);
         Save.NBuId = 9;
-        p.Run("click Canvas/MainPanel/Bg/Lmap/Btn");
+        p.Run("click Canvas/MainPanel/Bg/Lmap/Btn", "wait 0.1");
         Assert.Equal(new Vector3(120, 0, 60), UiManager._Instance.MGC.transform.position);
+        // The camera shows the room from the rig in the saved side view (Tra 0).
+        Assert.Equal(new Vector3(21, 30, 0), Camera.main.transform.localPosition);
         Assert.Equal("2", Play.Text("Canvas/MainPanel/Bg/Lmap"));
         Assert.Equal("1", Play.Text("Canvas/MainPanel/Bg/Rmap"));
         p.Run("touch 600 300 300 300");
