@@ -18,19 +18,20 @@ public class VillageTests
     static string Spot(int id) { return "Sroot/" + DataManager._Instance.mapreb.FindIndex(r => r.Id == id); }
 
     /// <summary>
-    /// The player has walked up to obj: the target the panels opened with send read.
+    /// The player stands by obj and lets go of the stick: the game's search (FindEB) targets what
+    /// is under it, the target the panels opened with send read.
     /// </summary>
-    static GameObject Near(GameObject obj)
+    static GameObject Near(Play p, GameObject obj)
     {
         UiManager._Instance.player.transform.position = obj.transform.position;
-        UiManager._Instance.player.GetComponent<PlayerMoveAi>().go = obj;
+        p.Run("touch joystick 0 0 0.02", "wait 0.6");
         return obj;
     }
 
     /// <summary>Recruits the village's villager, then starts again: the family member it became.</summary>
     static GameObject Member(Play p)
     {
-        Near(Play.Find("Recruit(Clone)"));
+        Near(p, Play.Find("Recruit(Clone)"));
         p.Run("send GameManager InitRecPanel", "click Canvas/RecPanel/Bg/RecBtn", "wait 2");
         p.Boot();
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
@@ -42,8 +43,9 @@ public class VillageTests
     {
         p.Run("click Canvas/MainPanel/Bg/Bu");
         var seats = Play.Find("Broot/0").transform;
-        for (int i = 0; i < 150 && seats.GetComponentInChildren<ShopNpcMove>() == null; i++) p.Run("wait 1");
-        Near(seats.GetComponentInChildren<ShopNpcMove>().gameObject);
+        System.Func<ShopNpcMove> seated = () => seats.GetComponentsInChildren<ShopNpcMove>().FirstOrDefault(g => Vector3.Distance(g.transform.position, g.transform.parent.position) < 0.5f);
+        for (int i = 0; i < 150 && seated() == null; i++) p.Run("wait 1");
+        Near(p, seated().gameObject);
     }
 
     /// <summary>Runs "wait 1" until a guest walking in (a ShopNpcMove) is there.</summary>
@@ -115,12 +117,12 @@ public class VillageTests
         p.Run("wait 10");
         Assert.NotEqual(home, member.transform.position);
 
-        Near(member);
+        Near(p, member);
         p.Run("send GameManager InitEntPanel", "click Canvas/EntPanel/Bg/EntBg/Work/EntItem(Clone)", "click Canvas/EntPanel/Bg/EntBg/EntBtn");
         Assert.Equal(2, Play.Save0.myfamily[0].state);
         Assert.Equal(70 - 50, Arc.Gold);
         p.Run("wait 20");
-        Near(member);
+        Near(p, member);
         p.Run("send GameManager InitEntPanel");
         int n = Play.Save0.myfamily[0].PropN;
         Assert.Equal("Timber x " + n, Play.Text("Canvas/EntPanel/Bg/ProBg/Text"));
@@ -135,7 +137,7 @@ public class VillageTests
     public void SendingOrCollectingIsRefusedWithoutAChoiceGoldOrBagRoom()
     {
         using var p = Enter();
-        Near(Member(p));
+        Near(p, Member(p));
         p.Run("send GameManager InitEntPanel", "click Canvas/EntPanel/Bg/EntBg/EntBtn");
         Assert.Equal(Tools.StrHin(753), Hint);
         Arc.Gold = 49;
@@ -241,7 +243,7 @@ public class VillageTests
     public void AVillagerJoinsForGold()
     {
         using var p = Enter();
-        var villager = Near(Play.Find("Recruit(Clone)"));
+        var villager = Near(p, Play.Find("Recruit(Clone)"));
         p.Run("send GameManager InitRecPanel");
         Assert.Equal("Mia", Play.Text("Canvas/RecPanel/Bg/Image/Name"));
         p.Run("click Canvas/RecPanel/Bg/RecBtn", "wait 2");
@@ -254,7 +256,7 @@ public class VillageTests
     public void RecruitingNeedsTheBedAndTheGold()
     {
         using var p = Enter();
-        Near(Play.Find("Recruit(Clone)"));
+        Near(p, Play.Find("Recruit(Clone)"));
         Play.Save0.completed[DataManager._Instance.mapreb.FindIndex(r => r.Id == 112)].Npcid = 0;
         p.Run("send GameManager InitRecPanel", "click Canvas/RecPanel/Bg/RecBtn");
         Assert.Equal(Tools.StrHin(748), Hint);
@@ -272,12 +274,12 @@ public class VillageTests
         using var p = Enter();
         const string B = "click Canvas/BuildPanel/Bg/";
         p.Run(BuildTests.Walk(-8, 8), "send Canvas/MainPanel BuildPanel", B + "GoodsView/Viewport/Content/704", "wait 0.5", B + "ObjBtnBox/1", "wait 0.5", B + "BackBtn");
-        var hen = Near(Play.Find("BuildD/Build/Animals/Hen"));
+        var hen = Near(p, Play.Find("BuildD/Build/Animals/Hen"));
         p.Run("send GameManager InitRaisePanel", "click Canvas/RaisePanel/Bg/RaiesBtn");
         Assert.Equal(Tools.StrHin(511), Hint);
         Play.Save0.AcctonProp.Find(a => a.Id == 52).Quantity = 2;
         Arc.PlayerPower = 4;
-        var cow = Near(Play.Find("BuildD/Build/Animals/Cow"));
+        var cow = Near(p, Play.Find("BuildD/Build/Animals/Cow"));
         p.Run("send GameManager InitRaisePanel");
         Assert.Equal("Cow", Play.Text("Canvas/RaisePanel/Bg/Name"));
         p.Run("click Canvas/RaisePanel/Bg/RaiesBtn");
@@ -285,7 +287,7 @@ public class VillageTests
         Assert.Equal(0, cow.GetComponent<DWnu>().Zt);
 
         Arc.PlayerPower = 200;
-        Near(hen);
+        Near(p, hen);
         p.Run("send GameManager InitRaisePanel", "click Canvas/RaisePanel/Bg/RaiesBtn");
         Assert.Equal(2, hen.GetComponent<DWji>().Zt);
         Assert.False(hen.GetComponent<CapsuleCollider>().enabled);
