@@ -329,7 +329,9 @@ public class VillageTests
     {
         using var p = Enter();
         var lamp = Play.Find("Lamp").GetComponent<Light>();
-        p.Run("wait 480");
+        p.Run("wait 60");
+        Assert.Equal(0, lamp.intensity);
+        p.Run("wait 420");
         Assert.Equal(4, lamp.intensity);
         p.Run("wait 200");
         Assert.True(lamp.intensity < 0.1f);
