@@ -198,6 +198,7 @@ public static class UnityPlayer
         if (text != null && text.text != "") sb.Append(" \"").Append(text.text).Append('"');
         if (input != null) sb.Append(" [").Append(input.text).Append(']');
         if (slider != null) sb.Append(" =").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture));
+        if (go.GetComponent<Light>() is Light light) sb.Append(" =").Append(light.intensity.ToString("0.##", CultureInfo.InvariantCulture));
         if (toggle != null) sb.Append(toggle.isOn ? " (on)" : " (off)");
         if (go.GetComponentInParent<Canvas>() == null) sb.Append(" @").Append(t.position);
         sb.Append('\n');
