@@ -248,11 +248,12 @@ public class InnTests
         Assert.Equal(1, Save.Lxpp);
         Assert.NotNull(Play.Find("Canvas/MainPanel/Bg/Xing/0"));
         Assert.Null(Play.Find("Canvas/MainPanel/Bg/Xing/1"));
-        p.Run("send Canvas/MainPanel DiaryR");
-        Assert.Equal("Build your first guest room.", Hint);
-        Save.GuideId = 2;
-        p.Run("send Canvas/MainPanel DiaryR");
-        Assert.Equal("Sell goods to travellers for coins.", Hint);
+        // The trader's trip spends energy; a nap in the hammock then is the guide's first step.
+        p.Run("click Canvas/MainPanel/Bg/Pro", "click \"Canvas/PedlarPanel/Bg/Mx/Content/PedlarItem(Clone)\"", "click Canvas/PedlarPanel/Bg/Mx/EpBt",
+            "touch joystick 0 1 2", "wait 0.6", "send GameManager InitSleepPanel", "click Canvas/SleepPanel/SleepBtn");
+        Assert.Equal(("Guide step complete!", 2), (Hint, Save.GuideId));
+        p.Run("wait 0.6");
+        Assert.Equal("Recruit Mia, the villager, for 30 gold.", Hint);
     }
 
     [Fact]
