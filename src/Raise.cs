@@ -9,11 +9,4 @@ public class Raise : MonoBehaviour
     /// 说话内容
     /// </summary>
     public int speak;
-    /// <summary>
-    /// A raised animal is on the NPCs' layer (22), the one the player's search (FindEB) casts for.
-    /// </summary>
-    void Awake()
-    {
-        gameObject.layer = 22;
-    }
 }
