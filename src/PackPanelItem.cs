@@ -2,7 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A listed item of the pack: holds its prop id str and shows the item's details on click.
+/// A listed item of the pack: holds its prop id str and shows the item's details on click; while
+/// the storage box is open, a stack in a cell of the box or of the pack beside it moves across
+/// instead (BoxPanelCtrl.Move).
 /// </summary>
 public class PackPanelItem : MonoBehaviour
 {
@@ -15,6 +17,10 @@ public class PackPanelItem : MonoBehaviour
     }
     void send()
     {
+        if (UiManager._Instance.BoxPanel != null && UiManager._Instance.BoxPanel.activeSelf && UiManager._Instance.BoxPanelManager.BoxPanelctrl.Move(transform))
+        {
+            return;
+        }
         Tools.ShowProp(str);
     }
 }

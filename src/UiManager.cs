@@ -323,6 +323,17 @@ public class UiManager : MonoBehaviour
         // The pet chosen in the wardrobe comes along to every scene.
         Tools.GeneratePet(playerdata.AcctonArchive[0].Pet);
         Tools.RestoreT();
+        // The load seats no guest and parks no truck: none is inside, and every bay (a mappron row
+        // that starts free, Num 0, as ShopCar claims it) is free again.
+        playerdata.AcctonArchive[0].NPp = 0;
+        playerdata.AcctonArchive[0].NCar = 0;
+        foreach (MapPn bay in playerdata.mapPn)
+        {
+            if (DataManager._Instance.mappron.Exists(r => r.Id == bay.Id && r.Num == 0))
+            {
+                bay.Num = 0;
+            }
+        }
         // What the player placed in build mode stands where it was saved.
         foreach (Architecture arc in playerdata.PlayerArchitecture)
         {

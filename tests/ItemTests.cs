@@ -32,17 +32,21 @@ public class ItemTests
     static int Held(int id) { return Play.Save0.AcctonProp.Where(a => a.Id == id).Sum(a => a.Quantity); }
     /// <summary>
     /// A storage box (item 705) placed in build mode where the player stands, so that the player
-    /// stands by it; its record holds the stacks by cell (Num), and the box is opened as the Opt 4
-    /// button would.
+    /// stands by it, and opened as the Opt 4 button would, the pack beside it.
     /// </summary>
-    static Architecture OpenBox(Play p, params (int Id, int Quantity, int Num)[] stacks)
+    static Architecture OpenBox(Play p)
     {
         const string B = "click Canvas/BuildPanel/Bg/";
         p.Run(BuildTests.Walk(-8, 8), "send Canvas/MainPanel BuildPanel", B + "GoodsView/Viewport/Content/705", "wait 0.5", B + "ObjBtnBox/1", "wait 0.5", B + "BackBtn", "wait 0.5");
-        Architecture box = Play.Save0.PlayerArchitecture.Single();
-        box.prop.AddRange(stacks.Select(s => new AcctonProp { Id = s.Id, Quantity = s.Quantity, Num = s.Num }));
         p.Run("send GameManager InitBoxPanel");
-        return box;
+        return Play.Save0.PlayerArchitecture.Single();
+    }
+    /// <summary>A tap on the item in the nth cell (from 1) of the box or of the pack.</summary>
+    static string Tap(string content, int n) { return "click \"" + content + "/Grid(Clone)[" + n + "]/PackPanelItem(Clone)\""; }
+    const string BoxCells = Box + "Scroll View/Viewport/Content";
+    static string[] Stacks(System.Collections.Generic.IEnumerable<AcctonProp> props)
+    {
+        return props.Where(a => a.Num > 0).OrderBy(a => a.Num).Select(a => a.Num + ":" + a.Quantity + "x" + a.Id).ToArray();
     }
 
     [Fact]
@@ -93,14 +97,32 @@ public class ItemTests
     }
 
     [Fact]
-    public void TheBoxListsItsStacksInTheirCellsAndBackClosesIt()
+    public void TheBoxTakesStacksFromThePackAndGivesThemBackAndKeepsThemAfterARestart()
     {
         using var p = Enter();
-        OpenBox(p, (100, 3, 1), (102, 9, 3));
-        Assert.Equal(new[] { "3 Flour", "", "9 Candle", "" }, Items(Box + "Scroll View/Viewport/Content"));
+        // Past a full stack (99) a grant opens stacks in the pack's cells: 51 Flour, 21 Honey.
+        Grant(p, "100", "150");
+        Grant(p, "101", "120");
+        p.Run("click " + White + "BakcBtn");
+        OpenBox(p);
         Assert.Equal("Storage Box", Play.Text(Box + "Image/Show"));
+        Assert.Equal(new[] { "", "", "", "" }, Items(BoxCells));
+        Assert.Equal(new[] { "51 Flour", "21 Honey", "" }, Items(Listed).Take(3));
+        p.Run(Tap(Listed, 1), Tap(Listed, 2));
+        Assert.Equal(new[] { "51 Flour", "21 Honey", "", "" }, Items(BoxCells));
+        Assert.Equal(new[] { "", "" }, Items(Listed).Take(2));
+        p.Run(Tap(BoxCells, 2));
+        Assert.Equal(new[] { "51 Flour", "", "", "" }, Items(BoxCells));
+        Assert.Equal(new[] { "21 Honey", "" }, Items(Listed).Take(2));
+        Assert.Null(Play.Find("Canvas/PropShowPanel"));
         p.Run("click " + Box + "Box/BackBtn");
         Assert.Null(Play.Find("Canvas/BoxPanel"));
+        Assert.Null(Play.Find("Canvas/PackPanel"));
+
+        p.Boot();
+        p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
+        Assert.Equal(new[] { "1:51x100" }, Stacks(Play.Save0.PlayerArchitecture.Single().prop));
+        Assert.Equal(new[] { "1:21x101" }, Stacks(Play.Save0.AcctonProp));
     }
 
     [Fact]
@@ -154,13 +176,29 @@ public class ItemTests
     }
 
     [Fact]
-    public void AFullBoxHasNoFreeCell()
+    public void AFullBoxOrAFullPackRefusesAndNothingMoves()
     {
         using var p = Enter();
-        Architecture box = OpenBox(p, (100, 3, 1));
-        Assert.True(Tools.Grid());
-        box.prop.AddRange(new[] { 2, 3, 4 }.Select(n => new AcctonProp { Id = 101, Quantity = 1, Num = n }));
-        p.Run("send GameManager InitBoxPanel");
-        Assert.False(Tools.Grid());
+        // 99 Flour held, then six stacks in the pack's cells: five of 99 and one of 6.
+        Grant(p, "100", "600");
+        p.Run("click " + White + "BakcBtn");
+        Architecture box = OpenBox(p);
+        for (int i = 1; i <= 4; i++) p.Run(Tap(Listed, i));
+        Assert.Equal(4, box.prop.Count);
+        p.Run(Tap(Listed, 5));
+        Assert.Equal("Full", UiManager._Instance.TsTe.text);
+        Assert.Equal(4, box.prop.Count);
+        Assert.Equal(new[] { "5:99x100", "6:6x100" }, Stacks(Play.Save0.AcctonProp));
+        Assert.Null(Play.Find("Canvas/PropShowPanel"));
+
+        // The pack's every cell (GridNumber) filled: the box gives nothing back.
+        Grant(p, "101", "60000");
+        p.Run("click " + White + "BakcBtn", "send GameManager InitBoxPanel");
+        Assert.DoesNotContain("", Items(Listed));
+        Assert.NotEqual("Full", UiManager._Instance.TsTe.text);
+        p.Run(Tap(BoxCells, 1));
+        Assert.Equal("Full", UiManager._Instance.TsTe.text);
+        Assert.Equal(4, box.prop.Count);
+        Assert.Equal(500, Stacks(Play.Save0.AcctonProp).Length);
     }
 }

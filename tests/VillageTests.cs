@@ -32,6 +32,7 @@ public class VillageTests
     static GameObject Member(Play p)
     {
         Near(p, Play.Find("Recruit(Clone)"));
+        Assert.Equal("Mia", Play.Text("Recruit(Clone)/ND/NBack/NameShow"));
         p.Run("send GameManager InitRecPanel", "click Canvas/RecPanel/Bg/RecBtn", "wait 2");
         p.Boot();
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
@@ -67,25 +68,44 @@ public class VillageTests
         Assert.Equal(Arc.Bo.ToString(), Play.Text("Canvas/MainPanel/Bg/Gbg/Bg/Bo"));
     }
 
+    /// <summary>From now on only the portal brings visitors, and only trucks: the scenery's guest timers stop.</summary>
+    static void TrucksOnly()
+    {
+        DataManager._Instance.innguest.RemoveAll(g => g.InnId == 0);
+        Object.FindObjectOfType<Feitinggo>().CancelInvoke();
+        Object.FindObjectOfType<Fuhuogo>().CancelInvoke();
+    }
+
     [Fact]
-    public void ASaveWithATruckParkedLoadsAgain()
+    public void ASaveQuitWithTheInnFullAndATruckParkedAdmitsGuestsAndParksTrucksAgain()
     {
         using var p = Enter();
-        Play.Save0.mapPn.Find(s => s.Id == 100).Num = 1;
-        Tools.UpdateAccount(DataManager._Instance.Curret);
+        p.Run("click Canvas/MainPanel/Bg/Bu");
+        // Play until the game's own save (every 10 s) has the inn full, then a truck in the first bay.
+        for (int i = 0; i < 300 && !p.Accounts.Contains("\"NPp\":12,"); i++) p.Run("wait 1");
+        TrucksOnly();
+        for (int i = 0; i < 60 && !p.Accounts.Contains("{\"Id\":100,\"Num\":1}"); i++) p.Run("wait 1");
+        Assert.Contains("\"NPp\":12,", p.Accounts);
+        Assert.Contains("{\"Id\":100,\"Num\":1}", p.Accounts);
         p.Boot();
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
-        Assert.NotNull(Play.Find("Canvas/MainPanel"));
+        // A guest takes the room again; then a truck parks in the first bay.
+        for (int i = 0; i < 300 && !Play.Find("Broot/0").GetComponentsInChildren<ShopNpcMove>().Any(); i++) p.Run("wait 1");
+        Assert.NotEmpty(Play.Find("Broot/0").GetComponentsInChildren<ShopNpcMove>());
+        TrucksOnly();
+        MapPron first = DataManager._Instance.mappron.Find(r => r.Id == 100);
+        Vector3 bay = new Vector3(first.PositionX, first.PositionY, first.PositionZ);
+        System.Func<bool> parked = () => Object.FindObjectsOfType<ShopCar>().Any(c => Vector3.Distance(c.transform.position, bay) < 0.5f);
+        for (int i = 0; i < 30 && !parked(); i++) p.Run("wait 1");
+        Assert.True(parked());
+        Assert.Equal(Play.Save0.mapPn.Count(s => s.Id >= 100 && s.Id <= 102 && s.Num == 1), Arc.NCar);
     }
 
     [Fact]
     public void TrucksParkInASlotAndPayOnTheirTimer()
     {
         using var p = Enter();
-        DataManager._Instance.innguest.RemoveAll(g => g.InnId == 0);
-        // Only the portal brings guests here: the scenery's guest timers are stopped.
-        Object.FindObjectOfType<Feitinggo>().CancelInvoke();
-        Object.FindObjectOfType<Fuhuogo>().CancelInvoke();
+        TrucksOnly();
         p.Run("wait 16");
         // The truck takes the first free slot (mapPn Num 0) and parks at its mappron place.
         MapPron slot = DataManager._Instance.mappron.Find(r => r.Id == Play.Save0.mapPn.Single(s => s.Num == 1 && s.Id < 600).Id);

@@ -205,8 +205,9 @@ public class WorldTests
         Play.Save0.AcctonProp[7].Quantity = 1;
         p.Run("send GameManager InitFavorabilityPanel", "click " + option);
         Assert.Equal("New vehicle unlocked!", Play.Text("Canvas/Ts/Text"));
-        p.Run("click Canvas/MainPanel/Bg/PlayerBtn", "click Canvas/AccoutDesPanel/Bg/Mount",
-            "click \"Canvas/GatherPanel/Bg/Scroll View/Viewport/Content/1\"", "send Canvas/MainPanel Ride", "wait 0.1");
+        p.Run("click Canvas/MainPanel/Bg/PlayerBtn", "click Canvas/AccoutDesPanel/Bg/Mount");
+        Assert.Equal("Delivery Truck", Play.Text("Canvas/GatherPanel/Bg/Scroll View/Viewport/Content/100/Text"));
+        p.Run("click \"Canvas/GatherPanel/Bg/Scroll View/Viewport/Content/1\"", "send Canvas/MainPanel Ride", "wait 0.1");
         Assert.NotNull(Play.Find("Player/Car/Lmount/Body"));
         Assert.Null(Play.Find("Player/Body"));
         Assert.Equal(8f, Player.speed);
