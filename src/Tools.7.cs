@@ -204,8 +204,9 @@ public partial class Tools : MonoBehaviour
                 {
                     UiManager._Instance.playerdata.AcctonProp[i].Quantity = UiManager._Instance.playerdata.AcctonProp[i].Quantity - propnum;
                     propnum = 0;
-                    // A stack that reaches 0 is removed from the list.
-                    if (UiManager._Instance.playerdata.AcctonProp[i].Quantity < 1)
+                    // A stack in a pack cell (Num 1 or more) that reaches 0 is removed from the
+                    // list; a prop's own row (Num 0) stays at 0, so row i keeps holding prop i.
+                    if (UiManager._Instance.playerdata.AcctonProp[i].Quantity < 1 && UiManager._Instance.playerdata.AcctonProp[i].Num > 0)
                     {
                         // It is safe to remove here because the next line breaks out of the loop.
                         UiManager._Instance.playerdata.AcctonProp.Remove(UiManager._Instance.playerdata.AcctonProp[i]);
@@ -217,16 +218,20 @@ public partial class Tools : MonoBehaviour
                     // The whole stack is used up. For example, 7 owed from a stack of 3 leaves 4
                     // owed for later stacks.
                     propnum = propnum - UiManager._Instance.playerdata.AcctonProp[i].Quantity;
-                    UiManager._Instance.playerdata.AcctonProp.Remove(UiManager._Instance.playerdata.AcctonProp[i]);
-                    // Removal shifts the next entry into index i, so i is stepped back so that
-                    // entry is not skipped.
-                    i--;
+                    UiManager._Instance.playerdata.AcctonProp[i].Quantity = 0;
+                    if (UiManager._Instance.playerdata.AcctonProp[i].Num > 0)
+                    {
+                        UiManager._Instance.playerdata.AcctonProp.Remove(UiManager._Instance.playerdata.AcctonProp[i]);
+                        // Removal shifts the next entry into index i, so i is stepped back so that
+                        // entry is not skipped.
+                        i--;
+                    }
 
                 }
             }
         }
-        // A shortfall is only logged. The stacks already used up stay removed and are not
-        // restored.
+        // A shortfall is only logged. The stacks already used up stay removed (a prop's own row at 0)
+        // and are not restored.
         if (propnum > 0)
         {
             // The log reads "not enough items in the backpack".

@@ -92,6 +92,19 @@ public class BuildTests
     }
 
     [Fact]
+    public void ACostPaidFromTheOwnRowAndACellStackKeepsTheRowAndDropsTheEmptiedStack()
+    {
+        using var p = Enter();
+        Play.Save0.AcctonProp[1].Quantity = 2;
+        Play.Save0.AcctonProp.Add(new AcctonProp { Id = 1, Quantity = 1, Num = 1 });
+        p.Run(Walk(-8, 8), "send Canvas/MainPanel BuildPanel", Goods(702), "wait 0.5", Bar(1), "wait 0.5");
+        Assert.Equal(1, Play.Save0.PlayerStorageNumber.Single(s => s.Id == 702).Number);
+        Assert.Equal(0, Play.Save0.AcctonProp[1].Quantity);
+        Assert.DoesNotContain(Play.Save0.AcctonProp, r => r.Num > 0);
+        Assert.Equal(1, Play.Save0.AcctonProp[1].Id);
+    }
+
+    [Fact]
     public void LeavingBuildModeDropsAnUnpaidPreview()
     {
         using var p = Enter();
