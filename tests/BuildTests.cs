@@ -35,6 +35,11 @@ public class BuildTests
         Vector3 v = Quaternion.Euler(0, -Camera.main.transform.eulerAngles.y, 0) * new Vector3(dx, 0, dz);
         return FormattableString.Invariant($"touch joystick {v.x / v.magnitude} {v.z / v.magnitude} {v.magnitude / 5}");
     }
+    /// <summary>Walks off the start, places item id there in build mode and leaves build mode.</summary>
+    internal static string[] Place(int id)
+    {
+        return new[] { Walk(-8, 8), "send Canvas/MainPanel BuildPanel", Goods(id), "wait 0.5", Bar(1), "wait 0.5", "click " + B + "BackBtn" };
+    }
     /// <summary>No script threw, but for the offline-earnings panel a second start may open (not part of these jobs).</summary>
     static void NoErrors() { Assert.Empty(Engine.Errors.FindAll(e => !e.StackTrace.Contains("InitInventoryPanel"))); }
     static BuildingSize Footprint(int n) { return UnityPlayer.Find("BuildD[" + n + "]/BuildingSize").GetComponent<BuildingSize>(); }
@@ -97,7 +102,7 @@ public class BuildTests
         using var p = Enter();
         Play.Save0.AcctonProp[1].Quantity = 2;
         Play.Save0.AcctonProp.Add(new AcctonProp { Id = 1, Quantity = 1, Num = 1 });
-        p.Run(Walk(-8, 8), "send Canvas/MainPanel BuildPanel", Goods(702), "wait 0.5", Bar(1), "wait 0.5");
+        p.Run(Place(702));
         Assert.Equal(1, Play.Save0.PlayerStorageNumber.Single(s => s.Id == 702).Number);
         Assert.Equal(0, Play.Save0.AcctonProp[1].Quantity);
         Assert.DoesNotContain(Play.Save0.AcctonProp, r => r.Num > 0);

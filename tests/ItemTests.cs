@@ -36,9 +36,8 @@ public class ItemTests
     /// </summary>
     static Architecture OpenBox(Play p)
     {
-        const string B = "click Canvas/BuildPanel/Bg/";
-        p.Run(BuildTests.Walk(-8, 8), "send Canvas/MainPanel BuildPanel", B + "GoodsView/Viewport/Content/705", "wait 0.5", B + "ObjBtnBox/1", "wait 0.5", B + "BackBtn", "wait 0.5");
-        p.Run("send GameManager InitBoxPanel");
+        p.Run(BuildTests.Place(705));
+        p.Run("wait 0.5", "send GameManager InitBoxPanel");
         return Play.Save0.PlayerArchitecture.Single();
     }
     /// <summary>A tap on the item in the nth cell (from 1) of the box or of the pack.</summary>

@@ -217,8 +217,8 @@ public class SkillTests
     {
         using var p = Enter();
         Prop(1).Quantity = 3;
-        const string B = "click Canvas/BuildPanel/Bg/";
-        p.Run(BuildTests.Walk(-8, 8), "send Canvas/MainPanel BuildPanel", B + "GoodsView/Viewport/Content/702", "wait 0.5", B + "ObjBtnBox/1", "wait 0.5", B + "BackBtn", "wait 0.5");
+        p.Run(BuildTests.Place(702));
+        p.Run("wait 0.5");
         Assert.Equal(new[] { 0, 1, 2 }, Play.Save0.AcctonProp.Take(3).Select(r => r.Id));
         Assert.Equal(0, Prop(1).Quantity);
         Prop(Wood).Quantity = 2;

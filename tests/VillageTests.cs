@@ -295,8 +295,7 @@ public class VillageTests
     public void AFedHenRunsHomeAndLaysAfterItsTime()
     {
         using var p = Enter();
-        const string B = "click Canvas/BuildPanel/Bg/";
-        p.Run(BuildTests.Walk(-8, 8), "send Canvas/MainPanel BuildPanel", B + "GoodsView/Viewport/Content/704", "wait 0.5", B + "ObjBtnBox/1", "wait 0.5", B + "BackBtn");
+        p.Run(BuildTests.Place(704));
         var hen = Near(p, Play.Find("BuildD/Build/Animals/Hen"));
         p.Run("send GameManager InitRaisePanel", "click Canvas/RaisePanel/Bg/RaiesBtn");
         Assert.Equal(Tools.StrHin(511), Hint);
