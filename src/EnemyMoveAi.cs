@@ -377,7 +377,7 @@ public class EnemyMoveAi : MonoBehaviour
     {
         // Picks a point 5 units to the enemy's right at height 2 and makes the next EnemtMover
         // calls run there before resuming the chase.
-        Vector3 Move = new Vector3(this.transform.right.x, this.transform.position.y, this.transform.right.z);
+        Vector3 Move = new Vector3(this.transform.right.x, 0f, this.transform.right.z);
         Move = Move.normalized * 5f;
         End = new Vector3(this.transform.position.x + Move.x, 2.0f, this.transform.position.z + Move.z);
         this.gameObject.transform.LookAt(End);
