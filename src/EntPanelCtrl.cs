@@ -146,13 +146,22 @@ public class EntPanelCtrl : MonoBehaviour
         // PropM is 0 until a choice is made, so sending needs a selection first.
         if(PropM>0)
         {
-            if (UiManager._Instance.playerdata.AcctonArchive[0].Gold >= 50)
+            int PayG = 50;
+            for (int p = 0; p < DataManager._Instance.family.Count; p++)
+            {
+                if (DataManager._Instance.family[p].Id == RecID)
+                {
+                    PayG = DataManager._Instance.family[p].PayGold;
+                    break;
+                }
+            }
+            if (UiManager._Instance.playerdata.AcctonArchive[0].Gold >= PayG)
             {
                 // Needs more than 5 power, so exactly 5 is refused even though the cost is 5.
                 if (UiManager._Instance.playerdata.AcctonArchive[0].PlayerPower >5)
                 {
                     UiManager._Instance.playerdata.AcctonArchive[0].PlayerPower -= 5;
-                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= 50;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= PayG;
 
                     // Experience is only given below MaxLV.
                     if (UiManager._Instance.playerdata.AcctonArchive[0].LV< UiManager._Instance.playerdata.AcctonArchive[0].MaxLV)
