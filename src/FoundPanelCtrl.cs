@@ -56,7 +56,7 @@ public class FoundPanelCtrl : MonoBehaviour
                             for (int c = 0; c < DataManager._Instance.Object.Count; c++)
                             {
                                 //查找中心点Npc
-                                if (DataManager._Instance.maprandom[b].NpcId == DataManager._Instance.worldnpc[c].Id)
+                                if (DataManager._Instance.maprandom[b].NpcId == DataManager._Instance.Object[c].id)
                                 {
                                     //储存档数据
                                     for (int d = 0; d < DataManager._Instance.Curret.AcctonData.Count; d++)
