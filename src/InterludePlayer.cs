@@ -24,13 +24,27 @@ public class InterludePlayer : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // If the current record already holds any finished scene, this trigger removes itself
-        // before the player can enter it.
+        // If the current record already holds this trigger's scene as finished, this trigger
+        // removes itself before the player can enter it.
         for (int i = 0; i < DataManager._Instance.Curret.AcctonData.Count; i++)
         {
             if (DataManager._Instance.Curret.AcctonData[i].Id == DataManager._Instance.Curret.AcctonDataId)
             {
-                if (DataManager._Instance.Curret.AcctonData[i].PlayerPlot.Count > 0)
+                bool finished = false;
+                for (int p = 0; p < DataManager._Instance.plot.Count; p++)
+                {
+                    if (DataManager._Instance.plot[p].Area == gameObject.name)
+                    {
+                        for (int k = 0; k < DataManager._Instance.Curret.AcctonData[i].PlayerPlot.Count; k++)
+                        {
+                            if (DataManager._Instance.Curret.AcctonData[i].PlayerPlot[k].ID == DataManager._Instance.plot[p].Id)
+                            {
+                                finished = true;
+                            }
+                        }
+                    }
+                }
+                if (finished)
                 {
 
 
@@ -237,9 +251,12 @@ public class InterludePlayer : MonoBehaviour
             {
                 DramaOrder(DataManager._Instance.drama[i]);
                 // The next row's BoTime is read as the elapsed time for the following step, so the
-                // rows of a scene must sit in the list in step order and the last matched row must
-                // not be the final list entry.
-                NT = DataManager._Instance.drama[i+1].BoTime;
+                // rows of a scene must sit in the list in step order; after the scene's last row NT
+                // is left as it is.
+                if (i + 1 < DataManager._Instance.drama.Count && DataManager._Instance.drama[i + 1].Id == id)
+                {
+                    NT = DataManager._Instance.drama[i+1].BoTime;
+                }
                 temp--;
                 break;
             }
