@@ -19,9 +19,9 @@ public class InventoryPanelCtrl : MonoBehaviour
         var time = System.DateTime.Now;
         var sp = time - UiManager._Instance.playerdata.AcctonArchive[0].ByTime;
         Debug.Log($"当前世界时间" + time + "/时间间隔" + sp.TotalSeconds);
-        // Hours is only the hour component, so any gap of one hour or more (even days) is capped
+        // TotalHours covers the whole span, so any gap of one hour or more (even days) is capped
         // at 3600 seconds.
-        if (sp.Hours >= 1)
+        if (sp.TotalHours >= 1)
         {
             Tbo = 60 * 60;//一小时时间
             UiManager._Instance.MainPanelManager.MainPanelctrl.AddEpN(60);

@@ -190,12 +190,12 @@ public class InnTests
         Assert.Equal(2, Save.ShortcutAGrid);
     }
 
-    /// <summary>The second start after a first building, 30 minutes after the save.</summary>
-    static Play Away()
+    /// <summary>The second start after a first building, the given minutes after the save.</summary>
+    static Play Away(int minutes = 30)
     {
         var p = Enter();
         p.Run("click Canvas/MainPanel/Bg/Bu", "wait 1.5");
-        Save.ByTime = DateTime.Now.AddMinutes(-30);
+        Save.ByTime = DateTime.Now.AddMinutes(-minutes);
         Tools.UpdateAccount(DataManager._Instance.Curret);
         p.Boot();
         p.Run("click Canvas/UpdatePanel/Bg/EnterBtn", "wait 2");
@@ -210,6 +210,13 @@ public class InnTests
         p.Run("click Canvas/InventoryPanel/Bg/Image/BoBtn");
         Assert.Equal("1850", Coins);
         Assert.Null(Play.Find("Canvas/InventoryPanel"));
+    }
+
+    [Fact]
+    public void ADayAwayEarnsTheOneHourCap()
+    {
+        using var p = Away(24 * 60 + 30);
+        Assert.Equal("3600", Play.Text("Canvas/InventoryPanel/Bg/Image/Bo"));
     }
 
     [Fact]
