@@ -81,6 +81,7 @@ public class LoadPanelManager : MonoBehaviour
                 SetProgress(currentProgress);
                 yield return new WaitForEndOfFrame();
             }
+            yield return null;
         }
         // From 0.9 the bar is animated to 1, about five frames, before the scene may activate.
         targetProgress = 1f;
