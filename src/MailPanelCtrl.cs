@@ -61,7 +61,7 @@ public class MailPanelCtrl : MonoBehaviour
                 break;
             }
         }
-        Refresh();
+        RefreshB();
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ public class MailPanelCtrl : MonoBehaviour
                 break;
             }
         }
-        Refresh();
+        RefreshB();
     }
 
     /// <summary>
