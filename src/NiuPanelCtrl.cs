@@ -320,7 +320,7 @@ public class NiuPanelCtrl : MonoBehaviour {
             {
                 q = p + 1;
             }
-            else if (p == sh)
+            else if (p == sh - 1)
             {
                 q = p - 1;
             }
