@@ -289,14 +289,13 @@ public class GcMove : MonoBehaviour
                     // touch end.
                     if(Hua)
                     {
-                        Hua = false;
-
                         float Horizontal = Input.touches[0].position.x - m_screenpos1.x;
 
                         // A swipe must pass 20 pixels, and map switching only works once NBuId is
                         // past 8.
                         if (Horizontal > 20)
                         {
+                            Hua = false;
                             if(UiManager._Instance.playerdata.AcctonArchive[0].NBuId > 8)
                             {
                                 UiManager._Instance.MainPanelManager.MainPanelctrl.Lmap();
@@ -304,6 +303,7 @@ public class GcMove : MonoBehaviour
                         }
                         else if (Horizontal < -20)
                         {
+                            Hua = false;
                             if (UiManager._Instance.playerdata.AcctonArchive[0].NBuId > 8)
                             {
                                 UiManager._Instance.MainPanelManager.MainPanelctrl.Rmap();

@@ -188,6 +188,9 @@ public class InnTests
         Assert.Equal("2", Play.Text("Canvas/MainPanel/Bg/Rmap"));
         p.Run("touch 300 300 600 300");
         Assert.Equal(2, Save.ShortcutAGrid);
+        // A slow swipe, a few pixels a frame, switches too.
+        p.Run("touch 600 300 300 300 1");
+        Assert.Equal(0, Save.ShortcutAGrid);
     }
 
     /// <summary>The second start after a first building, the given minutes after the save.</summary>
