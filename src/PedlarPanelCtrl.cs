@@ -96,6 +96,7 @@ public class PedlarPanelCtrl : MonoBehaviour
         }
         Debug.Log(UiManager._Instance.TuanOK);
         Omit();
+        Mx = -1;
         // With no trip running, this lists pedlar rows 0..5, so the pedlar table needs at least
         // six entries.
         if (UiManager._Instance.TuanOK == 0) {

@@ -211,6 +211,10 @@ public class VillageTests
         Arc.PlayerPower = 9;
         p.Run("click \"Canvas/PedlarPanel/Bg/Mx/Content/PedlarItem(Clone)\"", "click Canvas/PedlarPanel/Bg/Mx/EpBt");
         Assert.Equal(DataManager._Instance.language[3].StrShow, Hint);
+        // Reopened, the panel has no route chosen.
+        Arc.PlayerPower = 200;
+        p.Run("click Canvas/PedlarPanel/Bg/ON", "click Canvas/MainPanel/Bg/Pro", "click Canvas/PedlarPanel/Bg/Mx/EpBt");
+        Assert.Equal(DataManager._Instance.language[49].StrShow, Hint);
         Assert.Equal(0, UiManager._Instance.TuanOK);
     }
 
