@@ -1404,6 +1404,11 @@ public class PlayerJT : MonoBehaviour
             // Any step not matched above needs no arrow at all.
             Destroy(gameObject);
         }
+        // A map with no destination for this step leaves the target unassigned, so no arrow is needed.
+        if (target == Vector3.zero)
+        {
+            Destroy(gameObject);
+        }
     }
 
     /// <summary>
