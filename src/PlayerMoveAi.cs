@@ -1337,8 +1337,13 @@ public class PlayerMoveAi : MonoBehaviour
         // The wire prefab is found by a path built from the current WeaponRig, so the rig name
         // must match a child of Body.
         FishingRodv = gameObject.transform.Find("Body/" + UiManager._Instance.WeaponRig + "/WeaponR/FishWire").gameObject;
-        // A new copy is made for each cast, and FishWireOver only hides it, so copies pile up
-        // under the rod.
+        // A new copy is made for each cast. The previous copy is detached and removed first, so
+        // it is not cloned along with the wire.
+        if (Line != null)
+        {
+            Line.transform.SetParent(null);
+            Destroy(Line);
+        }
         Line = Instantiate(FishingRodv);
         Line.transform.SetParent(gameObject.transform.Find("Body/" + UiManager._Instance.WeaponRig + "/WeaponR/FishWire").gameObject.transform);
         Line.transform.position = gameObject.transform.Find("Body/" + UiManager._Instance.WeaponRig + "/WeaponR/FishWire").gameObject.transform.position;

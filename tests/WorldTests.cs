@@ -140,13 +140,16 @@ public class WorldTests
     public void AfterTheBiteTheCatchAddsAFish()
     {
         using var p = Enter();
-        Tools.PlayerGatherTWO(110, 1);
+        Tools.PlayerGatherTWO(110, 2);
         p.Run(ToPond, "wait 1");
         Assert.NotNull(Play.Find("Player/Body/WeaponRig/WeaponR"));
         p.Run("send Player PlayerFish", "send Player/Body IsFish");
-        Assert.Equal(0, Tools.PropNum(110));
+        Assert.Equal(1, Tools.PropNum(110));
         p.Run("wait " + (Player.Number + 0.5f), "send Player Fish");
         Assert.Equal(1, Tools.PropNum(111));
+        // The next cast shows one wire again.
+        p.Run("wait 1.1", "send Player PlayerFish", "send Player/Body IsFish");
+        Assert.Equal(1, Play.Find("Player/Body/WeaponRig/WeaponR").transform.Find("FishWire").childCount);
     }
 
     [Fact]
