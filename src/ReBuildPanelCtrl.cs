@@ -16,7 +16,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
     ReBuild reb; int hasA; int hasB; int hasC; int hasD;
     public int ReBID;
     GameObject Old;
-    long Gold;
+    int Gold;
     long Bo;
     /// <summary>
     /// Openid holds the 1-based progress index read from NOpId; matrix rows are read at Openid - 1.
@@ -369,8 +369,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     break;
                 }
             }
-            // The balance check reads Gold while the deduction below subtracts from Bo, so the two
-            // fields differ.
+            // The balance check and the deduction below both use Gold.
             if (UiManager._Instance.playerdata.AcctonArchive[0].Gold < Gold)
             {
                 Tools.HinPanel(Tools.StrHin(536));
@@ -386,7 +385,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
                     Tools.PlayerCosProp(reb.InCP, reb.InCPN);
                     Tools.PlayerCosProp(reb.InDP, reb.InDPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= Gold;
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
                     // The tutorial check and Remake must run before BackBtn, which nulls reb.
                     ReGuid();
@@ -409,7 +408,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
                     Tools.PlayerCosProp(reb.InCP, reb.InCPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= Gold;
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
                     ReGuid();
                     Remake();
@@ -429,7 +428,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                 {
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= Gold;
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
                     ReGuid();
                     Remake();
@@ -448,7 +447,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                 if (hasA == 1)
                 {
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= Gold;
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
                     ReGuid();
                     Remake();
@@ -494,7 +493,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
                     Tools.PlayerCosProp(reb.InCP, reb.InCPN);
                     Tools.PlayerCosProp(reb.InDP, reb.InDPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= Gold;
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
                     ReGuidTwo();
                     RemakeTwo();
@@ -516,7 +515,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
                     Tools.PlayerCosProp(reb.InCP, reb.InCPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= Gold;
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
                     ReGuidTwo();
                     RemakeTwo();
@@ -536,7 +535,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                 {
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
                     Tools.PlayerCosProp(reb.InBP, reb.InBPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= Gold;
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
                     ReGuidTwo();
                     RemakeTwo();
@@ -555,7 +554,7 @@ public class ReBuildPanelCtrl : MonoBehaviour
                 if (hasA == 1)
                 {
                     Tools.PlayerCosProp(reb.InAP, reb.InAPN);
-                    UiManager._Instance.playerdata.AcctonArchive[0].Bo -= Gold;
+                    UiManager._Instance.playerdata.AcctonArchive[0].Gold -= Gold;
                     UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
                     ReGuidTwo();
                     RemakeTwo();
