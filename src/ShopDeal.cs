@@ -73,6 +73,7 @@ public class ShopDeal : MonoBehaviour
                                     }
                                 }
                             }
+                            break;
                         }
                     }
                 }
