@@ -176,6 +176,12 @@ public class ShopNpcMove : MonoBehaviour
 				flag = true;
 				num = Random.Range(0, DataManager._Instance.inn[i].InBO);
 				num2 = Random.Range(0, DataManager._Instance.inn[i].InBP);
+				if (num2 < num)
+				{
+					int num5 = num;
+					num = num2;
+					num2 = num5;
+				}
 				break;
 			}
 		}
@@ -209,6 +215,12 @@ public class ShopNpcMove : MonoBehaviour
 				flag = true;
 				num = Random.Range(0, DataManager._Instance.inn[i].InCO);
 				num2 = Random.Range(0, DataManager._Instance.inn[i].InCP);
+				if (num2 < num)
+				{
+					int num5 = num;
+					num = num2;
+					num2 = num5;
+				}
 				break;
 			}
 		}
@@ -885,7 +897,7 @@ public class ShopNpcMove : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Seat search in the alternative room TuRoom. Unlike Canyu, it does not set EndT. If no child
+	/// Seat search in the alternative room TuRoom. Like Canyu, it also sets EndT. If no child
 	/// of Broot is named TuRoom, Room keeps its previous value.
 	/// </summary>
 	public void CanTu()
@@ -912,6 +924,7 @@ public class ShopNpcMove : MonoBehaviour
 					{
 						Build = Room.gameObject.transform.GetChild(j).gameObject;
 						End = Build.transform.position;
+						EndT = new Vector3(End.x, gameObject.transform.position.y, End.z);
 						break;
 					}
 				}
