@@ -222,6 +222,7 @@ public class TipBuild : MonoBehaviour , IPointerClickHandler
                     {
                         string x = DataManager._Instance.language[47].StrShow;
                         Tools.HinPanel(x);
+                        Nro++;
                         return;
                     }
                     Nro++;
