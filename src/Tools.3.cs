@@ -538,7 +538,7 @@ public partial class Tools : MonoBehaviour
                                 GameObject G1 = GenerateTWO(DataManager._Instance.mapreb[j].MapId, UiManager._Instance.playerdata.completed[d].Npcid, vector3, DataManager._Instance.mapreb[j].RotationX, DataManager._Instance.mapreb[j].RotationY, DataManager._Instance.mapreb[j].RotationZ, UiManager._Instance.WeaponRig, UiManager._Instance.WeaponLeft, UiManager._Instance.BackObj, UiManager._Instance.playerdata.completed[d].Id);
                                 // Buildings with Id below 100 become rooms, and the saved State is
                                 // used as their customer capacity.
-                                if(UiManager._Instance.playerdata.completed[d].Id < 100)
+                                if(G1 != null && UiManager._Instance.playerdata.completed[d].Id < 100)
                                 {
                                     G1.AddComponent<Room>();
                                     G1.GetComponent<Room>().MaxNpc = UiManager._Instance.playerdata.completed[d].State;
