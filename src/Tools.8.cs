@@ -314,14 +314,15 @@ public partial class Tools : MonoBehaviour
     public static void PlayerDie()
     {
         // This runs one independent random roll per backpack entry.
+        UnityEngine.Random.InitState((int)DateTime.Now.Ticks);
         for (int i = 0; i < UiManager._Instance.playerdata.AcctonProp.Count; i++)
         {
-            UnityEngine.Random.InitState((int)DateTime.Now.Ticks);
             // Range(-5, 5) over ints yields -5 to 4, so only 1 to 4 (4 of 10 values) cause a
             // removal.
             if (UnityEngine.Random.Range(-5, 5) > 0)
             {
                 UiManager._Instance.playerdata.AcctonProp.Remove(UiManager._Instance.playerdata.AcctonProp[i]);
+                i--;
             }
         }
     }
