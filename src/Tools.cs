@@ -124,8 +124,8 @@ public partial class Tools : MonoBehaviour
     public static long GetTimestamp()
     {
         TimeSpan span;
-        DateTime starTime = TimeZoneInfo.ConvertTimeToUtc(new DateTime(1970, 1, 1));
-        DateTime currTime = (DateTime.Now);
+        DateTime starTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        DateTime currTime = (DateTime.UtcNow);
         span = currTime - starTime;
         return (long)span.TotalMilliseconds;
     }
