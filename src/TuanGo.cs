@@ -174,8 +174,8 @@ public class TuanGo : MonoBehaviour
             {
                 Tools.HinSpeakPanel(this.gameObject,DataManager._Instance.innway[Op].Id);
 
-                // Advances only while Op is below Tp, wrapping after index 59 back to 0.
-                if (Op < Tp)
+                // Advances until Op reaches Tp, wrapping after index 59 back to 0.
+                if (Op != Tp)
                 {
                     Op += 1;
                     if (Op > 59)
