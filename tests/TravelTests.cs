@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The jobs of travel (issue 9), driven by typed lines as the start command runs them.</summary>
+/// <summary>The jobs of travel, driven by typed lines as the start command runs them.</summary>
 public class TravelTests
 {
     const string Area = "\"Canvas/WMapPanel/Bg/Scroll View/Viewport/Content/", Stop = "\"Canvas/MetroPanel/Bg/Scroll View/Viewport/BtnContent/MetroD(Clone)";
