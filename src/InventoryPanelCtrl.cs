@@ -35,9 +35,9 @@ public class InventoryPanelCtrl : MonoBehaviour
             var c = sp.Minutes;
             if (c >= 1)
             {
-                Tbo = (int)c * 60;
-                UiManager._Instance.MainPanelManager.MainPanelctrl.AddEpN(((int)c));
-                Debug.Log("lxsy" + (int)c);
+                Tbo = c * 60;
+                UiManager._Instance.MainPanelManager.MainPanelctrl.AddEpN(c);
+                Debug.Log("lxsy" + c);
             }
             else
             {
