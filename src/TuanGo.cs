@@ -175,15 +175,12 @@ public class TuanGo : MonoBehaviour
                 Tools.HinSpeakPanel(this.gameObject,DataManager._Instance.innway[Op].Id);
 
                 // Advances until Op reaches Tp, wrapping after index 59 back to 0.
-                if (Op != Tp)
+                Op += 1;
+                if (Op > 59)
                 {
-                    Op += 1;
-                    if (Op > 59)
-                    {
-                        Op = 0;
-                    }
-                    XunD(Op);
+                    Op = 0;
                 }
+                XunD(Op);
 
             }
 
