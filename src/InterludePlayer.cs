@@ -30,21 +30,8 @@ public class InterludePlayer : MonoBehaviour
         {
             if (DataManager._Instance.Curret.AcctonData[i].Id == DataManager._Instance.Curret.AcctonDataId)
             {
-                bool finished = false;
-                for (int p = 0; p < DataManager._Instance.plot.Count; p++)
-                {
-                    if (DataManager._Instance.plot[p].Area == gameObject.name)
-                    {
-                        for (int k = 0; k < DataManager._Instance.Curret.AcctonData[i].PlayerPlot.Count; k++)
-                        {
-                            if (DataManager._Instance.Curret.AcctonData[i].PlayerPlot[k].ID == DataManager._Instance.plot[p].Id)
-                            {
-                                finished = true;
-                            }
-                        }
-                    }
-                }
-                if (finished)
+                List<PlayerPloat> played = DataManager._Instance.Curret.AcctonData[i].PlayerPlot;
+                if (DataManager._Instance.plot.Exists(p => p.Area == gameObject.name && played.Exists(k => k.ID == p.Id)))
                 {
 
 
