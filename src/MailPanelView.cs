@@ -80,6 +80,6 @@ public class MailPanelView : MonoBehaviour
 
         OFF.onClick.AddListener(MailPanelmanager.MailPanelctrl.OffMail);
 
-        Del.onClick.AddListener(MailPanelmanager.MailPanelctrl.Back);
+        Del.onClick.AddListener(MailPanelmanager.MailPanelctrl.DelMail);
     }
 }

@@ -197,7 +197,10 @@ public class VillageTests
         Assert.Equal(new Vector3(69, 2, 60), UiManager._Instance.Mnpc.transform.GetChild(0).position);
         var goods = Play.Save0.maildata.Select(m => (m.Id, m.state)).ToList();
         Assert.Equal(3, goods.Sum(g => g.state));
-        p.Run("click Canvas/PedlarPanel/Bg/Text/LqBtn");
+        // The goods letter's Delete runs DelMail: no task shares its Id, so letter and panel stay.
+        p.Run("send GameManager InitMailBoxPanel", "click \"Canvas/MailBoxPanel/Bg/Mail/MailItem(Clone)[1]\"", "click Canvas/MailPanel/Bg/Del");
+        Assert.Equal((goods.Count, "Delete"), (Play.Save0.maildata.Count, Play.Text("Canvas/MailPanel/Bg/Del/Text")));
+        p.Run("click Canvas/MailPanel/Bg/BackBtn", "click Canvas/MainPanel/Bg/Pro", "click Canvas/PedlarPanel/Bg/Text/LqBtn");
         Assert.All(goods, g => Assert.True(Has(g.Id) >= g.state));
         Assert.Equal(0, UiManager._Instance.TuanOK);
     }
