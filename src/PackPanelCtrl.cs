@@ -76,8 +76,8 @@ public class PackPanelCtrl : MonoBehaviour
         int a = (this.Number - 1) * 20;
         int Max = a + 20;
 
-        // A start index past the list leaves the previous page's cells in place, because ShanChu
-        // has not run yet.
+        // The previous page's cells go first, so a start index past the list leaves the page empty.
+        ShanChu();
         if (a > UiManager._Instance.playerdata.AcctonProp.Count)
         {
             Debug.Log("mingyu");
@@ -89,7 +89,6 @@ public class PackPanelCtrl : MonoBehaviour
             Max = UiManager._Instance.playerdata.AcctonProp.Count;
         }
 
-        ShanChu();
 
         int b = 0;
         for (int i = a; i < Max; i++)
