@@ -89,7 +89,6 @@ public class PackPanelCtrl : MonoBehaviour
             Max = UiManager._Instance.playerdata.AcctonProp.Count;
         }
 
-
         int b = 0;
         for (int i = a; i < Max; i++)
         {
